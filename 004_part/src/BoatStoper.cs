@@ -1,0 +1,28 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BoatStoper : MonoBehaviour
+{
+	public GameObject boat;
+	private Boat boatscript;
+
+	 /// <summary>
+	 /// Boat is located by its instantiated name "Boat(Clone)".
+	 /// </summary>
+	 public void Start () {
+	boat = GameObject.Find("Boat(Clone)");
+	}
+	 public void Update () {
+
+		// Looked up again every frame so a newly spawned boat is found; GetComponent throws if no
+		// boat exists.
+		boat = GameObject.Find("Boat(Clone)");
+		boatscript = (Boat)boat.GetComponent(typeof(Boat));
+		
+		}
+	/// <summary>
+	/// Hides the boat's hint when anything collides with this object.
+	/// </summary>
+	public void OnCollisionEnter(Collision collisionInfo){boatscript.display = false;
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+using System;
+
+[System.Serializable]
+public class level1 : MonoBehaviour {
+
+
+/// <summary>
+/// Loads scene index 2 when the collider is clicked.
+/// </summary>
+public virtual void OnMouseDown () // Load Level...
+{
+	ProgressLoadingLevel.loadLevel(2);
+}
+
+
+public virtual void Update ()
+{
+
+	// Touches that begin on this collider are treated as clicks, so the button also works on touch
+	// screens.
+	foreach(Touch touch in Input.touches)
+	{
+	    if(touch.phase == TouchPhase.Began)
+		{
+			var ray = Camera.main.ScreenPointToRay (touch.position);
+
+			RaycastHit hit;
+
+			if(gameObject.collider && gameObject.collider.Raycast(ray, out hit, 1000))
+				OnMouseDown();
+		}
+	}
+
+}
+
+}

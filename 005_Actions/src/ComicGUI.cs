@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class ComicGUI : MonoBehaviour
+{
+	void Pause()
+	{
+		Time.timeScale = 0;
+	}
+	
+	void Resume()
+	{
+		Time.timeScale = 1;
+	}
+
+    private void Replay()
+    {
+        ProgressLoadingLevel.loadLevel(Application.loadedLevelName, false);
+    }
+
+	void Skip()
+	{
+        // Default options require an ancestor to handle LoadScene.
+        gameObject.SendMessageUpwards("LoadScene", "Map_Selection");
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Prime31
+{
+	/// <summary>
+	/// Has no members and handles no events.
+	/// </summary>
+	public class EtceteraEventListener : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace Level.Characters.Base
+{
+    /// <summary>
+    /// Carries no data.
+    /// </summary>
+    public class CharacterKilledEventHandlerArgs
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace Level.Characters
+{
+    /// <summary>
+    /// Carries no data; only the notification matters.
+    /// </summary>
+    public class RespawnedEventArgs 
+    {
+    }
+}
