@@ -29,6 +29,7 @@ public class Applause : MonoBehaviour
 			if (SoundTimer >= 7.8f)
 			{
 				audio.volume = MTGlobals.uni_mastervolume;
+				audio.Play();
 				SoundTimer = 0;
 				yield return new WaitForSeconds(0.5f);
 			}

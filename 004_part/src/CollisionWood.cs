@@ -71,7 +71,7 @@ public virtual void Update ()
 	
 		currentScore = currentScore + 5;
 		
-		CurrentMiniGame.Score += 50;
+		CurrentMiniGame.Score += 5;
 				
 		ProfilePrefs.SetInt( "AngryUnity_LevelScore_" + currentLevel.ToString( ), currentScore );
 	    Destroy(this.gameObject);

@@ -43,7 +43,7 @@ public virtual void Init () {
 /// Exposes inspector settings as statics; Awake must run before any static Init call reads them.
 /// </summary>
 [Serializable]
-public class Config : MonoBehaviour {
+public class Configs : MonoBehaviour {
 	public SoundsConfig _Sounds;
 	[NonSerialized]
 	public static SoundsConfig Sounds;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class GameMainMenu : MonoBehaviour
+public partial class GameMainMenu : MTBaseFeatures
 {
     /// <summary>
     /// Immediate-mode shop screen, called on every OnGUI pass while the car shop is open. Slot

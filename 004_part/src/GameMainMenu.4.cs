@@ -5,7 +5,7 @@ using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
-public partial class GameMainMenu : MonoBehaviour
+public partial class GameMainMenu : MTBaseFeatures
 {
 	//for load global score
 	public IEnumerator getinfo1()
@@ -201,7 +201,7 @@ public partial class GameMainMenu : MonoBehaviour
 		if ((levelselectionroll == 26)) 
 		{
 			//for lock image
-			if (ProfilePrefs.GetInt(ProfilePrefs.GetString("CurrentPlayerName") + "BonusLevel" + MTGlobals.profilenumber) == 0)
+			if (ProfilePrefs.GetInt(ProfilePrefs.GetString("CurrentPlayerName") + "_BonusLevel" + MTGlobals.profilenumber) == 0)
 			{
 				GUI.Label(new Rect(311, 6, 132, 132), lockimage);
 			}
@@ -219,7 +219,7 @@ public partial class GameMainMenu : MonoBehaviour
 				audio.Play();
 
 				//for load images
-				if (((levelselectionroll == 26) && ProfilePrefs.GetInt(playersprofilename + "BonusLevel" + MTGlobals.profilenumber) != 0))
+				if (((levelselectionroll == 26) && ProfilePrefs.GetInt(playersprofilename + "_BonusLevel" + MTGlobals.profilenumber) != 0))
 				{
 					loadingtex = true;
 					// The bonus level needs the unlock flag and strictly more than 16000 dollars;

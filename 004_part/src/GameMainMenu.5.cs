@@ -1,7 +1,7 @@
 using Boo.Lang.Runtime;
 using UnityEngine;
 
-public partial class GameMainMenu  : MonoBehaviour
+public partial class GameMainMenu  : MTBaseFeatures
 {
 	public virtual void customizespeedometer()
 	{

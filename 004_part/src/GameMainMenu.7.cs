@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class GameMainMenu : MonoBehaviour
+public partial class GameMainMenu : MTBaseFeatures
 {
     /// <summary>
     /// Draws and drives the vertical car-body picker; runs every OnGUI pass, so each key press must
@@ -509,7 +509,7 @@ public partial class GameMainMenu : MonoBehaviour
     public virtual void createplayer()
     {
         ProfilePrefs.SetInt(ProfilePrefs.GetString("CurrentPlayerName") + "_Level1" + MTGlobals.profilenumber, 1);
-        ProfilePrefs.SetInt(ProfilePrefs.GetString("CurrentPlayerName") + "BonusLevel" + MTGlobals.profilenumber, 0);
+        ProfilePrefs.SetInt(ProfilePrefs.GetString("CurrentPlayerName") + "_BonusLevel" + MTGlobals.profilenumber, 0);
         // These car keys use playersprofilename while the others read CurrentPlayerName, so both
         // must hold the same name when this runs.
         ProfilePrefs.SetInt(playersprofilename + MTGlobals.profilenumber + "car1", 1);
@@ -534,9 +534,8 @@ public partial class GameMainMenu : MonoBehaviour
 		escandenterkey(true,true);
 		GUI.Label(new Rect(18,-53,450,600),backgroundbox);
 		selectionGridInt = GUI.SelectionGrid(new Rect(50, 50, 190, 390),selectionGridInt, carcolor, 5);
-		// Body positioning runs only on a changed frame for the body palette; every other frame,
-		// including unchanged ones, runs the glass positioning.
-		if(GUI.changed && !GlasscolorPalette) imageposition();
+		// The body palette runs the body positioning, the glass palette the glass positioning.
+		if(!GlasscolorPalette) imageposition();
 		else imagepositionGlass();
 		// selectionGridInt indexes carcolor1, so carcolor1 must have at least as many entries as
 		// carcolor.

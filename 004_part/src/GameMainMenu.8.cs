@@ -1,7 +1,7 @@
 using Boo.Lang.Runtime;
 using UnityEngine;
 
-public partial class GameMainMenu : MonoBehaviour
+public partial class GameMainMenu : MTBaseFeatures
 {
     /// <summary>
     /// Maps the swatch index in selectionGridInt to a marker position (temp6 across, temp5 down)

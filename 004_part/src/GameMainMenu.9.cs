@@ -1,6 +1,6 @@
 using System; using Boo.Lang.Runtime; using UnityEngine;
 
-public partial class GameMainMenu : MonoBehaviour
+public partial class GameMainMenu : MTBaseFeatures
 {
 	/// <summary>
 	/// Maps the selected swatch (0 to 79) to its highlight position (temp5, temp6) and writes that

@@ -5,7 +5,7 @@ using System.Text;
 using UnityEngine;
 
 [System.Serializable]
-public partial class GameMainMenu : MonoBehaviour 
+public partial class GameMainMenu : MTBaseFeatures 
 {
 	
     public Transform target;
@@ -213,6 +213,8 @@ public partial class GameMainMenu : MonoBehaviour
 	public GUISkin ski2;
 	public GUISkin ski3;
 	public GUISkin ski4;										
+	public GUISkin ListSkin;
+	public GUISkin HighlightSkin;
 	string[] playerprofile= new string[]{"EMPTY","EMPTY","EMPTY","EMPTY","EMPTY","EMPTY","EMPTY","EMPTY","EMPTY","EMPTY",string.Empty,string.Empty};
 	
 	string[] playerprofilename = new string[]{"monster_profile0","monster_profile1","monster_profile2","monster_profile3","monster_profile4","monster_profile5","monster_profile6","monster_profile7","monster_profile8","monster_profile9"};
@@ -296,7 +298,7 @@ public partial class GameMainMenu : MonoBehaviour
 		colortemp6 = MTGlobals.uni_carcolor_glass_blue;
 		
 		
-		Musicvolume =  ProfilePrefs.GetFloat("uni_musicvolume1");
+		Musicvolume =  ProfilePrefs.GetFloat("uni_musicvolume");
         Mastervolume = MTGlobals.uni_mastervolume;
         int widths = Screen.width;
 		for(int j=0;j<=resolutions.Length-1;j++){

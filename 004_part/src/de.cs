@@ -622,16 +622,13 @@ public class de : UnityEngine.MonoBehaviour
                 if ( SpotOneComputer && SpotTwoPlayer && SpotThreeComputer && SpotFivePlayer && SpotEightComputer && SpotNinePlayer && SpotSevenPlayer && g ) { PlaceX( 4 ); g = false; EndFourthPick(); }
                 if ( SpotFiveComputer && SpotSixComputer && SpotFourOpen && g && tie == 7 ) { PlaceX( 4 ); g = false; EndFourthPick(); }
                 if ( SpotThreePlayer && SpotFourPlayer && SpotFiveComputer && SpotSixComputer && SpotSevenComputer && SpotEightPlayer && SpotNinePlayer && g ) { PlaceX( 1 ); g = false; EndFourthPick(); }
-                // This row and the row at the same stage for cells 3, 5 and 7 do not check g. If
-                // an earlier row in the stage has already fired, they can still match while tie is
-                // 7.
-                if ( SpotFourComputer && SpotFiveComputer && SpotSixOpen && tie == 7 ) { PlaceX( 6 ); g = false; EndFourthPick(); }
+                if ( SpotFourComputer && SpotFiveComputer && SpotSixOpen && g && tie == 7 ) { PlaceX( 6 ); g = false; EndFourthPick(); }
                 if ( SpotOnePlayer && SpotFourComputer && SpotFiveComputer && SpotSixPlayer && SpotSevenPlayer && SpotEightPlayer && SpotNineComputer && g ) { PlaceX( 2 ); g = false; EndFourthPick(); }
                 if ( SpotTwoPlayer && SpotFourComputer && SpotFiveComputer && SpotSixPlayer && SpotSevenPlayer && SpotEightComputer && SpotNinePlayer && g ) { PlaceX( 3 ); g = false; EndFourthPick(); }
                 if ( SpotOnePlayer && SpotFourComputer && SpotFiveComputer && SpotSixPlayer && SpotSevenPlayer && SpotNineComputer && SpotTwoPlayer && g ) { PlaceX( 3 ); g = false; EndFourthPick(); }
                 if ( SpotOnePlayer && SpotFourComputer && SpotFiveComputer && SpotSixPlayer && SpotSevenPlayer && SpotNineComputer && SpotThreePlayer && g ) { PlaceX( 2 ); g = false; EndFourthPick(); }
                 if ( SpotOnePlayer && SpotFourComputer && SpotFiveComputer && SpotSixPlayer && SpotSevenPlayer && SpotNineComputer && SpotEightPlayer && g ) { PlaceX( 2 ); g = false; EndFourthPick(); }
-                if ( SpotThreeComputer && SpotFiveComputer && SpotSevenOpen && tie == 7 ) { PlaceX( 7 ); g = false; EndFourthPick(); }
+                if ( SpotThreeComputer && SpotFiveComputer && SpotSevenOpen && g && tie == 7 ) { PlaceX( 7 ); g = false; EndFourthPick(); }
                 if ( SpotOnePlayer && SpotThreeComputer && SpotFiveComputer && SpotSixPlayer && SpotSevenPlayer && SpotEightPlayer && SpotNineComputer && g ) { PlaceX( 4 ); g = false; EndFourthPick(); }
                 if ( SpotFiveComputer && SpotEightComputer && SpotTwoOpen && g && tie == 7 ) { PlaceX( 2 ); g = false; EndFourthPick(); }
                 if ( SpotTwoPlayer && SpotThreeComputer && SpotFiveComputer && SpotSixPlayer && SpotSevenPlayer && SpotEightComputer && SpotNinePlayer && g ) { PlaceX( 1 ); g = false; EndFourthPick(); }

@@ -291,8 +291,8 @@ public partial class game5 : MonoBehaviour
 			audio.Stop();
 			audio.PlayOneShot(loseSound);
 		}
-		// Declares a draw only when exactly 255 pieces are on the board.
-		if (winner == 0 && moveCount == 255)
+		// Declares a draw when all 225 cells of the board are filled.
+		if (winner == 0 && moveCount == 225)
 		{
 			winner = 100;
 			CurrentMiniGame.Score = 0;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class GameMainMenu : MonoBehaviour {
+public partial class GameMainMenu : MTBaseFeatures {
 
 	public virtual void  MainMenu (){
 		
@@ -326,7 +326,7 @@ public partial class GameMainMenu : MonoBehaviour {
 		GUI.skin = this.button;
 		
 		// The stored value is 0 for the first item, else Abs(roll)+129, giving 130 to 136 for
-		// rolls -1 to -7. It is written to uni_flames on every pass, so the global follows the
+		// rolls -1 to -7. It is written to uni_carStrips on every pass, so the global follows the
 		// highlight before any confirm.
 		if(Mathf.Abs(this.Stripemenuselectionitemroll)>= 1)
 			selectionstripe = (Mathf.Abs(this.Stripemenuselectionitemroll)+129);
@@ -334,7 +334,7 @@ public partial class GameMainMenu : MonoBehaviour {
 		if(Mathf.Abs(this.Stripemenuselectionitemroll)==0)
 			selectionstripe = Mathf.Abs(this.Stripemenuselectionitemroll);
 		
-		MTGlobals.uni_flames =  selectionstripe;
+		MTGlobals.uni_carStrips =  selectionstripe;
 		
 		if(Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter) || GUI.Button(new Rect(161,158,157,98),"") || GUI.Button(new Rect(Screen.width-368,Screen.height-87,218,104),""))
 		{
@@ -362,9 +362,9 @@ public partial class GameMainMenu : MonoBehaviour {
 			{
 				this.audio.Play();
 		
-				// Escape resets uni_flames to 0 before leaving, dropping the value written while
+				// Escape resets uni_carStrips to 0 before leaving, dropping the value written while
 				// browsing.
-				MTGlobals.uni_flames =  0;
+				MTGlobals.uni_carStrips =  0;
 		
 				escapekey = true;
 		
@@ -774,8 +774,8 @@ public partial class GameMainMenu : MonoBehaviour {
 		GUI.skin = this.button;
 		
 		// The value is 0 for the first item, else Abs(roll)+119, giving 120 to 129. It goes to
-		// uni_flames, the same global the stripe picker fills with 130 to 136, so the two ranges
-		// do not overlap.
+		// uni_flames; the stripe picker fills uni_carStrips with 130 to 136 from the same texture list,
+		// so the two ranges do not overlap.
 		if(Mathf.Abs(flamemenuselectionitemroll)>= 1)
 			selectionFlame = (Mathf.Abs(this.flamemenuselectionitemroll)+119);
 		

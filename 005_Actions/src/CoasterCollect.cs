@@ -10,7 +10,7 @@ public class CoasterCollect : MonoBehaviour {
 		ToAvoid
 	}
 	public Types Type;
-	float Score;
+	int Score;
 	
 	public enum MovementTypes{
 		Spin,

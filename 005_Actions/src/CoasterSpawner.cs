@@ -20,7 +20,7 @@ public class CoasterSpawner : MonoBehaviour {
 		if(Collectables.Length == 0){
 			return;
 		}
-		for (int i = 0; i <= Count; i++) {
+		for (int i = 0; i < Count; i++) {
 			// With int arguments the upper bound is exclusive, so any prefab can be picked.
 			int randomIndex = UnityEngine.Random.Range(0,Collectables.Length);
 			Instantiate(Collectables[randomIndex], SpawnPoints[i].position, SpawnPoints[i].rotation);

@@ -19,7 +19,6 @@ public class ComicGUI : MonoBehaviour
 
 	void Skip()
 	{
-        // Default options require an ancestor to handle LoadScene.
-        gameObject.SendMessageUpwards("LoadScene", "Map_Selection");
+        ProgressLoadingLevel.loadLevel("Map_Selection", false);
 	}
 }

@@ -11,10 +11,10 @@ public class GameMenuController : MonoBehaviour
 			levels = FindObjectOfType(typeof(GameLevels)) as GameLevels;	
 		}
 		// appKey prefixes every saved key, so it must be set before any read. The enum name
-		// "_3DLudo" is stored as "3DLudo".
+		// Ludo is stored as "3DLudo".
 		levels.appKey = levels.AppKey.ToString();
 		
-	if (levels.AppKey == MiniGameScoreHandler.MiniGames._3DLudo)
+	if (levels.AppKey == MiniGameScoreHandler.MiniGames.Ludo)
 	{
 		levels.appKey = "3DLudo";
 	}

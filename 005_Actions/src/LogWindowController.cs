@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class LogWindowController : MonoBehaviour
 {
-	public playerControllScript control;
+	public playerControlScript control;
 	public Transform windowPanel;
 	public Transform scaffoldPanel;
 	public Transform centerAnchor;
@@ -28,7 +28,7 @@ public class LogWindowController : MonoBehaviour
 	
 	public void Toggle()
 	{
-		control = FindObjectOfType(typeof(playerControllScript)) as playerControllScript;
+		control = FindObjectOfType(typeof(playerControlScript)) as playerControlScript;
 		if (scaffoldPanel != null) {
 			scaffoldPanel.gameObject.SetActiveRecursively(!scaffoldPanel.gameObject.active);
 		}

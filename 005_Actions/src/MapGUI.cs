@@ -110,7 +110,7 @@ public class MapGUI : MonoBehaviour {
 	
 	void DisableMapSelection() {
 		
-		playerControllScript player = FindObjectOfType(typeof (playerControllScript)) as playerControllScript;
+		playerControlScript player = FindObjectOfType(typeof (playerControlScript)) as playerControlScript;
 		if(player != null)
 			player.enabled = true;
 		
@@ -126,7 +126,7 @@ public class MapGUI : MonoBehaviour {
 		}
 		
 		
-		playerControllScript player = FindObjectOfType(typeof (playerControllScript)) as playerControllScript;
+		playerControlScript player = FindObjectOfType(typeof (playerControlScript)) as playerControlScript;
 		if(player != null)
 			player.enabled = false;
 		
@@ -218,7 +218,7 @@ public class MapGUI : MonoBehaviour {
 	}
 	
 	public void SetTreasureChestControls (bool state) {
-		SetState(TreasureChest_OpenButton,true);
+		SetState(TreasureChest_OpenButton,state);
 	}
 	
 	void OpenTreasureChestBtnCmd() {

@@ -5,6 +5,6 @@ public class PlayerScoreLabel : MonoBehaviour {
 	
 	void Update () {
 		// Reads the stored score every frame, so changes appear immediately.
-		ScoreLabel.text = ProfilePrefs.GetInt("Player Score").ToString();
+		ScoreLabel.text = ProfilePrefs.GetInt("Player_Score").ToString();
 	}
 }

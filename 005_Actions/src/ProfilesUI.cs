@@ -776,8 +776,8 @@ public class ProfilesUI : MonoBehaviour
             name = registerWindowNameInput.text;
         }
 
-        // Returns early when the login or name field is missing.
-        if(login == null || loginWindowPasswordInput == null || name == null) {
+        // Returns early when the login, password or name field is missing.
+        if(login == null || password == null || name == null) {
             return;
         }
 

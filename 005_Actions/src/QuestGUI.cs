@@ -55,7 +55,7 @@ public class QuestGUI : MonoBehaviour {
 		isShowing = false;
 		
 		// let the character move
-		playerControllScript family = FindObjectOfType(typeof(playerControllScript)) as playerControllScript;
+		playerControlScript family = FindObjectOfType(typeof(playerControlScript)) as playerControlScript;
 		if(family != null)
 			family.enabled = true;
 		
@@ -82,7 +82,7 @@ public class QuestGUI : MonoBehaviour {
 		isShowing = true;
 		
 		// dont let the character move	
-		playerControllScript family = FindObjectOfType(typeof(playerControllScript)) as playerControllScript;
+		playerControlScript family = FindObjectOfType(typeof(playerControlScript)) as playerControlScript;
 		if(family != null)
 			family.enabled = false;
 		

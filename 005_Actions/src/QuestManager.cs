@@ -320,7 +320,9 @@ public static class QuestManager
     {
         Instructions,
         Play,
-        Knowledge
+        Knowledge,
+        Map,
+        Explore
     }
     public enum KnowledgeCategories
     {

@@ -49,8 +49,8 @@ public static class RewardGeneratorsManager {
 		List<int> indices = new List<int>();
 		for (int i=0;i<Count;i++) {			
 			int index = UnityEngine.Random.Range(0,numbers.Count);
-			indices.Add(index);
-			numbers.Remove(index);
+			indices.Add(numbers[index]);
+			numbers.RemoveAt(index);
 		}
 
 		return indices.ToArray();

@@ -103,7 +103,7 @@ public class TeamChannelDragCamera : IgnoreTimeScale{
 	void OnDrag (Vector2 delta) {
 		if (target != null) {
 			// Negated so the view follows the finger, with the camera moving against the drag.
-			Vector3 offset = Vector3.Scale(delta, (Vector3)-scale);
+			Vector3 offset = Vector3.Scale(delta, (Vector3)(-scale));
 			mTrans.localPosition += offset;
 			mMomentum = Vector3.Lerp(mMomentum, offset * (realTimeDelta * momentumAmount), 0.5f);
 			

@@ -21,7 +21,7 @@ public class TreasureBrowser : MonoBehaviour
 	
 	void Open()
 	{
-		playerControllScript pl = FindObjectOfType(typeof(playerControllScript)) as playerControllScript;
+		playerControlScript pl = FindObjectOfType(typeof(playerControlScript)) as playerControlScript;
 		if (pl != null)
 		{
 			pl.enabled = false;
@@ -39,7 +39,7 @@ public class TreasureBrowser : MonoBehaviour
 	
 	void Close()
 	{
-		playerControllScript pl = FindObjectOfType(typeof(playerControllScript)) as playerControllScript;
+		playerControlScript pl = FindObjectOfType(typeof(playerControlScript)) as playerControlScript;
 		if (pl != null)
 		{
 			pl.enabled = true;

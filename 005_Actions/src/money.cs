@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Coin that spins while on screen and adds val to "Player Score" when the player comes within
+/// Coin that spins while on screen and adds val to "Player_Score" when the player comes within
 /// reach.
 /// </summary>
 public class money : MonoBehaviour {
@@ -114,8 +114,8 @@ int 	max;
 		{
 			// Find the player score then add the value of the COIN to this...
 			
-			int score = ProfilePrefs.GetInt("Player Score");
-			ProfilePrefs.SetInt("Player Score", score + val);
+			int score = ProfilePrefs.GetInt("Player_Score");
+			ProfilePrefs.SetInt("Player_Score", score + val);
 			
 			// Destroy the object
 			if (CollectEffect) {

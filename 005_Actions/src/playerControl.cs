@@ -66,7 +66,7 @@ public class playerControl : MonoBehaviour {
 	}
 
 	void bt_getMobileInput () {
-		Vector2 result = Joystick.position;
+		Vector2 result = MoveJoystick.position;
 		x_input = result.x;
 		z_input = result.y;
 		// Only a push to +0.95 or more on either axis sets accelerate; negative axes never do.

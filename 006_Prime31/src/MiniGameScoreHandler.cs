@@ -39,7 +39,8 @@ public static class MiniGameScoreHandler
 		TicTacToe,
 		Hangman,
 		FruitCutter,
-		Yola
+		Yola,
+		None
 
 	}
 
@@ -386,9 +387,9 @@ public static class MiniGameScoreHandler
 	{
 		int num = ProfilePrefs.GetInt(MiniGameID + "_LevelIndex", 0);
 		ProfilePrefs.SetInt(MiniGameID + "_LevelScore_" + num, score);
-		// With no stored best yet, the default is the score itself, so a first submission counts
-		// as a best with a zero delta and adds nothing to the totals.
-		int @int = ProfilePrefs.GetInt(MiniGameID + "_LevelScore_Max_" + num, score);
+		// With no stored best yet, the best counts as 0, so a first submission adds its whole score
+		// to the totals.
+		int @int = ProfilePrefs.GetInt(MiniGameID + "_LevelScore_Max_" + num, 0);
 		// Equal scores still take this branch, but then the delta is zero and the totals are
 		// unchanged.
 		if (@int <= score)

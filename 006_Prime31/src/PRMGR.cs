@@ -492,12 +492,12 @@ public class PRMGR : MonoBehaviour {
                 int version = (int)reader["version"];
                 reader.Cleanup();
                 if (version != DBVER) {
-                    // Each branch brings one older layout up to date, and then the stored version
-                    // is set to 3.
+                    // Each step brings an older layout up to date, and version 1 needs both. Then the
+                    // stored version is set to 3.
                     if (version == 1) {
                         db.ExecuteNonQuery(scoreCreate);
                     }
-                    if (version == 2) {
+                    if (version <= 2) {
                         db.ExecuteNonQuery(migrate2to3);
                     }
                     db.ExecuteNonQuery(updateVersion);

@@ -516,13 +516,13 @@ public class ProRacingAI
             {
                 input.throttle = 1f;
                 input.brake = 0f;
-                input.steering += 1f;
+                input.steering = 1f;
             }
             else
             {
                 input.throttle = 0f;
                 input.brake = 1f;
-                input.steering -= -1f;
+                input.steering = -1f;
             }
         }
         // Drift
@@ -559,7 +559,7 @@ public class ProRacingAI
         {
             timeStuck = 0f;
         }
-        if (respawn.respawnOnStuck && Mathf.Abs(signedAngleToDestination) > 90f)
+        if (respawn.respawnOnWrongWay && Mathf.Abs(signedAngleToDestination) > 90f)
         {
             // The wrong-way count only goes up on the first frame of each wrong-way period.
             if (timeWrongWay == 0f)

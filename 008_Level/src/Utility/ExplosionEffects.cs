@@ -15,7 +15,7 @@ namespace Level.Utility
         {
             // Only colliders on affectedLayers inside the sphere are hit. An object with several
             // colliders is processed once per collider.
-            Collider[] objectColliders = Physics.OverlapSphere(center, radius, affectedLayers);
+            Collider[] objectColliders = UnityEngine.Physics.OverlapSphere(center, radius, affectedLayers);
 
             foreach (Collider objectCollider in objectColliders)
             {
@@ -50,7 +50,7 @@ namespace Level.Utility
             // The mask holds only the player layer, so the layer test below always passes for the
             // colliders found.
             LayerMask affectedLayers = 1 << Level.Instance.PlayerLayer;
-            Collider[] objectColliders = Physics.OverlapSphere(center, radius, affectedLayers);
+            Collider[] objectColliders = UnityEngine.Physics.OverlapSphere(center, radius, affectedLayers);
 
             foreach (Collider objectCollider in objectColliders)
             {

@@ -76,11 +76,11 @@ namespace Level.Characters.Base
         /// </summary>
         public void Jump(JumpArgs args)
         {
-            if (args.Status == JumpArgs.JumpControlStatus.Start)
+            if (args.Status == JumpArgs.JumpControlStatus.Begin)
             {
                 if (Grounded && WantedJumpBehaviour == JumpStatus.NotJumping)
                 {
-                    if (args.Status == JumpArgs.JumpControlStatus.Start)
+                    if (args.Status == JumpArgs.JumpControlStatus.Begin)
                     {
                         PlayJumpSound();
 
@@ -92,7 +92,7 @@ namespace Level.Characters.Base
                 }
                 else if (HasAdjacentObject())
                 {
-                    if (args.Status == JumpArgs.JumpControlStatus.Start)
+                    if (args.Status == JumpArgs.JumpControlStatus.Begin)
                     {
                         PlayJumpSound();
 
@@ -104,7 +104,7 @@ namespace Level.Characters.Base
                 {
                     if (DoubleJumpEnabled)
                     {
-                        if (DoubleJumpReady && args.Status == JumpArgs.JumpControlStatus.Start)
+                        if (DoubleJumpReady && args.Status == JumpArgs.JumpControlStatus.Begin)
                         {
                             // The double jump is used up here and is restored only on a physics
                             // step where Grounded is true.
@@ -130,9 +130,10 @@ namespace Level.Characters.Base
 
         public void Kill()
         {
-            // Setting health to 0 is expected to go through HealthProperty's depletion event,
-            // which disables the character.
+            // Only ApplyDamage raises HealthProperty's depletion event, which disables the
+            // character, so health is set to 0 and then hit with zero damage.
             HealthProperty.Health = 0;
+            HealthProperty.ApplyDamage(new ApplyDamageEventArgs(0));
         }
 
         public void Respawn(Vector3 position)
@@ -240,7 +241,7 @@ namespace Level.Characters.Base
         private void GroundedCheck()
         {
             // check raycast from top to down
-            if (Physics.SphereCast(transform.position, collider.bounds.extents.x, -Vector3.up, out GroundHitInfo, CfgGroundCheckDistance, CfgGroundCheckLayers))
+            if (UnityEngine.Physics.SphereCast(transform.position, collider.bounds.extents.x, -Vector3.up, out GroundHitInfo, CfgGroundCheckDistance, CfgGroundCheckLayers))
             {
                 // player is touching the ground
                 if (GroundHitInfo.normal.y > 0.5f)
@@ -410,8 +411,8 @@ namespace Level.Characters.Base
             // The capsule runs from the pivot up one collider height and is slightly thinner than
             // the collider, so it does not hit the floor it stands on. Left is checked first. If
             // neither side hits, the hit info holds the right cast.
-            if (!Physics.CapsuleCast(transform.TransformPoint(Vector3.zero), transform.TransformPoint(new Vector3(0f, ThisCollider.bounds.size.y, 0f)), ThisCollider.bounds.extents.x - 0.1f, -Vector3.right, out AdjacentObjectHitInfo, AdjacentObjectsRaycastDistance, AdjecantObjectDetectionLayerMask)
-                && !Physics.CapsuleCast(transform.TransformPoint(Vector3.zero), transform.TransformPoint(new Vector3(0f, ThisCollider.bounds.size.y, 0f)), ThisCollider.bounds.extents.x - 0.1f, Vector3.right, out AdjacentObjectHitInfo, AdjacentObjectsRaycastDistance, AdjecantObjectDetectionLayerMask))
+            if (!UnityEngine.Physics.CapsuleCast(transform.TransformPoint(Vector3.zero), transform.TransformPoint(new Vector3(0f, ThisCollider.bounds.size.y, 0f)), ThisCollider.bounds.extents.x - 0.1f, -Vector3.right, out AdjacentObjectHitInfo, AdjacentObjectsRaycastDistance, AdjecantObjectDetectionLayerMask)
+                && !UnityEngine.Physics.CapsuleCast(transform.TransformPoint(Vector3.zero), transform.TransformPoint(new Vector3(0f, ThisCollider.bounds.size.y, 0f)), ThisCollider.bounds.extents.x - 0.1f, Vector3.right, out AdjacentObjectHitInfo, AdjacentObjectsRaycastDistance, AdjecantObjectDetectionLayerMask))
             {
                 return false;
             }
@@ -428,8 +429,8 @@ namespace Level.Characters.Base
             Vector3 wantDir = new Vector3(wantedMovementDirectionX, 0, 0);
 
             // A direction of 0 gives a zero cast direction when not moving or with no input.
-            if (!Physics.CapsuleCast(transform.TransformPoint(Vector3.zero), transform.TransformPoint(new Vector3(0f, ThisCollider.bounds.size.y, 0f)), ThisCollider.bounds.extents.x - 0.1f, currentDir, out AdjacentObjectHitInfo, 1f, AdjecantObjectDetectionLayerMask)
-                && !Physics.CapsuleCast(transform.TransformPoint(Vector3.zero), transform.TransformPoint(new Vector3(0f, ThisCollider.bounds.size.y, 0f)), ThisCollider.bounds.extents.x - 0.1f, wantDir, out AdjacentObjectHitInfo, 1f, AdjecantObjectDetectionLayerMask))
+            if (!UnityEngine.Physics.CapsuleCast(transform.TransformPoint(Vector3.zero), transform.TransformPoint(new Vector3(0f, ThisCollider.bounds.size.y, 0f)), ThisCollider.bounds.extents.x - 0.1f, currentDir, out AdjacentObjectHitInfo, 1f, AdjecantObjectDetectionLayerMask)
+                && !UnityEngine.Physics.CapsuleCast(transform.TransformPoint(Vector3.zero), transform.TransformPoint(new Vector3(0f, ThisCollider.bounds.size.y, 0f)), ThisCollider.bounds.extents.x - 0.1f, wantDir, out AdjacentObjectHitInfo, 1f, AdjecantObjectDetectionLayerMask))
             {
                 touchingObject = false;
             }

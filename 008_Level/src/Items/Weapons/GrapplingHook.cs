@@ -155,7 +155,7 @@ namespace Level.Items.Weapons
         /// </summary>
         public override void UseItem(Inventory.Args.IItemUsageArgs args)
         {
-            if ((args as WeaponUsageArgs).State == UseState.UseStateBegin)
+            if (((IWeaponUsageArgs)args).State == WeaponUsageArgs.FireingState.BeginFire)
             {
                 if (!_ropeActive)
                 {

@@ -40,7 +40,7 @@ namespace Level.Items.Weapons.Base
                 RaycastHit hitInfo;
                 // The ray starts at the spawn offset converted to world space and only tests
                 // CfgConsideredLayers.
-                if (Physics.Raycast(transform.position + transform.TransformDirection(CfgRelativeProjectileSpawnPosition), direction,
+                if (UnityEngine.Physics.Raycast(transform.position + transform.TransformDirection(CfgRelativeProjectileSpawnPosition), direction,
                                      out hitInfo, CfgWeaponRange, CfgConsideredLayers)) //Spawn a new instance of your projectile
                 {
                     // The instance comes from the prefab cache and is cast to Projectile, so

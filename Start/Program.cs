@@ -1,0 +1,58 @@
+// The start example: what Unity does when it loads a scene, and no more. Each named MonoBehaviour goes on a new
+// GameObject, its unset public object fields get blank placeholders (as a scene links objects), then the frames run
+// with the input given (one item a frame, from the second frame on), and the log, the scene loads and the GUI of the last frame are printed.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+static class Program
+{
+	static int Main(string[] args)
+	{
+		List<string> entries = new List<string>();
+		int frames = 60;
+		List<Action> input = new List<Action>();
+		for (int i = 0; i < args.Length; i++)
+		{
+			string value = i + 1 < args.Length ? args[i + 1] : null;
+			switch (args[i])
+			{
+				case "--frames": frames = int.Parse(value); i++; break;
+				case "--press": input.Add(() => Host.Press(value)); i++; break;
+				case "--type": input.Add(() => Host.TypeText(value)); i++; break;
+				case "--click": input.Add(() => Host.Click(value)); i++; break;
+				default: entries.Add(args[i]); break;
+			}
+		}
+		if (entries.Count == 0) { Console.Error.WriteLine("Name an entry script."); return 2; }
+		Assembly game = Assembly.Load("Game");
+		foreach (string entry in entries)
+		{
+			Type type = game.GetTypes().FirstOrDefault(t => t.Name == entry && typeof(MonoBehaviour).IsAssignableFrom(t));
+			if (type == null) { Console.Error.WriteLine("No MonoBehaviour named " + entry); return 2; }
+			GameObject holder = new GameObject(entry);
+			holder.SetActive(false);
+			Component script = holder.AddComponent(type);
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
+				if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) && !(UnityEngine.Object)f.GetValue(script))
+					f.SetValue(script, Host.Placeholder(f.FieldType, f.Name));
+			holder.SetActive(true);
+		}
+		return Run(frames, input);
+	}
+
+	static int Run(int frames, List<Action> input)
+	{
+		for (int frame = 0; frame < frames; frame++)
+		{
+			if (frame >= 1 && frame <= input.Count) input[frame - 1]();
+			Host.Frame();
+		}
+		Console.WriteLine("--- scene loads: " + (Host.Loads.Count == 0 ? "none" : string.Join(", ", Host.Loads)));
+		Console.WriteLine("--- GUI of the last frame:");
+		Console.WriteLine(Host.Screen());
+		return 0;
+	}
+}

@@ -1,0 +1,35 @@
+// Stand-in for Unity's Physics and RaycastHit (no physics world here: every query hits nothing).
+using System;
+
+namespace UnityEngine
+{
+	public struct RaycastHit
+	{
+		public Vector3 point, normal;
+		public float distance;
+		public Collider collider;
+
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+	}
+
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		public static float minPenetrationForPenalty = 0.01f;
+
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = -5)
+		{ hitInfo = default(RaycastHit); return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = -5)
+		{ hitInfo = default(RaycastHit); return false; }
+		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = -5)
+		{ hitInfo = default(RaycastHit); return false; }
+		public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = -5)
+		{ hitInfo = default(RaycastHit); return false; }
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = -5)
+		{ hitInfo = default(RaycastHit); return false; }
+		public static bool CheckSphere(Vector3 position, float radius, int layerMask = -5) { return false; }
+		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1) { return new Collider[0]; }
+		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true) { }
+	}
+}
