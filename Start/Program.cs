@@ -13,6 +13,7 @@ static class Program
 	{
 		List<string> entries = new List<string>();
 		int frames = 60;
+		bool server = false;
 		List<Action> input = new List<Action>();
 		for (int i = 0; i < args.Length; i++)
 		{
@@ -23,11 +24,13 @@ static class Program
 				case "--press": input.Add(() => Host.Press(value)); i++; break;
 				case "--type": input.Add(() => Host.TypeText(value)); i++; break;
 				case "--click": input.Add(() => Host.Click(value)); i++; break;
+				case "--server": server = true; break;
 				default: entries.Add(args[i]); break;
 			}
 		}
-		if (entries.Count == 0) { Console.Error.WriteLine("Name an entry script."); return 2; }
-		Assembly game = Assembly.Load("Game");
+		if (server) Config.SERVER_URL = GameServer.Start();
+		if (entries.Count == 0) { LicenceGate(); return Run(frames, input); }
+		Assembly game = typeof(Config).Assembly;
 		foreach (string entry in entries)
 		{
 			Type type = game.GetTypes().FirstOrDefault(t => t.Name == entry && typeof(MonoBehaviour).IsAssignableFrom(t));
@@ -41,6 +44,21 @@ static class Program
 			holder.SetActive(true);
 		}
 		return Run(frames, input);
+	}
+
+	// The first scene: the key field, the wrong-answer label and the OK button that carries enterCDKey.
+	static void LicenceGate()
+	{
+		GameObject key = new GameObject("Key", typeof(BoxCollider), typeof(UILabel), typeof(UIInput));
+		key.GetComponent<UIInput>().label = key.GetComponent<UILabel>();
+		GameObject wrong = new GameObject("WrongAnswer", typeof(UILabel), typeof(UILabelDynamic), typeof(Animation));
+		wrong.GetComponent<UILabel>().text = "Wrong answer";
+		GameObject ok = new GameObject("OK", typeof(BoxCollider));
+		ok.SetActive(false);
+		enterCDKey gate = ok.AddComponent<enterCDKey>();
+		gate.cdkeylabel = key.GetComponent<UILabel>();
+		gate.wrongAnswer = wrong.GetComponent<UILabel>();
+		ok.SetActive(true);
 	}
 
 	static int Run(int frames, List<Action> input)

@@ -1,4 +1,4 @@
-// Stand-in for NGUI 2.x's UIInput: while selected it takes the host's typed text ('\b' deletes) and shows it on its label.
+// Stand-in for NGUI 2.x's UIInput: a click selects it; while selected it takes the host's typed text ('\b' deletes) and shows it on its label.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
@@ -12,6 +12,8 @@ public class UIInput : MonoBehaviour
 		get { return mText; }
 		set { mText = value ?? ""; if (label != null) label.text = mText; }
 	}
+
+	void OnSelect(bool isSelected) { selected = isSelected; }
 
 	void Update()
 	{

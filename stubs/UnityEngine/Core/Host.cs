@@ -117,6 +117,8 @@ namespace UnityEngine
 			GameObject target = scene.FirstOrDefault(g => g.activeInHierarchy && g.name == label && g.collider)
 				?? scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(c => c.GetType().Name == "UILabel" && Equals(c.GetType().GetProperty("text")?.GetValue(c) ?? c.GetType().GetField("text")?.GetValue(c), label)).Select(c => c.GetComponentInParent<Collider>()?.gameObject ?? c.gameObject).FirstOrDefault();
 			if (target == null) return false;
+			foreach (GameObject g in scene.ToArray()) if (g != target) g.SendMessage("OnSelect", false, SendMessageOptions.DontRequireReceiver);
+			target.SendMessage("OnSelect", true, SendMessageOptions.DontRequireReceiver);
 			target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
