@@ -36,7 +36,7 @@ public class ShowTJVideoAd : MonoBehaviour {
 	    TapjoyUnity.TJPlacement.OnRequestFailure += HandlePlacementRequestFailure;
 	}
 	
-	void Disable()
+	void OnDisable()
 	{
 	    // Ditch content ready delegate
 	    TapjoyUnity.TJPlacement.OnRequestSuccess -= HandlePlacementRequestSuccess;

@@ -35,8 +35,8 @@ public class enterCDKey : MonoBehaviour
 	void Awake(){
 		string defaultLanguageName = Language.CodeToName(LanguageCode.AR);
 		string noneLn = "none";
-		if(ProfilePrefs.GetString("CurrentLanguage",noneLn)==noneLn){
-			ProfilePrefs.SetString("CurrentLanguage",defaultLanguageName);
+		if(PlayerPrefs.GetString("CurrentLanguage",noneLn)==noneLn){
+			PlayerPrefs.SetString("CurrentLanguage",defaultLanguageName);
 		}
 		// Called from Awake, so the saved-key check runs before any Start on this screen.
 		start();

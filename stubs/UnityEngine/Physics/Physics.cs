@@ -1,4 +1,4 @@
-// Stand-in for Unity's Physics and RaycastHit (no physics world here: every query hits nothing).
+// Stand-in for Unity's Physics and RaycastHit (no physics world here: casts hit nothing; OverlapSphere tests the colliders' bounds).
 using System;
 
 namespace UnityEngine
@@ -29,7 +29,15 @@ namespace UnityEngine
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = -5)
 		{ hitInfo = default(RaycastHit); return false; }
 		public static bool CheckSphere(Vector3 position, float radius, int layerMask = -5) { return false; }
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1) { return new Collider[0]; }
+		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1)
+		{
+			return Array.FindAll((Collider[])Object.FindObjectsOfType(typeof(Collider)), c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0
+				&& (Closest(c.bounds, position) - position).sqrMagnitude <= radius * radius);
+		}
+		static Vector3 Closest(Bounds b, Vector3 p)
+		{
+			return new Vector3(Mathf.Clamp(p.x, b.min.x, b.max.x), Mathf.Clamp(p.y, b.min.y, b.max.y), Mathf.Clamp(p.z, b.min.z, b.max.z));
+		}
 		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true) { }
 	}
 }

@@ -19,7 +19,7 @@ namespace Level.Items.Weapons
         private List<Rope> _activeRopes = new List<Rope>();
         private bool _ropeActive;
         private const float RopeLengthUpdateIntervall = 0.1f;
-        private RopeStatus _wantedRopeUpdateStatus;
+        private RopeStatus _wantedRopeUpdateStatus = RopeStatus.DoNothing;
         public Rope CfgRopePrefab = null;
 
         /// <summary>
