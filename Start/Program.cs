@@ -53,6 +53,7 @@ static class Program
 		key.GetComponent<UIInput>().label = key.GetComponent<UILabel>();
 		GameObject wrong = new GameObject("WrongAnswer", typeof(UILabel), typeof(UILabelDynamic), typeof(Animation));
 		wrong.GetComponent<UILabel>().text = "Wrong answer";
+		wrong.animation.clip = new AnimationClip { name = "WrongAnswerShake", length = 1f };
 		GameObject ok = new GameObject("OK", typeof(BoxCollider));
 		ok.SetActive(false);
 		enterCDKey gate = ok.AddComponent<enterCDKey>();
@@ -69,6 +70,8 @@ static class Program
 			Host.Frame();
 		}
 		Console.WriteLine("--- scene loads: " + (Host.Loads.Count == 0 ? "none" : string.Join(", ", Host.Loads)));
+		foreach (Animation a in UnityEngine.Object.FindObjectsOfType<Animation>())
+			if (a.isPlaying) Console.WriteLine("--- playing: " + a.name + " " + a.clip?.name);
 		Console.WriteLine("--- GUI of the last frame:");
 		Console.WriteLine(Host.Screen());
 		return 0;

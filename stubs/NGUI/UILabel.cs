@@ -1,4 +1,4 @@
-// Stand-in for NGUI 2.x's UILabel with this project's mFixArabic switch (keeps the text; draws nothing).
+// Stand-in for NGUI 2.x's UILabel with this project's mFixArabic switch (keeps the text; draws nothing, but records what it shows in the host's screen).
 using UnityEngine;
 
 public class UILabel : UIWidget
@@ -14,4 +14,6 @@ public class UILabel : UIWidget
 
 	string mText = "";
 	public string text { get { return mText; } set { mText = value ?? ""; } }
+
+	void OnGUI() { Host.RecordControl("label", mText, new Rect()); }
 }

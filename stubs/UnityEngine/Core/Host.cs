@@ -30,7 +30,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject g in scene.ToArray()) g.destroyed = true;
+			foreach (GameObject g in scene.ToArray()) if (g && g.transform.parent == null) DestroyNow(g);
 			scene = new List<GameObject>(); coroutines = new List<Coroutine>(); timers = new List<Timer>(); doomed = new List<KeyValuePair<Object, float>>();
 			Log.Clear(); Loads.Clear(); Controls = new List<Control>(); Scenes = new string[0]; Prefabs.Clear();
 			pendingClick = clickNow = typedNow = pendingTyped = pendingLoad = null; pendingPoint = pointNow = null;
@@ -149,10 +149,23 @@ namespace UnityEngine
 				foreach (Type t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
 					if (t != null && g.GetComponent(t) == null) AddComponent(g, t);
 			Component c = (Component)Activator.CreateInstance(type, true);
+			if (type.Assembly != typeof(Object).Assembly) Serialized(c);
 			c.owner = g;
 			g.components.Add(c);
 			if (g.activeInHierarchy) Wake(c);
 			return c;
+		}
+		// As a scene's serialized data, a script's public or [SerializeField] strings, arrays and lists are never null.
+		static void Serialized(Component c)
+		{
+			for (Type t = c.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.GetValue(c) != null || f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+					if (f.FieldType == typeof(string)) f.SetValue(c, "");
+					else if (f.FieldType.IsArray && f.FieldType.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+					else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+				}
 		}
 		static void Wake(Component c)
 		{
