@@ -38,6 +38,7 @@ namespace UnityEngine
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parent) if (t == p) return true; return false; }
 		public Transform Find(string path)
 		{
+			if (path.StartsWith("/")) { GameObject root = GameObject.Find(path); return root != null ? root.transform : null; }
 			Transform t = this;
 			foreach (string part in path.Split('/'))
 			{

@@ -4,9 +4,13 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		bool playing;
-		public void Play() { playing = true; }
+		float playedAt;
+		public bool loop = true;
+		public float duration = 5f;
+		public void Play() { playing = true; playedAt = Time.time; }
 		public void Stop() { playing = false; }
-		public bool IsAlive() { return playing; }
+		// A system that does not loop is done once its duration has passed.
+		public bool IsAlive() { return playing && (loop || Time.time - playedAt < duration); }
 	}
 
 	public class ParticleEmitter : Component

@@ -12,14 +12,14 @@ namespace Level.Controls.Camera
 
         #region Static properties
         /// <summary>
-        /// Lazily instantiates the camera setup prefab on first access; the component may sit on
-        /// the root or on a child.
+        /// Lazily instantiates the camera setup prefab on first access, and again once the camera
+        /// was destroyed (e.g. by a level load); the component may sit on the root or on a child.
         /// </summary>
         internal static ICameraControl Instance
         {
             get
             {
-                if (_instance == null)
+                if (!(_instance as CameraControl))
                 {
                     GameObject cameraObject = Instantiate(Level.Instance.CameraSetupPrefab) as GameObject;
                     _instance = cameraObject.GetComponent<CameraControl>();

@@ -1,0 +1,180 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class ArcadeOldBoyDreamTests
+{
+	static readonly string[] Colours = { "Black", "Blue", "Green", "Grey", "Orange", "Red", "Royal", "Violet", "White", "Yellow" };
+
+	public ArcadeOldBoyDreamTests()
+	{
+		Host.Reset();
+		ProfilePrefs.DeleteAll();
+		CurrentMiniGame.Reset(MiniGameScoreHandler.OldBoyDream, 0);
+		GameObject bar = (GameObject)Host.Placeholder(typeof(GameObject), "progressBarMeshed");
+		bar.AddComponent<ProgressLoadingLevel>();
+		Host.Prefabs["prefs/progressBarMeshed"] = bar;
+	}
+
+	static T Make<T>(string name, Action<T> link = null) where T : Component
+	{
+		GameObject g = new GameObject(name);
+		g.SetActive(false);
+		T c = g.AddComponent<T>();
+		link?.Invoke(c);
+		g.SetActive(true);
+		return c;
+	}
+
+	static GameObject Prefab(string name) { return (GameObject)Host.Placeholder(typeof(GameObject), name); }
+	static Collider Thing(string name, string tag) { return new GameObject(name, typeof(SphereCollider)) { tag = tag }.collider; }
+
+	// The boy with everything the scene puts on him; his balloon prefabs in alphabetical order.
+	static OldBoyControl Boy(int health = 3)
+	{
+		OldBoyControl boy = Make<OldBoyControl>("OldBoy", c =>
+		{
+			foreach (Type t in new[] { typeof(Animation), typeof(Rigidbody), typeof(BoxCollider), typeof(GuiLife), typeof(GuiGems), typeof(OldBoyGuiLife), typeof(OldBoyLifes), typeof(ScoreGemGui), typeof(BallonPush), typeof(BallonPushUp), typeof(OldBoyDie) })
+				c.gameObject.AddComponent(t);
+			c.fireBall = Array.ConvertAll(Colours, n => Prefab("Ballons" + n));
+			c.BallHealth = 10;
+			c.OldBoyHealth = health;
+			c.PushParticle = c.PushSound = Prefab("Puff");
+			c.OldBallsExplode = Prefab("Burst").transform;
+			c.target = new GameObject("Push target").transform;
+		});
+		boy.tag = "Player";
+		return boy;
+	}
+
+	[Fact]
+	public void TheBoyFliesUpOnBalloonsDownByPoppingThemCollectsGemsLosesLivesAndLands()
+	{
+		GuiGems.scoregem = 4;
+		OldBoyControl boy = Boy();
+		Host.Frame();
+		Assert.Equal(3, CurrentMiniGame.Lives);
+		Assert.Equal(0, CurrentMiniGame.Score);
+
+		Host.Message("OldBoy", "flyUpPressed");
+		Host.Frames(55);
+		Host.Message("OldBoy", "flyUpReleased");
+		Host.Frames(30);
+		Assert.NotNull(GameObject.Find("BallonsGreen(Clone)"));
+		Assert.Null(GameObject.Find("BallonsGrey(Clone)"));
+		Assert.True(boy.rigidbody.velocity.y > 16f);
+
+		Host.Message("OldBoy", "flyDownPressed");
+		Host.Frame();
+		Assert.Equal(-15f, boy.rigidbody.velocity.y);
+		Host.Message("OldBoy", "flyDownReleased");
+		Host.Frame();
+		Assert.Null(GameObject.Find("BallonsGreen(Clone)"));
+		Assert.NotNull(GameObject.Find("BallonsBlue(Clone)"));
+
+		Host.Message("OldBoy", "OnTriggerEnter", Thing("Gem", "Gemme"));
+		Host.Message("OldBoy", "OnTriggerExit", Thing("Bird", "BirdEnemy"));
+		Assert.Equal(30, CurrentMiniGame.Score);
+		Assert.Equal(2, CurrentMiniGame.Lives);
+		Assert.Equal(2, boy.OldBoyHealth);
+		Host.Message("OldBoy", "OnTriggerEnter", Thing("Heart", "LifePlayer"));
+		Assert.Equal(3, CurrentMiniGame.Lives);
+		Assert.Equal(3, boy.OldBoyHealth);
+
+		Make<OldBoyGameEnd>("Finish", e => e.GuiWelcome = e.GuiSave = Prefab("Welcome").transform);
+		Host.Message("Finish", "OnTriggerEnter", boy.collider);
+		Host.Frames(90);
+		Assert.False(CurrentMiniGame.Finished);
+		Host.Frames(20);
+		Assert.NotNull(GameObject.Find("Welcome(Clone)"));
+		Assert.True(CurrentMiniGame.Won);
+	}
+
+	[Fact]
+	public void LosingTheLastLifePopsEveryBalloonAndTheFallEndsTheGameLost()
+	{
+		OldBoyControl boy = Boy(1);
+		Host.Message("OldBoy", "flyUpPressed");
+		Host.Frames(30);
+		Host.Message("OldBoy", "OnTriggerExit", Thing("Bird", "BirdEnemy"));
+		Host.Frame();
+		Assert.Null(GameObject.Find("BallonsBlack(Clone)"));
+		Assert.Null(GameObject.Find("BallonsBlue(Clone)"));
+		Assert.Null(boy.GetComponent<OldBoyControl>());
+		Assert.Null(boy.GetComponent<BallonPush>());
+		Assert.NotNull(boy.GetComponent<BallonPushUp>());
+		Assert.True(boy.rigidbody.useGravity);
+
+		Host.Message("OldBoy", "OnTriggerEnter", Thing("Ground", "DestroyOldBoy"));
+		Host.Frames(80);
+		Assert.True(CurrentMiniGame.Finished);
+		Assert.False(CurrentMiniGame.Won);
+	}
+
+	[Fact]
+	public void PoppingTheLastBalloonDropsTheBoy()
+	{
+		OldBoyControl boy = Boy();
+		Host.Message("OldBoy", "flyUpPressed");
+		Host.Frame();
+		Host.Message("OldBoy", "flyDownPressed");
+		Host.Frames(30);
+		Assert.Null(GameObject.Find("BallonsBlack(Clone)"));
+		Assert.Null(boy.GetComponent<BallonPushUp>());
+		Assert.Null(boy.GetComponent<ScoreGemGui>());
+		Assert.Equal(5f, boy.rigidbody.mass);
+		Assert.True(boy.rigidbody.useGravity);
+	}
+
+	[Fact]
+	public void BirdsFlyInDiveToTheBoyAndBurstWhenTheyPassHim()
+	{
+		OldBoyControl boy = Boy();
+		Transform body = new GameObject("FredBody").transform, target = new GameObject("EnemyTarget").transform;
+		body.parent = boy.transform;
+		target.parent = body;
+		target.position = new Vector3(0f, 5f, 0f);
+		BirdEnemy bird = Make<BirdEnemy>("Bird", b =>
+		{
+			b.gameObject.AddComponent<Animation>(); b.gameObject.AddComponent<AudioSource>();
+			b.BirdSound = new[] { (AudioClip)Host.Placeholder(typeof(AudioClip), "Tweet") };
+			b.BirdParticle = b.BirdSoundDead = Prefab("Feathers");
+			b.smoothTime = 0.1f;
+			b.transform.position = new Vector3(8f, 0f, 0f);
+		});
+		Host.Frames(50);
+		Assert.Equal(7f, bird.transform.position.x, 2);
+		Assert.True(bird.transform.position.y > 4f);
+
+		Host.Message("Bird", "OnTriggerExit", boy.collider);
+		Host.Frame();
+		Assert.Null(GameObject.Find("Bird"));
+		Assert.NotNull(GameObject.Find("Feathers(Clone)"));
+	}
+
+	[Fact]
+	public void TheStartMenuPlaysQuitsAndShowsTheGuideOnceAndEscapeReturnsToIt()
+	{
+		Make<MenuGuide>("Guide", m => { m.gameObject.AddComponent<MeshRenderer>(); m.Line1 = m.Line2 = m.Line3 = m.Line4 = m.Line5 = Prefab("Line").transform; });
+		Make<MenuQuit>("Quit", m => { m.gameObject.AddComponent<MeshRenderer>(); m.SoundQuit = Prefab("Bye").transform; });
+		Host.Frame();
+		Host.Message("Guide", "OnMouseDown");
+		Host.Message("Quit", "OnMouseDown");
+		Host.Frames(30);
+		Host.Message("Guide", "OnMouseDown");
+		Host.Frames(10);
+		Assert.Equal(5, Array.FindAll(UnityEngine.Object.FindObjectsOfType(typeof(Transform)), t => t.name == "Line(Clone)").Length);
+		Assert.False(Application.quit);
+		Host.Frames(15);
+		Assert.True(Application.quit);
+
+		Make<MenuPlay>("Play", m => { m.gameObject.AddComponent<MeshRenderer>(); m.SoundPlay = Prefab("Go").transform; });
+		Host.Frame();
+		Host.Message("Play", "OnMouseDown");
+		Host.Frames(110);
+		Make<EscapeGame>("Escape");
+		Host.Hold("escape");
+		Host.Frame();
+		Assert.Equal(new[] { "OldBoyDream", "OldBoyStart" }, Host.Loads);
+	}
+}
