@@ -384,15 +384,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AGrenadeThatHitsSomethingExplodesAtOnceWithTheImpactEffectAtTheContactPoint()
+		public void AGrenadeThatHitsSomethingExplodesAtOnceDamagingWhatIsInItsRadiusByDistance()
 		{
 			Grenade prefab = (Grenade)Host.Placeholder(typeof(Grenade), "Grenade");
 			prefab.CfgLifetime = 5f;
 			prefab.CfgLights = new Light[0];
 			prefab.CfgParticleEffects = new ParticleSystem[0];
-			prefab.gameObject.AddComponent("ExplodeOnImpact");
+			ExplodeOnImpact explosion = (ExplodeOnImpact)prefab.gameObject.AddComponent("ExplodeOnImpact");
+			explosion.CfgExplosionDamage = 100;
+			explosion.CfgExplosionRadius = 3f;
+			explosion.CfgAffectedLayers = 1;
 			prefab.gameObject.AddComponent<EffectOnImpact>().CfgImpactEffect = (ReusablePrefab)Host.Placeholder(typeof(ReusablePrefab), "Sparks");
 			Grenade grenade = (Grenade)PrefabCache.PrefabCache.Instance.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+			HealthProperty near = new GameObject("Near", typeof(BoxCollider), typeof(HealthProperty)).GetComponent<HealthProperty>();
+			near.transform.position = new Vector3(0f, 0f, 1f);
+			HealthProperty far = new GameObject("Far", typeof(BoxCollider), typeof(HealthProperty)).GetComponent<HealthProperty>();
+			far.transform.position = new Vector3(0f, 0f, 5f);
+			near.Health = far.Health = 100;
 			bool died = false;
 			grenade.Death += (sender, args) => died = true;
 			Host.Frame();
@@ -404,6 +412,8 @@ namespace Game.Tests
 			Assert.True(died);
 			Assert.False(grenade.gameObject.activeSelf);
 			Assert.Equal(new Vector3(0f, 0f, 1f), GameObject.Find("Sparks(Clone)").transform.position);
+			Assert.Equal(50, near.Health);
+			Assert.Equal(100, far.Health);
 		}
 
 		[Fact]
