@@ -38,7 +38,6 @@ namespace UnityEngine
 			set { baseTime = time; since = Time.time; on = value; }
 		}
 
-		public void AddMixingTransform(Transform mix) { }
 		public void AddMixingTransform(Transform mix, bool recursive) { }
 	}
 

@@ -21,11 +21,9 @@ namespace UnityEngine
 		public static void Label(Rect r, string text) { Record("label", text, r); }
 		public static void Label(Rect r, string text, GUIStyle style) { Record("label", text, r); }
 		public static void Label(Rect r, Texture image) { Record("label", TextOf(image), r); }
-		public static void Label(Rect r, GUIContent content) { Record("label", TextOf(content), r); }
 
 		public static bool Button(Rect r, string text) { return Record("button", text, r); }
 		public static bool Button(Rect r, string text, GUIStyle style) { return Record("button", text, r); }
-		public static bool Button(Rect r, Texture image) { return Record("button", TextOf(image), r); }
 
 		public static void Box(Rect r, string text) { Record("box", text, r); }
 		public static void Box(Rect r, GUIContent content) { Record("box", TextOf(content), r); }
