@@ -34,7 +34,8 @@ namespace UnityEngine
 			scene = new List<GameObject>(); coroutines = new List<Coroutine>(); timers = new List<Timer>(); doomed = new List<KeyValuePair<Object, float>>();
 			Log.Clear(); Loads.Clear(); Controls = new List<Control>(); Scenes = new string[0]; Prefabs.Clear();
 			pendingClick = clickNow = typedNow = pendingTyped = pendingLoad = null; pendingPoint = pointNow = null;
-			Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Application.Reset(); GUI.changed = false;
+			Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Application.Reset();
+			GUI.changed = false; GUI.skin = null; GUI.color = Color.white; GUI.matrix = Matrix4x4.identity;
 		}
 
 		// ---- input for the next frame
