@@ -119,6 +119,7 @@ public class ProgressLoadingLevel : MonoBehaviour
             //from the application
             GameObject levelLoad = Resources.Load("prefs/progressBarMeshed", typeof(GameObject)) as GameObject;
             progressBar = Instantiate(levelLoad) as GameObject;
+            DontDestroyOnLoad(progressBar);
         }
 
         ProgressLoadingLevel progressLoadingLevel = progressBar.GetComponent<ProgressLoadingLevel>();
@@ -137,6 +138,7 @@ public class ProgressLoadingLevel : MonoBehaviour
             //from the application
             GameObject levelLoad = Resources.Load("prefs/progressBarMeshed", typeof(GameObject)) as GameObject;
             progressBar = Instantiate(levelLoad) as GameObject;
+            DontDestroyOnLoad(progressBar);
         }
 
         ProgressLoadingLevel progressLoadingLevel = progressBar.GetComponent<ProgressLoadingLevel>();
