@@ -1,6 +1,6 @@
 // Stand-in for Unity's Resources, TextAsset and ScriptableObject: a data asset is read from Resources/<path>.json beside the
-// program into a new object of the asked type (public fields by name); a prefab the host was given is returned as it is;
-// anything else is a blank placeholder.
+// program into a new object of the asked type (public fields by name), a prefab from {"components": [script names]};
+// a prefab the host was given is returned as it is; anything else is a blank placeholder.
 using System;
 using System.IO;
 using System.Text.Json;
@@ -19,7 +19,13 @@ namespace UnityEngine
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
 			string name = Path.GetFileName(path);
 			if (Host.Prefabs.TryGetValue(path, out Object prefab) && type.IsInstanceOfType(prefab)) return prefab;
-			if (File.Exists(file) && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
+			if (File.Exists(file) && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+			{
+				GameObject asset = (GameObject)Host.Placeholder(typeof(GameObject), name);
+				foreach (string component in JsonSerializer.Deserialize<Prefab>(File.ReadAllText(file), options).components) asset.AddComponent(component);
+				return type == typeof(GameObject) ? asset : asset.GetComponent(type);
+			}
+			if (File.Exists(file))
 			{
 				Object data = (Object)JsonSerializer.Deserialize(File.ReadAllText(file), type == typeof(Object) ? typeof(ScriptableObject) : type, options);
 				data.name = name;
@@ -28,6 +34,7 @@ namespace UnityEngine
 			return Host.Placeholder(type == typeof(Object) ? typeof(GameObject) : type, name);
 		}
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+		class Prefab { public string[] components = new string[0]; }
 	}
 
 	public class TextAsset : Object
