@@ -55,8 +55,9 @@ public class Match3Newchack : MonoBehaviour
             if (count)
             {
                 Match3Newclickdetecting.destroyed++;
+                // Runs on the click detector, since this ball is destroyed before the points count.
                 if (Time.timeScale != 0)
-                StartCoroutine(Camera.main.GetComponent<Match3Newclickdetecting>().scoresCalculation());
+                Camera.main.GetComponent<Match3Newclickdetecting>().StartCoroutine("scoresCalculation");
                 count = false;
             }
             

@@ -76,6 +76,7 @@ void  Awake (){
 
 void  Start (){
 	Hangman.isFinished = false;
+	Hangman.Score = 0;
     selectCat = true;
 
     // The saved category picks the word list up front. Any other value, or an empty list, leaves

@@ -108,7 +108,9 @@ namespace UnityEngine
 		public static bool RecordControl(string kind, string text, Rect rect)
 		{
 			Controls.Add(new Control { kind = kind, text = text, rect = rect });
-			bool hit = (clickNow != null && text == clickNow) || (pointNow.HasValue && rect.Contains(pointNow.Value));
+			// A click at a point goes to the first control there that takes clicks (labels, textures, boxes and windows do not).
+			bool passive = kind == "label" || kind == "texture" || kind == "box" || kind == "window";
+			bool hit = (clickNow != null && text == clickNow) || (!passive && pointNow.HasValue && rect.Contains(pointNow.Value));
 			if (hit) { clickNow = null; pointNow = null; }
 			return hit;
 		}

@@ -1,4 +1,5 @@
-// Stand-in for Unity's Physics and RaycastHit (no physics world here: casts hit nothing; OverlapSphere tests the colliders' bounds).
+// Stand-in for Unity's Physics and RaycastHit (no physics world here: Raycast and OverlapSphere test the active colliders'
+// bounds, the other queries hit nothing).
 using System;
 
 namespace UnityEngine
@@ -18,10 +19,20 @@ namespace UnityEngine
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 		public static float minPenetrationForPenalty = 0.01f;
 
+		// The nearest enabled collider of an active object on a layer of the mask whose bounds the ray meets (as Unity, not one
+		// the ray starts in).
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = -5)
-		{ hitInfo = default(RaycastHit); return false; }
+		{
+			hitInfo = default(RaycastHit);
+			bool any = false;
+			foreach (GameObject g in Host.SceneObjects())
+				if (g.activeInHierarchy && (layerMask & (1 << g.layer)) != 0)
+					foreach (Component c in g.components)
+						if (c is Collider col && col && col.Raycast(ray, out RaycastHit h, distance) && h.distance > 0f && (!any || h.distance < hitInfo.distance)) { hitInfo = h; any = true; }
+			return any;
+		}
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = -5)
-		{ hitInfo = default(RaycastHit); return false; }
+		{ return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask); }
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = -5)
 		{ hitInfo = default(RaycastHit); return false; }
 		public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = -5)
