@@ -1,3 +1,4 @@
+// Stand-in for the racing package's BaseRacingLine (kept in the game assembly: it builds on the game's RacingLineNode and TrackSector).
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;

@@ -98,6 +98,9 @@ public static class GameServer
 				ReadForm(context.Request, fields, files);
 				lock (Profiles)
 				{
+					// A request that came in just before Stop is dropped, so it cannot put data into the next server.
+					if (listener != running)
+						return;
 					body = Answer(context.Request.Url.AbsolutePath.Trim('/').Split('/'), fields, files, ref status);
 				}
 			}
@@ -106,10 +109,17 @@ public static class GameServer
 				status = 500;
 				body = Encoding.UTF8.GetBytes(e.Message);
 			}
-			context.Response.StatusCode = status;
-			context.Response.ContentLength64 = body.Length;
-			context.Response.OutputStream.Write(body, 0, body.Length);
-			context.Response.Close();
+			try
+			{
+				context.Response.StatusCode = status;
+				context.Response.ContentLength64 = body.Length;
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+			}
+			catch (Exception)
+			{
+				// Stop closed the listener (and its open responses) while this answer was made.
+			}
 		}
 	}
 

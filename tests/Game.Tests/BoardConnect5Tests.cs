@@ -10,7 +10,6 @@ public class BoardConnect5Tests
 	{
 		Host.Reset();
 		CurrentMiniGame.ScoreFactor = 1; CurrentMiniGame.Score = 0; CurrentMiniGame.Won = false; CurrentMiniGame.Finished = false;
-		MiniGameScoreHandler.OneStarScore = 1; MiniGameScoreHandler.TwoStarScore = 2; MiniGameScoreHandler.ThreeStarScore = 3;
 	}
 
 	// The scene: the game object with its cell trigger and piece prefabs, the camera above the board. The computer
@@ -83,7 +82,7 @@ public class BoardConnect5Tests
 		Assert.Equal(1, game5.winner);
 		Assert.True(CurrentMiniGame.Won);
 		Assert.True(CurrentMiniGame.Finished);
-		Assert.Equal(3, CurrentMiniGame.Score);
+		Assert.Equal(MiniGameScoreHandler.ThreeStarScore, CurrentMiniGame.Score);
 	}
 
 	[Fact]

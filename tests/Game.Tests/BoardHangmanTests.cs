@@ -13,7 +13,6 @@ public class BoardHangmanTests
 		ProfilePrefs.DeleteAll();
 		CurrentMiniGame.ScoreFactor = 1; CurrentMiniGame.Score = 0; CurrentMiniGame.Won = false; CurrentMiniGame.Finished = false;
 		CurrentMiniGame.TimeLeft = 0;
-		MiniGameScoreHandler.OneStarScore = 100;
 	}
 
 	// The scene: the game with one word per list and the letter rows a..m and n..z, and the NGUI labels of HangmanGUI.

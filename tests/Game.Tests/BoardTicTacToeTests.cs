@@ -107,8 +107,12 @@ public class BoardTicTacToeTests
 
 		for (int turn = 0; turn < 4 && !CurrentMiniGame.Finished; turn++)
 		{
+			int crosses = Count("X(Clone)");
 			Click(System.Linq.Enumerable.First(System.Linq.Enumerable.Range(1, 9), Open));
-			Host.Frames(60);
+			// After its 1 s delay the computer draws a random cell each frame until it hits an open one (few are left late
+			// in the game): wait for its cross or the end, then for the result to be handed over.
+			for (int i = 0; i < 1000 && Count("X(Clone)") == crosses && !CurrentMiniGame.Finished; i++) Host.Frame();
+			Host.Frames(30);
 		}
 		Assert.True(CurrentMiniGame.Finished);
 		Assert.Equal(1, Counter.PlayerOneWins + Counter.Computer + Counter.Tie);

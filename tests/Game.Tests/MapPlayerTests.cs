@@ -18,11 +18,15 @@ public class MapPlayerTests
 		new GameObject("MoveStick").AddComponent<JoyStick>();
 		Button("Run", KeyCode.LeftShift, 800);
 		Button("Jump", KeyCode.None, 900);
-		new GameObject("Feet").AddComponent<jumpLocater>();
 		cam = new GameObject("TP_Cam").AddComponent<cameraMan>();
 		GameObject player = new GameObject("Player");
 		player.tag = "Player";
 		player.AddComponent<CharacterController>();
+		// The feet sensor goes with the player, at the bottom of its controller.
+		GameObject feet = new GameObject("Feet");
+		feet.transform.parent = player.transform;
+		feet.transform.localPosition = new Vector3(0, -1, 0);
+		feet.AddComponent<jumpLocater>();
 		player.AddComponent<AnimationStateMachine>();
 		return player.AddComponent<playerControlScript>();
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using Community.CsharpSqlite;
 using UnityEngine;
@@ -12,6 +13,15 @@ public class ServicesProfileTests
 	public ServicesProfileTests()
 	{
 		Host.Reset();
+		// Objects of earlier tests (VCityPediaArticleManager, ProfilesUI) never leave ProfilePrefs' static events, and a
+		// destroyed manager's serialize handler would make slot 0 on the next Create; a fresh start has no such handlers.
+		foreach (string name in new[] { "ProfileInitialized", "ProfileSerialize", "ProfileCreated" })
+		{
+			FieldInfo field = typeof(ProfilePrefs).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
+			Delegate handlers = (Delegate)field.GetValue(null);
+			if (handlers != null)
+				field.SetValue(null, Delegate.Combine(Array.FindAll(handlers.GetInvocationList(), h => !(h.Target is UnityEngine.Object o) || o)));
+		}
 		GameServer.Stop();
 		Config.SERVER_URL = GameServer.Start();
 		foreach (string file in Directory.GetFiles(Application.persistentDataPath, "profile_*"))

@@ -1,5 +1,5 @@
-// Stand-in for Unity's Physics and RaycastHit (no physics world here: Raycast and OverlapSphere test the active colliders'
-// bounds, the other queries hit nothing).
+// Stand-in for Unity's Physics and RaycastHit (no physics world here: Raycast, Linecast and OverlapSphere test the active
+// colliders' bounds, the other queries hit nothing).
 using System;
 
 namespace UnityEngine
@@ -38,7 +38,7 @@ namespace UnityEngine
 		public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = -5)
 		{ hitInfo = default(RaycastHit); return false; }
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = -5)
-		{ hitInfo = default(RaycastHit); return false; }
+		{ return Raycast(new Ray(start, end - start), out hitInfo, Vector3.Distance(start, end), layerMask); }
 		public static bool CheckSphere(Vector3 position, float radius, int layerMask = -5) { return false; }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1)
 		{

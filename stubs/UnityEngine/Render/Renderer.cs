@@ -31,7 +31,7 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		Vector3[] points = new Vector3[0];
+		Vector3[] points = new Vector3[2];
 		public bool useWorldSpace = true;
 
 		public void SetVertexCount(int count) { System.Array.Resize(ref points, count); }
