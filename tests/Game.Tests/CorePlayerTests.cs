@@ -48,12 +48,9 @@ namespace Game.Tests
 	{
 		public CorePlayerTests() { Host.Reset(); }
 
-		// The stand-in's physics queries hit nothing, so no ground check ever finds ground; this hero is
-		// put on the ground the way the ground check would put it there.
-		class LandingHero : PlayerCharacter
-		{
-			public void Land() { Grounded = true; }
-		}
+		// The level's floor under the spawn point (layer 0); the stand-in moves no body, so a test lifts the hero as
+		// the jump would.
+		static void Floor() { new GameObject("Floor", typeof(BoxCollider)).transform.position = new Vector3(0f, -1.5f, 0f); }
 
 		internal static GameObject Hero(System.Type character)
 		{
@@ -63,7 +60,10 @@ namespace Game.Tests
 			hero.transform.position = new Vector3(1f, 2f, 0f);
 			Character c = (Character)hero.AddComponent(character);
 			c.DoubleJumpEnabled = true;
+			c.CfgGroundCheckDistance = 1f;
+			c.CfgGroundCheckLayers = 1;
 			c.HorizontalSpeed = 10f;
+			c.MaxGroundSpeed = 8f;
 			c.AirControl = 0.1f;
 			c.MaxAirSpeed = 20f;
 			c.MaxAirSpeedThroughAirControl = 5f;
@@ -129,16 +129,32 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void OnTheGroundThePlayerWalksAndBrakesWhenStopped()
+		{
+			Floor();
+			Level.Level level = LevelWithHero(typeof(PlayerCharacter));
+			Rigidbody body = level.PlayerCharacterInstance.rigidbody;
+
+			level.StartMoveRight();
+			Host.Frames(10);
+			Assert.Equal(2f, body.velocity.x, 3);
+			level.StopMoving();
+			Host.Frame();
+			Assert.Equal(1.96f, body.velocity.x, 3);
+		}
+
+		[Fact]
 		public void ThePlayerJumpsFromTheGroundThenOnceMoreInTheAir()
 		{
-			Level.Level level = LevelWithHero(typeof(LandingHero));
-			LandingHero hero = (LandingHero)level.PlayerCharacterInstance;
+			Floor();
+			Level.Level level = LevelWithHero(typeof(PlayerCharacter));
+			Character hero = level.PlayerCharacterInstance;
 			Rigidbody body = hero.rigidbody;
-			hero.Land();
 
 			level.Jump(new JumpArgs(JumpArgs.JumpControlStatus.Begin));
 			Host.Frame();
 			Assert.Equal(10f, body.velocity.y);
+			hero.transform.position = new Vector3(0f, 3f, 0f);
 			body.velocity = Vector3.zero;
 			Host.Frame();
 			Assert.Equal(10f, body.velocity.y);
@@ -160,11 +176,12 @@ namespace Game.Tests
 		[Fact]
 		public void AHeldJumpLiftsOnlyForTheJumpTimeAndNoAirJumpWithoutDoubleJump()
 		{
-			Level.Level level = LevelWithHero(typeof(LandingHero));
-			LandingHero hero = (LandingHero)level.PlayerCharacterInstance;
-			hero.Land();
+			Floor();
+			Level.Level level = LevelWithHero(typeof(PlayerCharacter));
+			Character hero = level.PlayerCharacterInstance;
 			level.Jump(new JumpArgs(JumpArgs.JumpControlStatus.Begin));
 			Host.Frames(12);
+			hero.transform.position = new Vector3(0f, 3f, 0f);
 			hero.rigidbody.velocity = Vector3.zero;
 			Host.Frame();
 			Assert.Equal(0f, hero.rigidbody.velocity.y);
