@@ -71,8 +71,8 @@ public class game : MonoBehaviour
 	public UnityEngine.AudioClip loseSound;
 	public UnityEngine.AudioClip openPlayerSound;
 	/// <summary>
-	/// Fixes side 1 as human and side 2 as computer whatever the Inspector holds; f gets 57 slots
-	/// so fields 1 to 56 index directly.
+	/// Side 1 is human and side 2 computer unless the setup screen's seats came along with the
+	/// "setup" object; f gets 57 slots so fields 1 to 56 index directly.
 	/// </summary>
 	public virtual void Awake()
 	{
@@ -80,6 +80,14 @@ public class game : MonoBehaviour
 		this.players[2] = 2;
 		this.players[3] = 0;
 		this.players[4] = 0;
+		GameObject setupObject = GameObject.Find("setup");
+		if (setupObject) {
+			setup seats = setupObject.GetComponent<setup>();
+			this.players[1] = seats.p1set;
+			this.players[2] = seats.p2set;
+			this.players[3] = seats.p3set;
+			this.players[4] = seats.p4set;
+		}
 		game.turn = 1;
 		game.winner = 0;
 		game.f = new int[57];

@@ -42,8 +42,7 @@ public class setup : MonoBehaviour
 		p2set=2;// player2 is the ai human
 		p3set=0;// player3  not a valid player
 		p4set=0;// player4  is not a valid player
-		
-		
+		DontDestroyOnLoad(gameObject);// the game scene takes the seats, then destroys this object
 	}
 	
 	public virtual void Start()

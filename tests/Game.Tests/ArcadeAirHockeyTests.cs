@@ -1,6 +1,6 @@
-using System;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class ArcadeAirHockeyTests
 {
@@ -9,16 +9,6 @@ public class ArcadeAirHockeyTests
 		Host.Reset();
 		ProfilePrefs.DeleteAll();
 		CurrentMiniGame.Reset(MiniGameScoreHandler.AirHockey, 0);
-	}
-
-	static T Make<T>(string name, Action<T> link = null) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		link?.Invoke(c);
-		g.SetActive(true);
-		return c;
 	}
 
 	static Collider Box(string name, Vector3 position, Vector3 size)

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class ArcadeAirSideTests
 {
@@ -12,16 +13,6 @@ public class ArcadeAirSideTests
 		ProfilePrefs.SetString("AirSideScroller_LevelOpts", "1");
 	}
 
-	static T Make<T>(string name, Action<T> link = null) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		link?.Invoke(c);
-		g.SetActive(true);
-		return c;
-	}
-
 	static GameObject Prefab(string name, string tag = "Untagged")
 	{
 		GameObject g = (GameObject)Host.Placeholder(typeof(GameObject), name);
@@ -30,8 +21,6 @@ public class ArcadeAirSideTests
 		g.AddComponent<Rigidbody>();
 		return g;
 	}
-
-	static Collider Thing(string name, string tag) { return new GameObject(name, typeof(SphereCollider)) { tag = tag }.collider; }
 
 	// The level manager, the camera, the input plane, the ship with its shield, and the HUD.
 	static AirSide_Player Level(int levelIndex = 0)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class ArcadeAngryUnityTests
 {
@@ -11,16 +12,6 @@ public class ArcadeAngryUnityTests
 		ProfilePrefs.DeleteAll();
 		CurrentMiniGame.levels = new List<CurrentMiniGame.Level> { new CurrentMiniGame.Level { levelOpts = "3" }, new CurrentMiniGame.Level { levelOpts = "1" } };
 		CurrentMiniGame.Reset(MiniGameScoreHandler.AngryUnity, 0);
-	}
-
-	static T Make<T>(string name, Action<T> link = null) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		link?.Invoke(c);
-		g.SetActive(true);
-		return c;
 	}
 
 	// The launcher "fire", its bird, the camera and the level the level creator builds.

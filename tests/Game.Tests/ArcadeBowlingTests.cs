@@ -1,8 +1,8 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class ArcadeBowlingTests
 {
@@ -10,16 +10,6 @@ public class ArcadeBowlingTests
 	{
 		Host.Reset();
 		foreach (string frame in Bowling.FrameLabels.Keys.ToList()) Bowling.FrameLabels[frame] = -1;
-	}
-
-	static T Make<T>(string name, Action<T> link = null) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		link?.Invoke(c);
-		g.SetActive(true);
-		return c;
 	}
 
 	static Material M(string name) { return (Material)Host.Placeholder(typeof(Material), name); }

@@ -1,6 +1,6 @@
-using System;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class ArcadeBumbleBeeTests
 {
@@ -11,16 +11,6 @@ public class ArcadeBumbleBeeTests
 		CurrentMiniGame.Reset(MiniGameScoreHandler.BumbleBee, 0);
 	}
 
-	static T Make<T>(string name, Action<T> link = null) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		link?.Invoke(c);
-		g.SetActive(true);
-		return c;
-	}
-
 	static GameObject Prefab(string name, string tag = "Untagged")
 	{
 		GameObject g = (GameObject)Host.Placeholder(typeof(GameObject), name);
@@ -29,8 +19,6 @@ public class ArcadeBumbleBeeTests
 		g.AddComponent<MeshRenderer>();
 		return g;
 	}
-
-	static Collider Thing(string name, string tag) { return new GameObject(name, typeof(SphereCollider)) { tag = tag }.collider; }
 
 	// The player as the scene links it: buttons, arrow, shield and the shots it fires.
 	static playerScript Player()

@@ -1,6 +1,6 @@
-using System;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class ArcadeKillRedTests
 {
@@ -9,20 +9,6 @@ public class ArcadeKillRedTests
 		Host.Reset();
 		ProfilePrefs.DeleteAll();
 		CurrentMiniGame.Reset(MiniGameScoreHandler.KillRed, 0);
-		GameObject bar = (GameObject)Host.Placeholder(typeof(GameObject), "progressBarMeshed");
-		bar.AddComponent<ProgressLoadingLevel>();
-		Host.Prefabs["prefs/progressBarMeshed"] = bar;
-	}
-
-	// The scene links a component's fields before it wakes.
-	static T Make<T>(string name, Action<T> link = null) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		link?.Invoke(c);
-		g.SetActive(true);
-		return c;
 	}
 
 	// A level prefab with one clickable blue block and the given red balls, built by KillRed_LevelManager.

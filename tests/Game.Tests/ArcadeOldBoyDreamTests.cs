@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class ArcadeOldBoyDreamTests
 {
@@ -11,23 +12,7 @@ public class ArcadeOldBoyDreamTests
 		Host.Reset();
 		ProfilePrefs.DeleteAll();
 		CurrentMiniGame.Reset(MiniGameScoreHandler.OldBoyDream, 0);
-		GameObject bar = (GameObject)Host.Placeholder(typeof(GameObject), "progressBarMeshed");
-		bar.AddComponent<ProgressLoadingLevel>();
-		Host.Prefabs["prefs/progressBarMeshed"] = bar;
 	}
-
-	static T Make<T>(string name, Action<T> link = null) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		link?.Invoke(c);
-		g.SetActive(true);
-		return c;
-	}
-
-	static GameObject Prefab(string name) { return (GameObject)Host.Placeholder(typeof(GameObject), name); }
-	static Collider Thing(string name, string tag) { return new GameObject(name, typeof(SphereCollider)) { tag = tag }.collider; }
 
 	// The boy with everything the scene puts on him; his balloon prefabs in alphabetical order.
 	static OldBoyControl Boy(int health = 3)
@@ -36,11 +21,11 @@ public class ArcadeOldBoyDreamTests
 		{
 			foreach (Type t in new[] { typeof(Animation), typeof(Rigidbody), typeof(BoxCollider), typeof(GuiLife), typeof(GuiGems), typeof(OldBoyGuiLife), typeof(OldBoyLifes), typeof(ScoreGemGui), typeof(BallonPush), typeof(BallonPushUp), typeof(OldBoyDie) })
 				c.gameObject.AddComponent(t);
-			c.fireBall = Array.ConvertAll(Colours, n => Prefab("Ballons" + n));
+			c.fireBall = Array.ConvertAll(Colours, n => Asset("Ballons" + n));
 			c.BallHealth = 10;
 			c.OldBoyHealth = health;
-			c.PushParticle = c.PushSound = Prefab("Puff");
-			c.OldBallsExplode = Prefab("Burst").transform;
+			c.PushParticle = c.PushSound = Asset("Puff");
+			c.OldBallsExplode = Asset("Burst").transform;
 			c.target = new GameObject("Push target").transform;
 		});
 		boy.tag = "Player";
@@ -81,7 +66,7 @@ public class ArcadeOldBoyDreamTests
 		Assert.Equal(3, CurrentMiniGame.Lives);
 		Assert.Equal(3, boy.OldBoyHealth);
 
-		Make<OldBoyGameEnd>("Finish", e => e.GuiWelcome = e.GuiSave = Prefab("Welcome").transform);
+		Make<OldBoyGameEnd>("Finish", e => e.GuiWelcome = e.GuiSave = Asset("Welcome").transform);
 		Host.Message("Finish", "OnTriggerEnter", boy.collider);
 		Host.Frames(90);
 		Assert.False(CurrentMiniGame.Finished);
@@ -138,7 +123,7 @@ public class ArcadeOldBoyDreamTests
 		{
 			b.gameObject.AddComponent<Animation>(); b.gameObject.AddComponent<AudioSource>();
 			b.BirdSound = new[] { (AudioClip)Host.Placeholder(typeof(AudioClip), "Tweet") };
-			b.BirdParticle = b.BirdSoundDead = Prefab("Feathers");
+			b.BirdParticle = b.BirdSoundDead = Asset("Feathers");
 			b.smoothTime = 0.1f;
 			b.transform.position = new Vector3(8f, 0f, 0f);
 		});
@@ -155,8 +140,8 @@ public class ArcadeOldBoyDreamTests
 	[Fact]
 	public void TheStartMenuPlaysQuitsAndShowsTheGuideOnceAndEscapeReturnsToIt()
 	{
-		Make<MenuGuide>("Guide", m => { m.gameObject.AddComponent<MeshRenderer>(); m.Line1 = m.Line2 = m.Line3 = m.Line4 = m.Line5 = Prefab("Line").transform; });
-		Make<MenuQuit>("Quit", m => { m.gameObject.AddComponent<MeshRenderer>(); m.SoundQuit = Prefab("Bye").transform; });
+		Make<MenuGuide>("Guide", m => { m.gameObject.AddComponent<MeshRenderer>(); m.Line1 = m.Line2 = m.Line3 = m.Line4 = m.Line5 = Asset("Line").transform; });
+		Make<MenuQuit>("Quit", m => { m.gameObject.AddComponent<MeshRenderer>(); m.SoundQuit = Asset("Bye").transform; });
 		Host.Frame();
 		Host.Message("Guide", "OnMouseDown");
 		Host.Message("Quit", "OnMouseDown");
@@ -168,7 +153,7 @@ public class ArcadeOldBoyDreamTests
 		Host.Frames(15);
 		Assert.True(Application.quit);
 
-		Make<MenuPlay>("Play", m => { m.gameObject.AddComponent<MeshRenderer>(); m.SoundPlay = Prefab("Go").transform; });
+		Make<MenuPlay>("Play", m => { m.gameObject.AddComponent<MeshRenderer>(); m.SoundPlay = Asset("Go").transform; });
 		Host.Frame();
 		Host.Message("Play", "OnMouseDown");
 		Host.Frames(110);

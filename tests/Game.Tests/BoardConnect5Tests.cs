@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // Connect5 (15x15 gomoku) against the computer: clicks, the computer's answer, five in a row, the draw.
 public class BoardConnect5Tests
@@ -42,16 +43,7 @@ public class BoardConnect5Tests
 
 	static Vector3 Pos(int x, int y) { return new Vector3((x - 8) * 2, 0, (y - 8) * 2); }
 
-	void Click(int x, int y)
-	{
-		Host.Mouse(cam.WorldToScreenPoint(Pos(x, y)));
-		Host.MouseButton(0, true);
-		Host.Frame();
-		Host.MouseButton(0, false);
-		Host.Frame();
-	}
-
-	static int Count(string name) { return System.Array.FindAll((GameObject[])Object.FindObjectsOfType(typeof(GameObject)), g => g.name == name).Length; }
+	void Click(int x, int y) { MouseClick(cam, Pos(x, y)); }
 
 	[Fact]
 	public void PlayerClicksACell_ThenTheComputerAnswersHalfASecondLater()

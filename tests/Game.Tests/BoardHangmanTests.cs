@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // Hangman: the category, the hidden word, letters right and wrong, win and loss, score and time, and HangmanGUI.
 public class BoardHangmanTests
@@ -44,8 +45,6 @@ public class BoardHangmanTests
 			Host.Frame();
 		}
 	}
-
-	static bool Shows(string text) { return Host.Controls.Exists(c => c.text == text); }
 
 	[Fact]
 	public void RightLettersRevealTheWord_AndTheSolvedWordScoresAndFinishes()

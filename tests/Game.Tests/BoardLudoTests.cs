@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // Ludo: the seat screen, the die, entering and moving tokens, capturing, the computer player and the winner.
 public class BoardLudoTests
@@ -12,7 +13,6 @@ public class BoardLudoTests
 	{
 		Host.Reset();
 		CurrentMiniGame.ScoreFactor = 1; CurrentMiniGame.Score = 0; CurrentMiniGame.Won = false; CurrentMiniGame.Finished = false;
-		Host.Prefabs["prefs/progressBarMeshed"] = ((Component)Host.Placeholder(typeof(ProgressLoadingLevel), "progressBarMeshed")).gameObject;
 	}
 
 	// The board: fields tagged 1..56 in a row, the bases b11..b24, side 1 human and side 2 the computer.
@@ -53,14 +53,7 @@ public class BoardLudoTests
 
 	piece1[] Tokens(int side) { return System.Array.ConvertAll(GameObject.FindGameObjectsWithTag("P" + side), g => g.GetComponent<piece1>()); }
 
-	void ClickAt(Vector3 world)
-	{
-		Host.Mouse(cam.WorldToScreenPoint(world));
-		Host.MouseButton(0, true);
-		Host.Frame();
-		Host.MouseButton(0, false);
-		Host.Frame();
-	}
+	void ClickAt(Vector3 world) { MouseClick(cam, world); }
 
 	// The human clicks the die (or the computer throws it), the die shows n when it stops (the spin takes a second).
 	void Throw(int n)

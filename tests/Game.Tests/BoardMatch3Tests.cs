@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // Match3 (falling balls): spawning, a clicked group of one colour scores and bursts, lives, the 180 s clock.
 public class BoardMatch3Tests
@@ -71,14 +72,7 @@ public class BoardMatch3Tests
 		return ball;
 	}
 
-	void Click(GameObject ball)
-	{
-		Host.Mouse(cam.WorldToScreenPoint(ball.transform.position));
-		Host.MouseButton(0, true);
-		Host.Frame();
-		Host.MouseButton(0, false);
-		Host.Frame();
-	}
+	void Click(GameObject ball) { MouseClick(cam, ball.transform.position); }
 
 	[Fact]
 	public void BallsFallFromTheContainer_AndAClickedGroupOfOneColourBurstsAndScores()

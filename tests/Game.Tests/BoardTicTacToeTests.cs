@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // TicTacToe: two players (dj), the easy computer (cy), the scripted computer (de), Counter and the mode buttons.
 public class BoardTicTacToeTests
@@ -14,7 +15,6 @@ public class BoardTicTacToeTests
 		Counter.PlayerOneWins = Counter.PlayerTwoWins = Counter.Computer = Counter.Tie = Counter.turn = 0;
 		CurrentMiniGame.ScoreFactor = 1; CurrentMiniGame.Score = 0; CurrentMiniGame.LevelIndex = 0;
 		CurrentMiniGame.Won = false; CurrentMiniGame.Finished = false;
-		Host.Prefabs["prefs/progressBarMeshed"] = ((Component)Host.Placeholder(typeof(ProgressLoadingLevel), "progressBarMeshed")).gameObject;
 	}
 
 	// The board as the scene has it: cells named 1..9 with tagged colliders 32 units apart, the game camera above them.
@@ -39,16 +39,8 @@ public class BoardTicTacToeTests
 
 	static Vector3 Pos(int spot) { return new Vector3(((spot - 1) % 3 - 1) * 32f, 0, (1 - (spot - 1) / 3) * 32f); }
 
-	void Click(int spot)
-	{
-		Host.Mouse(cam.WorldToScreenPoint(Pos(spot)));
-		Host.MouseButton(0, true);
-		Host.Frame();
-		Host.MouseButton(0, false);
-		Host.Frame();
-	}
+	void Click(int spot) { MouseClick(cam, Pos(spot)); }
 
-	static int Count(string name) { return System.Array.FindAll((GameObject[])Object.FindObjectsOfType(typeof(GameObject)), g => g.name == name).Length; }
 	static bool Open(int spot) { return GameObject.Find(spot.ToString()).collider != null; }
 
 	void TwoPlayers(params int[] spots)

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // A mini-game's menu scene: the level buttons with their stars and locks, starting a level with its options,
 // the instructions and the dialogues.
@@ -14,21 +15,6 @@ public class MapMenuTests
 		GUI_Manager.DialogueGUIGO = null;
 	}
 
-	static T Make<T>(string name, System.Action<T> link) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		link(c);
-		g.SetActive(true);
-		return c;
-	}
-	static GameObject Asset(string name, GameObject parent = null)
-	{
-		GameObject g = (GameObject)Host.Placeholder(typeof(GameObject), name);
-		if (parent != null) g.transform.parent = parent.transform;
-		return g;
-	}
 	static UISprite Sprite(string name, GameObject parent) { return Asset(name, parent).AddComponent<UISprite>(); }
 
 	static GameLevels.Level Level(string scene, string opts) { return new GameLevels.Level { levelName = scene, levelOpts = opts }; }
@@ -47,7 +33,6 @@ public class MapMenuTests
 	// the prefabs of the level list and its buttons.
 	static GameObject Menu(MiniGameScoreHandler.MiniGames game, params GameLevels.Level[] levels)
 	{
-		Host.Prefabs["prefs/progressBarMeshed"] = ((Component)Host.Placeholder(typeof(ProgressLoadingLevel), "progressBarMeshed")).gameObject;
 		Make<GameLevels>("GameLevels", l => { l.AppKey = game; l.levels = levels; });
 		GameObject list = Asset("LevelMenu");
 		Asset("ButtonTable", list).AddComponent<UITable>();

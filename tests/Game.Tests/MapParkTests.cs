@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // The park's shows: the Yola dance shows, the roller-coaster ride and the wall of video channels.
 public class MapParkTests
@@ -11,16 +12,6 @@ public class MapParkTests
 		GUI_Manager.MapGUIGO = null;
 	}
 
-	static T Make<T>(string name, System.Action<T> link) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		link(c);
-		g.SetActive(true);
-		return c;
-	}
-	static GameObject Asset(string name) { return (GameObject)Host.Placeholder(typeof(GameObject), name); }
 	static Material Paint(string name) { return (Material)Host.Placeholder(typeof(Material), name); }
 	static Transform Point(string name, Vector3 at) { Transform t = new GameObject(name).transform; t.position = at; return t; }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // The map player (keys, virtual stick, camera, jump, saved position, checkpoints) and the teleporters and
 // mini-game starters of a map.
@@ -29,17 +30,6 @@ public class MapPlayerTests
 		feet.AddComponent<jumpLocater>();
 		player.AddComponent<AnimationStateMachine>();
 		return player.AddComponent<playerControlScript>();
-	}
-
-	// A component as a scene holds it: its fields are linked before it wakes.
-	static T Make<T>(string name, System.Action<T> link) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		link(c);
-		g.SetActive(true);
-		return c;
 	}
 
 	static void Button(string name, KeyCode key, float x)
@@ -206,15 +196,9 @@ public class MapPlayerTests
 		Assert.Equal(new Vector3(1, 2, 3), player.transform.position);
 	}
 
-	static void ProgressBarPrefab()
-	{
-		Host.Prefabs["prefs/progressBarMeshed"] = ((Component)Host.Placeholder(typeof(ProgressLoadingLevel), "progressBarMeshed")).gameObject;
-	}
-
 	[Fact]
 	public void WalkingIntoAMiniGameTeleporterLoadsTheGamesMenu()
 	{
-		ProgressBarPrefab();
 		GameObject starter = new GameObject("BasketballStarter");
 		starter.AddComponent<MiniGameStarter>().SceneName = "Basketball_Menu";
 		Make<MiniGameTeleporter>("Gate", g => { g.transform.parent = starter.transform; g.trails = new GameObject("Trails"); });
@@ -231,7 +215,6 @@ public class MapPlayerTests
 	[Fact]
 	public void ChoosingAnotherMapSpendsATicketAndTheCurrentMapOnlyClosesTheSelection()
 	{
-		ProgressBarPrefab();
 		SceneDatabase.CurrentScene = SceneDatabase.Map1Scene;
 		PlayerPrefsAll.SaveItemsInPrefs(PlayerPrefsAll.Tickets, 2);
 		PlayerPrefsAll.Map2StartPosition = new Vector3(3, 0, 9);

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // Coins and money, treasure chests, buried treasure, bonuses, treasure pieces, the store and quests, in a map
 // scene with the GUIs GUISet makes there.
@@ -35,12 +36,6 @@ public class MapProgressTests
 		return c;
 	}
 	static T Part<T>(string name, Transform parent) where T : Component { return Make<T>(name, c => { }, parent); }
-	static GameObject Asset(string name, GameObject parent = null)
-	{
-		GameObject g = (GameObject)Host.Placeholder(typeof(GameObject), name);
-		if (parent != null) g.transform.parent = parent.transform;
-		return g;
-	}
 
 	// The map scene: the data set-up, the player rig, and the map, store, reward, piece, quest, effects and
 	// dialogue GUIs as GUISet makes them and sends them Setup, Close and Minimize.

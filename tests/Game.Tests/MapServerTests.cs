@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // The leaderboards and the profiles screen against the server stand-in.
 public class MapServerTests
@@ -21,15 +22,6 @@ public class MapServerTests
 		Assert.True(done());
 	}
 
-	static T Make<T>(string name, System.Action<T> link) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		link(c);
-		g.SetActive(true);
-		return c;
-	}
 	static T Part<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
 
 	static void Ranked(string name, double score)

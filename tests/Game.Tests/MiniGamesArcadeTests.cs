@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // The arcade mini-games, each through its level manager and input as its scene joins them: TinCans, FallDown,
 // Basketball, FruitCutter and the roller coaster.
@@ -12,9 +13,6 @@ public class MiniGamesArcadeTests
 	{
 		Host.Reset();
 		ProfilePrefs.DeleteAll();
-		GameObject bar = (GameObject)Host.Placeholder(typeof(GameObject), "progressBarMeshed");
-		bar.AddComponent<ProgressLoadingLevel>();
-		Host.Prefabs["prefs/progressBarMeshed"] = bar;
 		Physics.minPenetrationForPenalty = 0.001f;
 		CurrentMiniGame.levels = new List<CurrentMiniGame.Level> { new CurrentMiniGame.Level { levelOpts = "3" } };
 		CurrentMiniGame.LevelIndex = 0;
@@ -39,17 +37,6 @@ public class MiniGamesArcadeTests
 		GameObject g = new GameObject(name, components);
 		g.transform.position = position;
 		return g;
-	}
-
-	// A scene object whose inspector fields are linked before it wakes.
-	static T Linked<T>(string name, System.Action<T> link) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		link(c);
-		g.SetActive(true);
-		return c;
 	}
 
 	// ---- TinCans: the ball is dragged from its rest to a point on the back wall and thrown; cans that fall into
@@ -207,8 +194,8 @@ public class MiniGamesArcadeTests
 		CurrentMiniGame.levels.Add(new CurrentMiniGame.Level { levelOpts = "4" });
 		CurrentMiniGame.LevelIndex = 1;
 		GameObject[] layouts = { Prefab("Row"), Prefab("Pyramid") };
-		Linked<TinCans_LevelCreator>("LevelCreator", c => c.LevelGroups = layouts);
-		Linked<HUD>("HUD", h => h.level = new GameObject("LevelText").AddComponent<GUIText>());
+		Make<TinCans_LevelCreator>("LevelCreator", c => c.LevelGroups = layouts);
+		Make<HUD>("HUD", h => h.level = new GameObject("LevelText").AddComponent<GUIText>());
 		Host.Frame();
 
 		Assert.Equal(4, CurrentMiniGame.Lives);
@@ -228,9 +215,9 @@ public class MiniGamesArcadeTests
 		Body("PickupSound", Vector3.zero, typeof(AudioSource));
 		Body("CameraMovementController", Vector3.zero, typeof(BoxCollider));
 		GameObject player = Body("Player", Vector3.zero, typeof(CharacterController), typeof(PlayerController));
-		Linked<FallDown_GameManager>("GameManager", m => { m.playerT = player.transform; m.MainMenu = new GameObject("Menu"); m.accelerateButton = new GameObject("Accelerate"); });
+		Make<FallDown_GameManager>("GameManager", m => { m.playerT = player.transform; m.MainMenu = new GameObject("Menu"); m.accelerateButton = new GameObject("Accelerate"); });
 		new GameObject("ScoreManager").AddComponent<FallDown_ScoreManager>();
-		Linked<LifeManager>("Lives", l =>
+		Make<LifeManager>("Lives", l =>
 		{
 			for (int i = 1; i <= lifeCount + 1; i++) new GameObject("Life" + i, typeof(Animation)).transform.parent = l.transform;
 			l.lifeCount = lifeCount;
@@ -241,8 +228,8 @@ public class MiniGamesArcadeTests
 		platform.AddComponent<PlatformController>();
 		GameObject pickup = Prefab("Pickup", typeof(BoxCollider), typeof(PickupController));
 		pickup.GetComponent<PickupController>().pickupParticleGO = Prefab("Sparkle");
-		Linked<PickupManager>("PickupManager", m => { m.pickupPrefab = pickup; m.minPickupGenerationInterval = m.maxPickupGenerationInterval = 1; });
-		Linked<PlatformManager>("PlatformManager", m =>
+		Make<PickupManager>("PickupManager", m => { m.pickupPrefab = pickup; m.minPickupGenerationInterval = m.maxPickupGenerationInterval = 1; });
+		Make<PlatformManager>("PlatformManager", m =>
 		{
 			m.platformPrefab = platform; m.maxPlatforms = 5; m.platformColorArray = new[] { Color.red, Color.blue };
 			m.platformList.Add((GameObject)Object.Instantiate(platform, new Vector3(0f, -5f, 0f), Quaternion.identity));
@@ -302,7 +289,7 @@ public class MiniGamesArcadeTests
 		Host.Frame();
 		Assert.Equal("FallDown_scene", Host.Loads[Host.Loads.Count - 1]);
 		GameObject menu = new GameObject("Menu");
-		Linked<FallDown_GameManager>("GameManager", m => m.MainMenu = menu);
+		Make<FallDown_GameManager>("GameManager", m => m.MainMenu = menu);
 		Assert.False(menu.activeSelf);
 		Assert.True(PlayerController.canPlayerMove);
 	}
@@ -331,7 +318,7 @@ public class MiniGamesArcadeTests
 		GameObject menu = FallDown_GameManager.instance.MainMenu;
 		Renderer[] buttons = { Body("ButtonPlay", new Vector3(-3f, 1f, 0f), typeof(BoxCollider), typeof(MeshRenderer)).renderer, Body("ButtonQuit", new Vector3(3f, 1f, 0f), typeof(BoxCollider), typeof(MeshRenderer)).renderer };
 		foreach (Renderer b in buttons) b.transform.parent = menu.transform;
-		Linked<FallDown_InputManager>("InputManager", i => { i.uICamera = cam; i.buttonPlay = buttons[0]; i.buttonQuit = buttons[1]; });
+		Make<FallDown_InputManager>("InputManager", i => { i.uICamera = cam; i.buttonPlay = buttons[0]; i.buttonQuit = buttons[1]; });
 		Host.Press("escape");
 		Host.Frame();
 		Assert.True(menu.activeSelf);
@@ -359,11 +346,11 @@ public class MiniGamesArcadeTests
 		ProfilePrefs.SetInt("Basketball_LevelOptsInt", 2);
 		Rigidbody ball = (Rigidbody)Host.Placeholder(typeof(Rigidbody), "Basketball");
 		Rigidbody flame = (Rigidbody)Host.Placeholder(typeof(Rigidbody), "Flameball");
-		Linked<ThroughHoop>("Hoop", h => { h.basketBall = ball; h.flameBall = flame; }).gameObject.AddComponent<AudioSource>();
+		Make<ThroughHoop>("Hoop", h => { h.basketBall = ball; h.flameBall = flame; }).gameObject.AddComponent<AudioSource>();
 		new GameObject("Board").AddComponent<BackBoardAnim>();
-		Linked<Basketball_LevelManager>("LevelManager", m => m.LevelGroups = new[] { new Basketball_LevelManager.LevelInfo(), new Basketball_LevelManager.LevelInfo { basketSize = 0.5f, basketSpeed = 2f } });
-		Linked<Basketball_GUIUpdate>("GUI", g => g.GameOverGUI = new GameObject[0]);
-		PlayersAimThrow players = Linked<PlayersAimThrow>("Players", p =>
+		Make<Basketball_LevelManager>("LevelManager", m => m.LevelGroups = new[] { new Basketball_LevelManager.LevelInfo(), new Basketball_LevelManager.LevelInfo { basketSize = 0.5f, basketSpeed = 2f } });
+		Make<Basketball_GUIUpdate>("GUI", g => g.GameOverGUI = new GameObject[0]);
+		PlayersAimThrow players = Make<PlayersAimThrow>("Players", p =>
 		{
 			p.yVel = 4f; p.zVel = 3f;
 			p.players = new[] { new PlayersAimThrow.BasketPlayer { player = new GameObject("Thrower", typeof(Animation)), bParent = new GameObject("Hand").transform, ballPos = new GameObject("BallPos").transform, canControl = true } };
@@ -424,7 +411,7 @@ public class MiniGamesArcadeTests
 	{
 		BasketballScene();
 		GameObject thrower = new GameObject("Thrower2", typeof(Animation));
-		Linked<BasketballPlayer>("Keypad", p =>
+		Make<BasketballPlayer>("Keypad", p =>
 		{
 			p.Ball = Prefab("Basketball", typeof(Rigidbody));
 			p.pos = new[] { new GameObject("Spot").transform };
@@ -472,14 +459,14 @@ public class MiniGamesArcadeTests
 	{
 		ProfilePrefs.SetInt("FruitCutter_LevelOptsInt", 10);
 		cam.gameObject.AddComponent<Animation>();
-		Linked<FruitCutterMain>("Main", m =>
+		Make<FruitCutterMain>("Main", m =>
 		{
 			m.Fruits = new Object[] { fruit };
 			m.TopLeft = Body("TopLeft", new Vector3(-4f, 4f, 0f)).transform;
 			m.BottomRight = Body("BottomRight", new Vector3(4f, -4f, 0f)).transform;
 			m.SliceEffect = new GameObject("Slash").AddComponent<LineRenderer>();
 		});
-		Linked<FruitCutter_GUI>("GUI", g => g.GameOverGUI = new GameObject[0]);
+		Make<FruitCutter_GUI>("GUI", g => g.GameOverGUI = new GameObject[0]);
 		Host.Frame();
 	}
 
@@ -539,11 +526,11 @@ public class MiniGamesArcadeTests
 		{
 			GameObject points = new GameObject("SpawnPoints");
 			Body("Point", new Vector3(i * 10f, 0f, 0f)).transform.parent = points.transform;
-			Linked<CoasterSpawner>("Spawner", c => { c.Collectables = new Object[] { pickups[i] }; c.Count = 1; c.SpawnPointsParent = points; });
+			Make<CoasterSpawner>("Spawner", c => { c.Collectables = new Object[] { pickups[i] }; c.Count = 1; c.SpawnPointsParent = points; });
 		}
 		Body("FinishLine", Vector3.zero, typeof(BoxCollider), typeof(coasterFinishLine));
 		GameObject collector = new GameObject("Collector", typeof(BoxCollider)) { tag = "Player" };
-		return Linked<coasterPlayer>("coasterPlayer", p =>
+		return Make<coasterPlayer>("coasterPlayer", p =>
 		{
 			collector.transform.parent = p.transform;
 			p.Collector = collector.transform;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // The quieter mini-games and the shared helpers: colouring, jigsaw, bows and arrows, RuinRun, path following,
 // Destroyer, TouchDiver's setups, the back/restart/pause buttons and SetupController's level over.
@@ -12,9 +13,6 @@ public class MiniGamesCraftTests
 	{
 		Host.Reset();
 		ProfilePrefs.DeleteAll();
-		GameObject bar = (GameObject)Host.Placeholder(typeof(GameObject), "progressBarMeshed");
-		bar.AddComponent<ProgressLoadingLevel>();
-		Host.Prefabs["prefs/progressBarMeshed"] = bar;
 		CurrentMiniGame.ScoreFactor = 1f;
 		MiniGameScoreHandler.OneStarScore = 30;
 		CurrentMiniGame.score = 0;
@@ -24,16 +22,6 @@ public class MiniGamesCraftTests
 		cam.transform.position = new Vector3(0f, 1f, -10f);
 	}
 
-	static T Linked<T>(string name, System.Action<T> link) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		link(c);
-		g.SetActive(true);
-		return c;
-	}
-
 	static GameObject Button(string name, float x, float y)
 	{
 		GameObject g = new GameObject(name, typeof(BoxCollider), typeof(MeshRenderer));
@@ -41,14 +29,7 @@ public class MiniGamesCraftTests
 		return g;
 	}
 
-	void ClickOn(Vector3 world)
-	{
-		Host.Mouse(cam.WorldToScreenPoint(world));
-		Host.MouseButton(0, true);
-		Host.Frame();
-		Host.MouseButton(0, false);
-		Host.Frame();
-	}
+	void ClickOn(Vector3 world) { MouseClick(cam, world); }
 
 	// ---- Colouring: swatches, brushes and the draw/fill buttons are clicked with the mouse; the picture is
 	// painted where it is clicked; the next picture is asked for by name.
@@ -72,7 +53,7 @@ public class MiniGamesCraftTests
 		picture.transform.localScale = new Vector3(4f, 4f, 1f);
 		foreach (string layer in new[] { "Fill Layer 1", "Fill Layer 2", "Draw Layer", "Lines" }) new GameObject(layer).transform.parent = picture.transform;
 		Texture2D first = LinePicture("Castle", 16);
-		CApplication app = Linked<CApplication>("App", a => { a.picture = picture; a.colors = colors; a.textures = new[] { first, LinePicture("Ship", 8) }; a.nextPicture = first; });
+		CApplication app = Make<CApplication>("App", a => { a.picture = picture; a.colors = colors; a.textures = new[] { first, LinePicture("Ship", 8) }; a.nextPicture = first; });
 		app.gameObject.AddComponent<AudioSource>();
 		Host.Frames(2);
 		Assert.True(picture.loaded);
@@ -108,7 +89,7 @@ public class MiniGamesCraftTests
 	{
 		CPKPicture picture = Button("Picture", 0f, 1f).AddComponent<CPKPicture>();
 		foreach (string button in new[] { "Draw", "Fill", "Cube", "Brush-3" }) Button(button, 9f, 9f);
-		CApplication app = Linked<CApplication>("App", a => { a.picture = picture; a.colors = new Color[0]; a.textures = new[] { LinePicture("Ship", 8) }; });
+		CApplication app = Make<CApplication>("App", a => { a.picture = picture; a.colors = new Color[0]; a.textures = new[] { LinePicture("Ship", 8) }; });
 		app.gameObject.AddComponent<AudioSource>();
 		Host.Frame();
 		Assert.Equal(Color.gray, picture.brushColor);
@@ -128,7 +109,7 @@ public class MiniGamesCraftTests
 	{
 		GameObject panel = new GameObject("GameOverPanel");
 		new GameObject("Label").transform.parent = panel.transform;
-		JigsawPuzzle_GUI gui = Linked<JigsawPuzzle_GUI>("GUI", g => g.GameOverGUI = new[] { panel });
+		JigsawPuzzle_GUI gui = Make<JigsawPuzzle_GUI>("GUI", g => g.GameOverGUI = new[] { panel });
 		GameObject piece = new GameObject("Piece", typeof(MeshRenderer));
 		DemoJigsawPuzzle_mac_ios puzzle = new GameObject("Puzzle").AddComponent<DemoJigsawPuzzle_mac_ios>();
 		Host.Frame();
@@ -264,7 +245,7 @@ public class MiniGamesCraftTests
 	public void PathFollowingScoresAccuracyAndProgressAndMovesOnToTheNextPath()
 	{
 		GameObject first = WayPath("PathA"), second = WayPath("PathB");
-		playerFollowPath player = Linked<playerFollowPath>("Player", p => p.paths = new[] { first, second });
+		playerFollowPath player = Make<playerFollowPath>("Player", p => p.paths = new[] { first, second });
 		Host.Frame();
 		Assert.False(second.activeSelf);
 
@@ -282,7 +263,7 @@ public class MiniGamesCraftTests
 	public void PathFollowingDriftLowersAccuracyAndStrayingTooFarRestartsThePath()
 	{
 		GameObject path = WayPath("PathA");
-		playerFollowPath player = Linked<playerFollowPath>("Player", p => p.paths = new[] { path });
+		playerFollowPath player = Make<playerFollowPath>("Player", p => p.paths = new[] { path });
 		Host.Frame();
 		Walk(player, 0f, 0.5f, 0.5f);
 		Walk(player, 1f, 1f, 6f);
@@ -300,11 +281,11 @@ public class MiniGamesCraftTests
 	{
 		GameObject[] layouts = { (GameObject)Host.Placeholder(typeof(GameObject), "Layout1"), (GameObject)Host.Placeholder(typeof(GameObject), "Layout2") };
 		ProfilePrefs.SetInt("Destroyer_LevelOptsInt", 2);
-		Linked<Destroyer_LevelManager>("LevelManager", m => m.LevelGroups = layouts);
+		Make<Destroyer_LevelManager>("LevelManager", m => m.LevelGroups = layouts);
 		Assert.NotNull(GameObject.Find("Layout2(Clone)"));
 
 		ProfilePrefs.DeleteKey("Destroyer_LevelOptsInt");
-		Linked<Destroyer_LevelManager>("LevelManager", m => m.LevelGroups = layouts);
+		Make<Destroyer_LevelManager>("LevelManager", m => m.LevelGroups = layouts);
 		Assert.NotNull(GameObject.Find("Layout1(Clone)"));
 	}
 
@@ -314,7 +295,7 @@ public class MiniGamesCraftTests
 		GameObject[] setups = { new GameObject("OneLevel", typeof(Animation)), new GameObject("Reef", typeof(Animation)) };
 		ProfilePrefs.SetString("TouchDiverGame_LevelOpts", "Reef");
 		ProfilePrefs.SetInt("TouchDiverGame_LevelIndex", 2);
-		Linked<GameController>("GameController", c => { c.defaultSetup = ""; c.setups = setups; });
+		Make<GameController>("GameController", c => { c.defaultSetup = ""; c.setups = setups; });
 		Host.Frame();
 		Assert.True(setups[1].activeSelf);
 		Assert.True(setups[1].animation.isPlaying);
@@ -322,7 +303,7 @@ public class MiniGamesCraftTests
 		Assert.Equal(3, CurrentMiniGame.PlayerPoints);
 
 		ProfilePrefs.SetString("TouchDiverGame_LevelOpts", "Wreck");
-		Linked<GameController>("GameController", c => { c.defaultSetup = ""; c.setups = setups; });
+		Make<GameController>("GameController", c => { c.defaultSetup = ""; c.setups = setups; });
 		Host.Frame();
 		Assert.True(setups[0].activeSelf);
 		Assert.False(setups[1].activeSelf);
@@ -382,7 +363,7 @@ public class MiniGamesCraftTests
 	public void SetupControllerShowsItsActorsOnMessageAndLevelOverJudgesTheScoreAndStopsTime()
 	{
 		GameObject[] actors = { new GameObject("Shark", typeof(Animation)), new GameObject("Fish", typeof(Animation)) };
-		SetupController setup = Linked<SetupController>("Setup", c => c.actors = actors);
+		SetupController setup = Make<SetupController>("Setup", c => c.actors = actors);
 		Host.Frame();
 		Assert.False(actors[0].activeSelf);
 		setup.SendMessage("Activate", "Shark");

@@ -15,9 +15,6 @@ public class ServicesScoringTests
 		foreach (string file in Directory.GetFiles(Application.persistentDataPath, "profile_*"))
 			File.Delete(file);
 		ProfilePrefs.DestroyAll();
-		GameObject bar = (GameObject)Host.Placeholder(typeof(GameObject), "progressBarMeshed");
-		bar.AddComponent<ProgressLoadingLevel>();
-		Host.Prefabs["prefs/progressBarMeshed"] = bar;
 	}
 
 	[Fact]
@@ -111,9 +108,6 @@ public class ServicesLoadingTests
 	{
 		Host.Reset();
 		Host.Scenes = new[] { "01_Start_scene", "ThemePark_main", "Garage" };
-		GameObject bar = (GameObject)Host.Placeholder(typeof(GameObject), "progressBarMeshed");
-		bar.AddComponent<ProgressLoadingLevel>();
-		Host.Prefabs["prefs/progressBarMeshed"] = bar;
 	}
 
 	static ProgressLoadingLevel Bar() { return ProgressLoadingLevel.progressBar.GetComponent<ProgressLoadingLevel>(); }

@@ -10,9 +10,6 @@ public class ShellGuiTests
 	{
 		Host.Reset();
 		ProfilePrefs.DeleteAll();
-		GameObject bar = (GameObject)Host.Placeholder(typeof(GameObject), "progressBarMeshed");
-		bar.AddComponent<ProgressLoadingLevel>();
-		Host.Prefabs["prefs/progressBarMeshed"] = bar;
 		GUI_Manager.CurrentScene = GUI_Manager.PreviousScene = null;
 		CurrentMiniGame.score = 0;
 		CurrentMiniGame.ScoreFactor = 1f;

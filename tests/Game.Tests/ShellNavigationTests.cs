@@ -10,9 +10,6 @@ public class ShellNavigationTests
 	{
 		Host.Reset();
 		ProfilePrefs.DeleteAll();
-		GameObject bar = (GameObject)Host.Placeholder(typeof(GameObject), "progressBarMeshed");
-		bar.AddComponent<ProgressLoadingLevel>();
-		Host.Prefabs["prefs/progressBarMeshed"] = bar;
 		Host.Scenes = new[] { "CDKey", "Startup", "01_Start_scene", "GameOver" };
 	}
 

@@ -14,9 +14,6 @@ public class ShellServicesTests : System.IDisposable
 	{
 		Host.Reset();
 		ProfilePrefs.DeleteAll();
-		GameObject bar = (GameObject)Host.Placeholder(typeof(GameObject), "progressBarMeshed");
-		bar.AddComponent<ProgressLoadingLevel>();
-		Host.Prefabs["prefs/progressBarMeshed"] = bar;
 		Event.current = new Event();
 		GUIUtility.keyboardControl = 0;
 	}

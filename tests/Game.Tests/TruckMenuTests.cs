@@ -1,6 +1,7 @@
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // Monster truck: the splash and the main menu (profiles, car shop, paint, vinyls, options, level select, credits, quit).
 public class TruckMenuTests
@@ -16,7 +17,6 @@ public class TruckMenuTests
 			f.SetValue(null, f.FieldType == typeof(string) ? "" : f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null);
 		MTGlobals.profilenumber = MTGlobals.Lockkey = MTGlobals.Terrain = 1;
 		MTGlobals.selectWheels = 1;
-		Host.Prefabs["prefs/progressBarMeshed"] = ((Component)Host.Placeholder(typeof(ProgressLoadingLevel), "progressBarMeshed")).gameObject;
 	}
 
 	// The menu scene: the camera with the menu (every skin, texture and texture list linked, as the scene links
@@ -60,8 +60,6 @@ public class TruckMenuTests
 	{
 		for (int i = 0; i < times; i++) { Host.Press(key); Host.Frames(2); }
 	}
-
-	static bool Shows(string text) { return Host.Controls.Exists(c => c.text == text); }
 
 	[Fact]
 	public void Splash_ShowsBothLogos_ThenOpensTheMenu_AndClearsThePrefsOnTheFirstRunOnly()

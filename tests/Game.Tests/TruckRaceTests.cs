@@ -18,7 +18,6 @@ public class TruckRaceTests
 		MTGlobals.profilenumber = MTGlobals.Lockkey = MTGlobals.Terrain = 1;
 		MTGlobals.uni_mastervolume = 1;
 		CurrentMiniGame.ScoreFactor = 1; CurrentMiniGame.Score = 0; CurrentMiniGame.Won = false; CurrentMiniGame.Finished = false;
-		Host.Prefabs["prefs/progressBarMeshed"] = ((Component)Host.Placeholder(typeof(ProgressLoadingLevel), "progressBarMeshed")).gameObject;
 		ProfilePrefs.SetString("CurrentPlayerName", "Sam");
 		ProfilePrefs.SetInt("Sam1Dollar", 1000);
 		ProfilePrefs.SetInt("Sam1car", 2);

@@ -1,6 +1,7 @@
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // Monster truck scenery: the boat on water, breakable objects and houses that pay coins, the iron-rod spawner.
 public class TruckWorldTests
@@ -17,9 +18,6 @@ public class TruckWorldTests
 		body = new GameObject("Body", typeof(BoxCollider), typeof(carbody)).collider;
 	}
 
-	static GameObject Prefab(string name) { return (GameObject)Host.Placeholder(typeof(GameObject), name); }
-	static int Count(string name) { return System.Array.FindAll((GameObject[])Object.FindObjectsOfType(typeof(GameObject)), g => g.name == name).Length; }
-
 	[Fact]
 	public void Boat_FloatsInTheWater_MovesOnEnterAfterTouchingDown_AndBreaksUpOnABridge()
 	{
@@ -30,8 +28,8 @@ public class TruckWorldTests
 		hull.transform.position = new Vector3(0, 3, 0);
 		hull.SetActive(false);
 		Boat boat = hull.AddComponent<Boat>();
-		boat.objec1 = boat.objec2 = boat.objec3 = boat.objec4 = boat.objec5 = boat.objec6 = Prefab("wreck");
-		boat.explosion = Prefab("explosion");
+		boat.objec1 = boat.objec2 = boat.objec3 = boat.objec4 = boat.objec5 = boat.objec6 = Asset("wreck");
+		boat.explosion = Asset("explosion");
 		hull.SetActive(true);
 		Host.Frames(2);
 		Assert.Equal(Vector3.zero, hull.rigidbody.velocity);
@@ -55,7 +53,7 @@ public class TruckWorldTests
 		GameObject thing = new GameObject(name, typeof(BoxCollider), typeof(AudioSource));
 		thing.SetActive(false);
 		BreakingObject breaking = thing.AddComponent<BreakingObject>();
-		breaking.dollerparticel20 = Prefab("money20");
+		breaking.dollerparticel20 = Asset("money20");
 		for (int i = 0; i < children; i++) new GameObject("Plank", typeof(BreakingObject_Child)).transform.parent = thing.transform;
 		thing.SetActive(true);
 		return thing;
@@ -101,7 +99,7 @@ public class TruckWorldTests
 	{
 		GameObject house = new GameObject("House", typeof(BoxCollider), typeof(AudioSource));
 		house.SetActive(false);
-		house.AddComponent<BreakingHouse>().dollerparticel100 = Prefab("money100");
+		house.AddComponent<BreakingHouse>().dollerparticel100 = Asset("money100");
 		BreakingHouse_parts wall = new GameObject("Wall", typeof(BoxCollider), typeof(BreakingHouse_parts)).GetComponent<BreakingHouse_parts>();
 		wall.transform.parent = house.transform;
 		wall.killme = true;
@@ -124,7 +122,7 @@ public class TruckWorldTests
 	{
 		GameObject spawner = new GameObject("RodSpawner");
 		WaterSpumCreator rods = spawner.AddComponent<WaterSpumCreator>();
-		rods.Rod = Prefab("rod");
+		rods.Rod = Asset("rod");
 		rods.create = true;
 		Host.Frames(3);
 		Assert.Equal(1, Count("rod(Clone)"));
