@@ -159,7 +159,7 @@ public class BoardLudoTests
 	}
 
 	[Fact]
-	public void SeatScreen_CyclesSeatsAndStartsOnlyWithAPlayer()
+	public void SeatScreen_CyclesSeatsStartsOnlyWithAPlayerAndTheGameTakesTheSeats()
 	{
 		setup seats = new GameObject("setup", typeof(AudioSource)).AddComponent<setup>();
 		seats.pstatus = new[] { "None", "Human", "CPU" };
@@ -183,5 +183,9 @@ public class BoardLudoTests
 		Host.Frame();
 		Assert.Equal(new[] { "3DLudo" }, Host.Loads);
 		Assert.Equal(2, seats.gTurn);
+
+		Scene();
+		Assert.Equal(new[] { 0, 0, 1, 0, 0 }, board.players);
+		Assert.Null(GameObject.Find("setup"));
 	}
 }
