@@ -19,15 +19,15 @@ namespace UnityEngine
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
 			string name = Path.GetFileName(path);
 			if (Host.Prefabs.TryGetValue(path, out Object prefab) && type.IsInstanceOfType(prefab)) return prefab;
-			if (File.Exists(file) && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+			if (File.Exists(file) && (type == typeof(GameObject) || type == typeof(Object) || typeof(Component).IsAssignableFrom(type)))
 			{
 				GameObject asset = (GameObject)Host.Placeholder(typeof(GameObject), name);
 				foreach (string component in JsonSerializer.Deserialize<Prefab>(File.ReadAllText(file), options).components) asset.AddComponent(component);
-				return type == typeof(GameObject) ? asset : asset.GetComponent(type);
+				return typeof(Component).IsAssignableFrom(type) ? asset.GetComponent(type) : asset;
 			}
 			if (File.Exists(file))
 			{
-				Object data = (Object)JsonSerializer.Deserialize(File.ReadAllText(file), type == typeof(Object) ? typeof(ScriptableObject) : type, options);
+				Object data = (Object)JsonSerializer.Deserialize(File.ReadAllText(file), type, options);
 				data.name = name;
 				return data;
 			}
