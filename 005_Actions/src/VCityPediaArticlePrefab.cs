@@ -89,6 +89,8 @@ public class VCityPediaArticlePrefab : MonoBehaviour {
             else
                 IDs = IDs + "," + article.Id;
             ProfilePrefs.SetString("Articles",IDs);            
+            // Done for the Progress bar of its category, as PrefsDefaults registers category_id.
+            UserActions.UserAction(article.Category + "_" + article.Id);
         	if(LogWndCtrl != null)
         	{
                 LogWndCtrl.HintForArticle(article);

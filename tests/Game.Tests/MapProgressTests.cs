@@ -524,7 +524,7 @@ public class MapProgressTests
 	}
 
 	[Fact]
-	public void PickingUpAnArticlePaysSavesItShowsAHintAndFinishesTheKnowledgeQuest()
+	public void PickingUpAnArticlePaysSavesItShowsAHintMovesTheProgressAndFinishesTheKnowledgeQuest()
 	{
 		MapScene();
 		LogWindowController log = Pedia();
@@ -533,6 +533,9 @@ public class MapProgressTests
 		ProfilePrefs.SetString("Articles", "x1,x2,x3,x4");
 		VCityPediaArticle spot = Make<VCityPediaArticle>("FoodSpot", a => { a.category = "Food"; a.gameObject.AddComponent<MeshRenderer>(); });
 		spot.transform.position = new Vector3(5, 0, 0);
+		Make<PrefsDefaults>("Defaults", d => { d.category = "Food"; d.tokins = new[] { "food1", "food2" }; });
+		UISlider bar = new GameObject("FoodProgress", typeof(UISlider)).AddComponent<Progress>().GetComponent<UISlider>();
+		bar.GetComponent<Progress>().category = "Food";
 		Host.Frame();
 		GameObject article = GameObject.Find("ArticlePickup(Clone)");
 		Assert.Equal(new Vector3(5, 0, 0), article.transform.position);
@@ -541,6 +544,8 @@ public class MapProgressTests
 		Host.Frame();
 		Assert.Null(GameObject.Find("ArticlePickup(Clone)"));
 		Assert.Equal("x1,x2,x3,x4,food1", ProfilePrefs.GetString("Articles"));
+		Host.Frames(50);
+		Assert.Equal(0.5f, bar.sliderValue);
 		Assert.Equal("5", map.NoteBookLabel.text);
 		Assert.Equal(Economy.XP_KNOWLEDGE + Economy.XP_QUEST_COMPLETE, PlayerPrefsAll.ReadItemsInPrefs("XP"));
 		Assert.True(PlayerPrefsAll.ReadItemsInPrefs("PlayerMoney") >= Economy.MONEY_FOR_KNOWLEDGE + Economy.MONEY_QUEST_COMPLETE + 5);
