@@ -20,17 +20,7 @@ namespace Game.Tests
 		public EnemyTests()
 		{
 			Host.Reset();
-			ApplicationCoreConfig config = new GameObject("Core").AddComponent<ApplicationCoreConfig>();
-			PlayerCharacter player = (PlayerCharacter)Host.Placeholder(typeof(PlayerCharacter), "Player");
-			player.tag = "Player";
-			player.gameObject.layer = 8;
-			player.MaxAirSpeed = 100f;
-			config.CfgPlayerCharacterPrefab = player.transform;
-			config.CfgPlayerTag = "Player";
-			config.CfgPlayerLayer = 8;
-			Communication.Communication communication = new Communication.Communication();
-			level = new Level.Level(communication, new Inventory.Inventory(communication, config), config);
-			level.SpawnNewPlayerCharacter(Vector3.zero);
+			level = Scene.PlayerLevel();
 
 			prefab = (MechanoCoptor)Host.Placeholder(typeof(MechanoCoptor), "MechanoCoptor");
 			prefab.CfgLifetime = 10f;

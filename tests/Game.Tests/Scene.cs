@@ -1,3 +1,6 @@
+using DamageSystem.Base;
+using Level.Characters;
+using UnityAdapter.Args;
 using UnityEngine;
 
 // The small scene-building helpers the test files share (imported with `using static Scene;`).
@@ -39,5 +42,25 @@ static class Scene
 		Host.Frame();
 		Host.MouseButton(0, false);
 		Host.Frame();
+	}
+
+	// The platformer level as Facade builds it, with its player (tag "Player", layer 8, 100 lifepoints) spawned at the
+	// origin; configure sets the rest of the level's config.
+	public static Level.Level PlayerLevel(System.Action<ApplicationCoreConfig> configure = null)
+	{
+		ApplicationCoreConfig config = new GameObject("Core").AddComponent<ApplicationCoreConfig>();
+		PlayerCharacter player = (PlayerCharacter)Host.Placeholder(typeof(PlayerCharacter), "Player");
+		player.tag = "Player";
+		player.gameObject.layer = 8;
+		player.MaxAirSpeed = 100f;
+		player.GetComponent<HealthProperty>().CfgMaxLifepoints = 100;
+		config.CfgPlayerCharacterPrefab = player.transform;
+		config.CfgPlayerTag = "Player";
+		config.CfgPlayerLayer = 8;
+		configure?.Invoke(config);
+		Communication.Communication communication = new Communication.Communication();
+		Level.Level level = new Level.Level(communication, new Inventory.Inventory(communication, config), config);
+		level.SpawnNewPlayerCharacter(Vector3.zero);
+		return level;
 	}
 }

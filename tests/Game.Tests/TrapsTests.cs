@@ -22,21 +22,12 @@ namespace Game.Tests
 		public TrapsTests()
 		{
 			Host.Reset();
-			ApplicationCoreConfig config = new GameObject("Core").AddComponent<ApplicationCoreConfig>();
-			PlayerCharacter prefab = (PlayerCharacter)Host.Placeholder(typeof(PlayerCharacter), "Player");
-			prefab.tag = "Player";
-			prefab.gameObject.layer = 8;
-			prefab.MaxAirSpeed = 100f;
-			prefab.GetComponent<HealthProperty>().CfgMaxLifepoints = 100;
-			config.CfgPlayerCharacterPrefab = prefab.transform;
-			config.CfgPlayerTag = "Player";
-			config.CfgPlayerLayer = 8;
-			config.CfgPlayerRespawnDelay = 1f;
-			config.CfgCameraPrefab = ((Component)Host.Placeholder(typeof(Level.Controls.Camera.CameraControl), "Camera")).gameObject;
-			new GameObject("Lens", typeof(Camera)).transform.parent = config.CfgCameraPrefab.transform;
-			Communication.Communication communication = new Communication.Communication();
-			level = new Level.Level(communication, new Inventory.Inventory(communication, config), config);
-			level.SpawnNewPlayerCharacter(Vector3.zero);
+			level = Scene.PlayerLevel(config =>
+			{
+				config.CfgPlayerRespawnDelay = 1f;
+				config.CfgCameraPrefab = ((Component)Host.Placeholder(typeof(Level.Controls.Camera.CameraControl), "Camera")).gameObject;
+				new GameObject("Lens", typeof(Camera)).transform.parent = config.CfgCameraPrefab.transform;
+			});
 			player = level.PlayerCharacterInstance.collider;
 			crate = new GameObject("Crate", typeof(BoxCollider), typeof(Rigidbody), typeof(HealthProperty)).collider;
 			crate.GetComponent<HealthProperty>().Health = 100;

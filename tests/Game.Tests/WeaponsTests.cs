@@ -20,8 +20,8 @@ namespace Game.Tests
 {
 	// Jobs 3 and 4: weapons, projectiles, the grappling hook and its ropes. The level is built as Facade builds it,
 	// the player spawned from its prefab, weapons lie in the scene as pickups.
-	// The stand-in's physics queries hit nothing: a weapon's raycast always misses and an explosion's OverlapSphere
-	// finds nobody. Where a hit is needed, the test hands the projectile the RaycastHit the weapon's ray would give.
+	// Physics queries test the colliders' bounds; where a hit needs a particular target, the test hands the projectile
+	// the RaycastHit the weapon's ray would give.
 	public class WeaponsTests
 	{
 		readonly Level.Level level;
@@ -29,18 +29,7 @@ namespace Game.Tests
 		public WeaponsTests()
 		{
 			Host.Reset();
-			ApplicationCoreConfig config = new GameObject("Core").AddComponent<ApplicationCoreConfig>();
-			PlayerCharacter player = (PlayerCharacter)Host.Placeholder(typeof(PlayerCharacter), "Player");
-			player.tag = "Player";
-			player.gameObject.layer = 8;
-			player.MaxAirSpeed = 100f;
-			player.GetComponent<HealthProperty>().CfgMaxLifepoints = 100;
-			config.CfgPlayerCharacterPrefab = player.transform;
-			config.CfgPlayerTag = "Player";
-			config.CfgPlayerLayer = 8;
-			Communication.Communication communication = new Communication.Communication();
-			level = new Level.Level(communication, new Inventory.Inventory(communication, config), config);
-			level.SpawnNewPlayerCharacter(Vector3.zero);
+			level = Scene.PlayerLevel();
 		}
 
 		static RaycastProjectile Bullet(int damage = 0, float force = 0f)
