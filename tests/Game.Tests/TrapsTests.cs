@@ -167,6 +167,27 @@ namespace Game.Tests
 			Assert.Equal(new Vector3(10f, 2f, 0f), level.PlayerCharacterInstance.transform.position);
 		}
 
+		// The core outlives a level load: the next scene's starter spawns a new player, and that level's spawn point works.
+		[Fact]
+		public void InTheNextLevelAKilledPlayerRespawnsAtThatLevelsSpawnPoint()
+		{
+			SpawnPoint first = Place<SpawnPoint>("FirstSpawn", Vector3.zero);
+			Host.Frame();
+			Enter(first, player);
+			level.LoadLevel("Second");
+			Host.Frame();
+			level.SpawnNewPlayerCharacter();
+			SpawnPoint second = Place<SpawnPoint>("SecondSpawn", new Vector3(10f, 0f, 0f));
+			Host.Frame();
+
+			Enter(second, level.PlayerCharacterInstance.collider);
+			level.Kill();
+			Host.Frames(55);
+			Assert.True(level.PlayerCharacterAlive);
+			Assert.Equal(new Vector3(10f, 2f, 0f), level.PlayerCharacterInstance.transform.position);
+			Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error"));
+		}
+
 		[Fact]
 		public void OnlyThePlayerActivatesASpawnPointAndWithoutOneAKilledPlayerStaysDead()
 		{

@@ -144,6 +144,27 @@ namespace Game.Tests
 			Assert.Empty(thompson.ActiveProjectiles);
 		}
 
+		// The level's weapons go with the level: in the next one a weapon of the same name is picked up and selected.
+		[Fact]
+		public void AWeaponOfTheNextLevelIsPickedUpAndSelectedAsInTheFirst()
+		{
+			Weapon<Thompson>("Thompson", WeaponFireingMode.Single, 5);
+			Host.Frame();
+			PickUp(Object.FindObjectOfType<Thompson>());
+			level.SelectNextWeapon();
+			level.LoadLevel("Second");
+			Host.Frame();
+			level.SpawnNewPlayerCharacter(Vector3.zero);
+			Thompson second = Weapon<Thompson>("Thompson", WeaponFireingMode.Single, 5);
+			Host.Frame();
+
+			PickUp(second);
+			level.SelectNextWeapon();
+			Assert.Same(second, level.ActiveWeapon);
+			Assert.True(second.gameObject.activeSelf);
+			Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error"));
+		}
+
 		[Fact]
 		public void NextAndPreviousStepThroughTheWeaponsWrappingAroundAndShowOnlyTheSelectedOne()
 		{
@@ -469,6 +490,34 @@ namespace Game.Tests
 			Host.Message("Portal", "OnTriggerEnter", level.PlayerCharacterInstance.collider);
 			Host.Frame();
 			Assert.Empty(Object.FindObjectsOfType<RopeLink>());
+		}
+
+		// Lengthens the hook's rope for 0.2 s (the hook takes the stick every 0.1 s) and gives the links it gained.
+		static int LengthenForAFifthOfASecond()
+		{
+			int links = Object.FindObjectOfType<Rope>().Count();
+			Host.Hold("down");
+			Host.Frames(10);
+			Host.Release("down");
+			Host.Frames(5);
+			return Object.FindObjectOfType<Rope>().Count() - links;
+		}
+
+		[Fact]
+		public void ARopeShotAfterTheFirstWasDroppedChangesLengthAtTheSameRate()
+		{
+			Hook();
+			Fire(WeaponUsageArgs.FireingState.BeginFire);
+			Host.Frame();
+			HitCeiling();
+			int first = LengthenForAFifthOfASecond();
+			Host.Press("space");
+			Host.Frames(2);
+
+			Fire(WeaponUsageArgs.FireingState.BeginFire);
+			Host.Frame();
+			HitCeiling();
+			Assert.Equal(first, LengthenForAFifthOfASecond());
 		}
 
 		[Fact]

@@ -43,6 +43,12 @@ namespace Level.AILogic
             Level.Instance.CharacterRespawned += OnCharacterRespawned;
         }
 
+        private void OnDestroy()
+        {
+            Level.Instance.CharacterKilled -= OnCharacterKilled;
+            Level.Instance.CharacterRespawned -= OnCharacterRespawned;
+        }
+
         private void HealthOnLifepointsDepleted(object sender, LifepointsDepletedEventArgs args)
         {
             // This flag keeps repeated depletion from starting more than one explosion. Restart

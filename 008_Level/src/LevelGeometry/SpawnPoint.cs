@@ -93,5 +93,14 @@ namespace Level.LevelGeometry
             Level.Instance.CharacterKilled += InstanceOnCharacterKilled;
             Level.Instance.CommunicationComponent.SubscribeToEvent<SpawnActivatedEventArgs>("SpawnActivated", AnotherSpawnActivatedEvenHandler);
         }
+
+        /// <summary>
+        /// The level outlives its scene, so a spawn point destroyed by a level load leaves its events.
+        /// </summary>
+        private void OnDestroy()
+        {
+            Level.Instance.CharacterKilled -= InstanceOnCharacterKilled;
+            Level.Instance.CommunicationComponent.UnSubscribeFromEvent<SpawnActivatedEventArgs>("SpawnActivated", AnotherSpawnActivatedEvenHandler);
+        }
     }
 }

@@ -24,11 +24,12 @@ namespace Level.Items.Weapons
 
         /// <summary>
         /// Clearing the flag lets the next UseItem fire a new hook instead of treating it as a
-        /// release.
+        /// release; the length updates stop until then.
         /// </summary>
         private void DestroyRopes()
         {
             _ropeActive = false;
+            CancelInvoke("UpdateRopeLength");
             foreach (var rope in _activeRopes)
             {
                 rope.DestroyRope();
@@ -167,7 +168,6 @@ namespace Level.Items.Weapons
                 }
                 else
                 {
-                    CancelInvoke("UpdateRopeLength");
                     DestroyRopes();
                 }
             }

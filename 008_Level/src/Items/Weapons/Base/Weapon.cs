@@ -283,6 +283,18 @@ namespace Level.Items.Weapons.Base
 
         }
 
+        /// <summary>
+        /// The level outlives its scene, so a weapon destroyed by a level load leaves its events and
+        /// the inventory.
+        /// </summary>
+        private void OnDestroy()
+        {
+            Level.Instance.CharacterRespawned -= OnCharacterRespawned;
+            Level.Instance.CharacterKilled -= OnCharacterKilled;
+            Level.Instance.CommunicationComponent.UnSubscribeFromEvent<global::Level.LevelGeometry.TeleportObjectEventArgs>("PlayerBeginTeleport", OnPlayerTeleport);
+            Level.Instance.InventoryComponent.RemoveItem(this);
+        }
+
         protected virtual void OnPlayerTeleport(global::Level.LevelGeometry.TeleportObjectEventArgs args)
         {
         }
