@@ -66,7 +66,9 @@ public class DollerPower_BG : MonoBehaviour
                     scale2 = (int)(scale2 - 10 * Time.deltaTime);
             }
         }
-        CurrentMiniGame.Score = displaydoller;
+        // Until the finish sets the race's score, the score is the coins shown.
+        if (MTGlobals.gameover == 0)
+            CurrentMiniGame.Score = displaydoller;
     }
 
     public virtual string convert(int score)

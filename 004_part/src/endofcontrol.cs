@@ -872,6 +872,8 @@ public class EndofControl : MonoBehaviour
 	    startcounter = false;
 		counter = false;
         ProfilePrefs.SetInt(ProfilePrefs.GetString("CurrentPlayerName")+"_"+MTGlobals.uni_NextLevel+ MTGlobals.profilenumber,1);           
+        // A won race's time goes into the level's TopFive table.
+        playerscores();
             if (dollerones)
             {
             dollerones = false;

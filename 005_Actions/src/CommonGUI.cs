@@ -39,6 +39,17 @@ public class CommonGUI : MonoBehaviour {
         Debug.Log(BackToScene);
 
 	}
+
+	/// <summary>
+	/// The first time a level started from its game's menu is finished, its result is saved, a won
+	/// level as game over. Saving ends the run, so it happens once.
+	/// </summary>
+	void Update()
+	{
+		if (CurrentMiniGame.Finished && ProfilePrefs.GetInt(CurrentMiniGame.Name + "_GameOver", 1) == 0)
+			MiniGameScoreHandler.SubmitMiniGameScore(CurrentMiniGame.Name, CurrentMiniGame.Score, CurrentMiniGame.Won);
+	}
+
     private void Pause()
     {
         Time.timeScale = 0f;

@@ -27,6 +27,9 @@ public class GameMenuController : MonoBehaviour
 			index++;
 		}
 	
+		// Back from the level whose run is over, the dialogue tells how it went.
+		if (ProfilePrefs.GetInt(levels.appKey + "_GameOver", 0) == 1 && GUI_Manager.PreviousScene == levels.levels[ProfilePrefs.GetInt(levels.appKey + "_LevelIndex", 0)].levelName)
+			OnGameOver();
 	}
 	
 	/// <summary>

@@ -409,6 +409,8 @@ public static class MiniGameScoreHandler
 		{
 			ProfilePrefs.SetInt(MiniGameID + "_LevelIndex_" + num + "_GameOver", 1);
 		}
+		// The run that the menu's LoadLevel started is over; the menu tells how it went.
+		ProfilePrefs.SetInt(MiniGameID + "_GameOver", 1);
 		// Saved before logging and loading the menu, so the scores are written before the scene
 		// changes.
 		ProfilePrefs.Save();

@@ -118,7 +118,7 @@ public class MapMenuTests
 		Assert.Equal(new[] { "3DLudo_02" }, Host.Loads);
 	}
 
-	// The dialogue GUI as GUISet makes it, with the dialogue data loaded.
+	// The dialogue GUI as GUISet makes it from its prefab (registered for GUISet too), with the dialogue data loaded.
 	static DialogueGUI Dialogues()
 	{
 		new GameObject("Data").AddComponent<TempDataSetup>();
@@ -126,16 +126,51 @@ public class MapMenuTests
 		DialoguePieceGUI pg = piece.AddComponent<DialoguePieceGUI>();
 		pg.DialogueLabel = piece.AddComponent<UILabel>();
 		pg.SpeekerImage = pg.PopupBg = piece.AddComponent<UISprite>();
-		DialogueGUI gui = Make<DialogueGUI>("DialogueGUI", d =>
-		{
-			d.DialoguePiecePrefab = d.QuestDialoguePiecePrefab = piece;
-			d.DialogueTable = new GameObject("DialogueTable").AddComponent<UITable>();
-			d.DialogueWindow = new[] { d.DialogueTable.gameObject };
-		});
-		GUI_Manager.DialogueGUIGO = gui.gameObject;
-		return gui;
+		GameObject prefab = Asset("DialogueGUIPrefab");
+		DialogueGUI d = prefab.AddComponent<DialogueGUI>();
+		d.DialoguePiecePrefab = d.QuestDialoguePiecePrefab = piece;
+		d.DialogueTable = Asset("DialogueTable", prefab).AddComponent<UITable>();
+		d.DialogueWindow = new[] { d.DialogueTable.gameObject };
+		Host.Prefabs["GUIPrefabs/DialogueGUIPrefab"] = prefab;
+		GUI_Manager.DialogueGUIGO = (GameObject)Object.Instantiate(prefab);
+		return GUI_Manager.DialogueGUIGO.GetComponent<DialogueGUI>();
 	}
 	static string Said(DialogueGUI gui) { return string.Join("|", gui.DialogueTable.GetComponentsInChildren<UILabel>().Select(l => l.text)); }
+
+	// A scene as it loads: its GUISet makes the dialogue GUI and the common controls from the registry.
+	static void Loaded()
+	{
+		new GameObject("GUISet").AddComponent<GUISet>();
+		Host.Frame();
+	}
+
+	// From TinCans' menu its first level is played to the score given and left with the common controls' Back; the
+	// menu loads again.
+	static void PlayTinCansLevel(int score, bool won)
+	{
+		ShellGuiTests.Registry();
+		ShellGuiTests.CommonControls();
+		Dialogues();
+		System.Action menu = () => Menu(MiniGameScoreHandler.MiniGames.TinCans, Level("TinCans_01", "3"), Level("TinCans_02", "3"), Level("TinCans_03", "3"));
+		Application.LoadLevel("TinCans_Menu");
+		Host.Frame();
+		Loaded();
+		menu();
+		Host.Frame();
+		Host.Click("1");
+		Host.Frames(2);
+		Loaded();
+		TinCans_Manager.SetScore(score);
+		TinCans_Manager.FinishLevel(won);
+		Host.Frames(3);
+		GUI_Manager.CommonControlsGUIGO.SendMessage("Back");
+		Host.Frame();
+		Loaded();
+		menu();
+		Host.Frame();
+	}
+
+	static string SaidNow() { return Said(GUI_Manager.DialogueGUIGO.GetComponent<DialogueGUI>()); }
 
 	[Fact]
 	public void ArrivingFromTheMapTheWizardWelcomesAndTheGamesInstructionsOpen()
@@ -191,19 +226,30 @@ public class MapMenuTests
 		Assert.Null(GameObject.Find("Game_instr_1"));
 	}
 
+	// A finished level's result reaches the park once: its score and win are saved, the next level opens with the
+	// first one's star, and the wizard says how it went.
 	[Fact]
-	public void AfterAGameTheWizardPraisesAGoodScoreAndEncouragesAPoorOne()
+	public void AFinishedLevelIsSavedOnceAndItsMenuOpensTheNextLevelAndPraisesIt()
 	{
-		DialogueGUI gui = Dialogues();
-		GameObject menu = Menu(MiniGameScoreHandler.MiniGames.Basketball, Level("Basketball_01", "1"));
-		Host.Frame();
-		ProfilePrefs.SetInt("Basketball_LevelIndex", 0);
-		ProfilePrefs.SetInt("Basketball_LevelScore_0", MiniGameScoreHandler.OneStarScore - 1);
-		menu.SendMessage("OnGameOver");
-		Assert.Equal("Try again, you can do better.", Said(gui));
-		ProfilePrefs.SetInt("Basketball_LevelScore_0", MiniGameScoreHandler.OneStarScore);
-		menu.SendMessage("OnGameOver");
-		Host.Frame();
-		Assert.Equal("Well played!", Said(gui));
+		PlayTinCansLevel(40, true);
+
+		Assert.Equal(new[] { "TinCans_01", "TinCans_Menu" }, Host.Loads.Skip(1));
+		Assert.Single(Host.Log, line => line.Contains("Flurry event: TinCans "));
+		Assert.Equal(40, ProfilePrefs.GetInt("Player_Score"));
+		Assert.Equal(40, ProfilePrefs.GetInt("TinCans_Score"));
+		Assert.Equal(1, Stars(Button("1")));
+		Assert.False(Button("2").block.gameObject.activeSelf);
+		Assert.True(Button("3").block.gameObject.activeSelf);
+		Assert.Equal("Well played!", SaidNow());
+	}
+
+	[Fact]
+	public void ALostLevelKeepsTheNextLockedAndTheWizardEncouragesAPoorScore()
+	{
+		PlayTinCansLevel(MiniGameScoreHandler.OneStarScore - 1, false);
+
+		Assert.Equal(MiniGameScoreHandler.OneStarScore - 1, ProfilePrefs.GetInt("TinCans_LevelScore_0"));
+		Assert.True(Button("2").block.gameObject.activeSelf);
+		Assert.Equal("Try again, you can do better.", SaidNow());
 	}
 }

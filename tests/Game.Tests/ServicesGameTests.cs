@@ -98,7 +98,7 @@ public class ServicesScoringTests
 		Assert.Equal("TinCans", MiniGameScoreHandler.GetMiniGame("tincans").name);
 		Assert.Equal(60, MiniGameScoreHandler.GetMiniGameLevel("TINCANS", 2).score);
 		Assert.Null(MiniGameScoreHandler.GetMiniGame("Chess"));
-		Assert.Null(MiniGameScoreHandler.GetMiniGameLevel("TinCans", 9));
+		Assert.Null(MiniGameScoreHandler.GetMiniGameLevel("TinCans", MiniGameScoreHandler.MiniGameLevels["TinCans"] + 1));
 	}
 }
 

@@ -18,7 +18,7 @@ public class ShellGuiTests
 	}
 
 	// The start scene's registry object, with one prefab name per GUI.
-	static void Registry()
+	internal static void Registry()
 	{
 		GameObject loader = new GameObject("GUILoader");
 		loader.SetActive(false);
@@ -37,7 +37,7 @@ public class ShellGuiTests
 	}
 
 	// The common controls prefab: CommonGUI with its pause, resume and home buttons and one pause-menu panel.
-	static GameObject CommonControls()
+	internal static GameObject CommonControls()
 	{
 		GameObject prefab = (GameObject)Host.Placeholder(typeof(GameObject), "CommonControlsGUIPrefab");
 		CommonGUI gui = prefab.AddComponent<CommonGUI>();

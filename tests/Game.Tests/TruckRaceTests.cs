@@ -141,8 +141,26 @@ public class TruckRaceTests
 		Assert.True(CurrentMiniGame.Finished);
 		Assert.Equal(1400, CurrentMiniGame.Score);
 		Host.Frames(5);
+		Assert.Equal(1400, CurrentMiniGame.Score);
 		Assert.Equal(1, MTGlobals.gameover);
 		Assert.Equal(0, car.motorInput);
+	}
+
+	// The level's TopFive keeps the best times first, each with its medal; the menu's table reads these keys.
+	[Fact]
+	public void AWonRaceEntersItsTimeAndMedalInTheLevelsTopFive_BelowAFasterTime()
+	{
+		ProfilePrefs.SetInt("Level1_Player1", 1);
+		ProfilePrefs.SetInt("Level1_Player1rank", 1);
+		Level();
+		Go();
+		Host.Frames(50);
+		Host.Message("Finish", "OnTriggerEnter", body);
+
+		Assert.Equal(1, ProfilePrefs.GetInt("Level1_Player1"));
+		Assert.Equal(2, ProfilePrefs.GetInt("Level1_Player2"));
+		Assert.Equal(1, ProfilePrefs.GetInt("Level1_Player2rank"));
+		Assert.Equal(0, ProfilePrefs.GetInt("Level1_Player3"));
 	}
 
 	[Fact]
