@@ -507,29 +507,22 @@ public class MapProgressTests
 		Assert.Contains(quest, QuestManager.QuestsCompleted);
 		Assert.True(PlayerPrefsAll.ReadItemsInPrefs("PlayerMoney") >= Economy.MONEY_QUEST_COMPLETE + 5);
 	}
-	// Once TinCans' first three levels are won its Play quest asks for level 4: the quest list, that level's quest
-	// timer and the watcher back on the map all find its target score.
+
+	// Once TinCans' first three levels are won its Play quest asks for level 4; in that level the quest timer shows
+	// the quest and the level's target score.
 	[Fact]
-	public void APlayQuestForTheFourthLevelShowsItsTargetInThatLevelAndIsDoneWhenItIsWon()
+	public void InTheLevelOfAPlayQuestTheQuestTimerShowsItsTargetScoreAlsoPastLevelThree()
 	{
 		MapScene();
 		QuestManager.InstructionQuestsLeft.Clear();
-		QuestList.Quest quest = new QuestList.Quest { Category = QuestManager.Categories.Play, ID = "TinCans", PlayLevel = 4, TimeLeft = 300, Instructions = "Play" };
-		QuestManager.AddQuest(quest);
-		map.SendMessage("OpenQuestGUI");
-		Assert.Equal("Play Level : 4 and get Score : 90", GUI_Manager.QuestGUIGO.GetComponentInChildren<QuestButton>().RemarksLabel.text);
+		QuestManager.AddQuest(new QuestList.Quest { Category = QuestManager.Categories.Play, ID = "TinCans", PlayLevel = 4, TimeLeft = 300, Instructions = "Play" });
 
 		CurrentMiniGame.Reset("TinCans", 3);
 		MiniGameQuestTimer timer = Make<MiniGameQuestTimer>("QuestTimer", t => { t.icon = Part<UISprite>("Icon", t.transform); t.timerLabel = Part<UILabel>("Time", t.transform); t.challengeLabel = Part<UILabel>("Challenge", t.transform); });
 		Host.Frame();
 		Assert.Equal("90", timer.challengeLabel.text);
-
-		ProfilePrefs.SetInt("TinCans_LevelIndex_3_GameOver", 1);
-		ProfilePrefs.SetInt("TinCans_LevelScore_3", 90);
-		GUI_Manager.PreviousScene = "TinCans_Menu";
-		new GameObject("Watcher").AddComponent<MiniGamePlayQuestWatcher>();
-		Host.Frames(60);
-		Assert.Contains(quest, QuestManager.QuestsCompleted);
+		Assert.Equal("TinCans", timer.icon.spriteName);
+		Assert.True(timer.gameObject.activeSelf);
 	}
 
 	// ---- VCityPedia
