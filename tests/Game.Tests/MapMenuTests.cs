@@ -137,13 +137,6 @@ public class MapMenuTests
 	}
 	static string Said(DialogueGUI gui) { return string.Join("|", gui.DialogueTable.GetComponentsInChildren<UILabel>().Select(l => l.text)); }
 
-	// A scene as it loads: its GUISet makes the dialogue GUI and the common controls from the registry.
-	static void Loaded()
-	{
-		new GameObject("GUISet").AddComponent<GUISet>();
-		Host.Frame();
-	}
-
 	// From TinCans' menu its first level is played to the score given and left with the common controls' Back; the
 	// menu loads again.
 	static void PlayTinCansLevel(int score, bool won)
@@ -152,20 +145,18 @@ public class MapMenuTests
 		ShellGuiTests.CommonControls();
 		Dialogues();
 		System.Action menu = () => Menu(MiniGameScoreHandler.MiniGames.TinCans, Level("TinCans_01", "3"), Level("TinCans_02", "3"), Level("TinCans_03", "3"));
-		Application.LoadLevel("TinCans_Menu");
-		Host.Frame();
-		Loaded();
+		ShellGuiTests.Enter("TinCans_Menu");
 		menu();
 		Host.Frame();
 		Host.Click("1");
 		Host.Frames(2);
-		Loaded();
+		ShellGuiTests.Loaded();
 		TinCans_Manager.SetScore(score);
 		TinCans_Manager.FinishLevel(won);
 		Host.Frames(3);
 		GUI_Manager.CommonControlsGUIGO.SendMessage("Back");
 		Host.Frame();
-		Loaded();
+		ShellGuiTests.Loaded();
 		menu();
 		Host.Frame();
 	}

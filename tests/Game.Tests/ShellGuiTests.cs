@@ -28,10 +28,16 @@ public class ShellGuiTests
 	}
 
 	// A scene: its name is loaded, then the objects it holds wake.
-	static void Enter(string scene)
+	internal static void Enter(string scene)
 	{
 		Application.LoadLevel(scene);
 		Host.Frame();
+		Loaded();
+	}
+
+	// A scene as it loads: its GUISet makes its GUIs from the registry.
+	internal static void Loaded()
+	{
 		new GameObject("GUISet").AddComponent<GUISet>();
 		Host.Frame();
 	}
