@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Shows the computer's score; point is written by other code.
+/// Shows the computer's score, which singlePlayerMenager hands to CurrentMiniGame.OpponentPoints.
 /// </summary>
 [Serializable]
 public class AiText : MonoBehaviour
@@ -12,6 +12,7 @@ public class AiText : MonoBehaviour
    
 	public virtual void Update()
 	{
+		point = CurrentMiniGame.OpponentPoints;
 		guiText.material.color = Color.red;
 		guiText.text = "Ai" + "  " + point;
 	}

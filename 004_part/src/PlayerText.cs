@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Shows the player's score; point is written by other code.
+/// Shows the player's score, which singlePlayerMenager hands to CurrentMiniGame.PlayerPoints.
 /// </summary>
 [Serializable]
 public class PlayerText : MonoBehaviour
@@ -17,6 +17,7 @@ public class PlayerText : MonoBehaviour
 	
 	public virtual void Update()
 	{
+		point = CurrentMiniGame.PlayerPoints;
 		guiText.material.color = Color.red;
 		guiText.text = "Player" + "  " + point;
 	}

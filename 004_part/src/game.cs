@@ -121,9 +121,9 @@ public class game : MonoBehaviour
 			this.CheckForWinner();
 		} else {
 			bool won = false;
-			if (game.winner == 1) {
+			if (this.players[game.winner] == 1) {
 				won = true;
-				// Side 1 is the human; any other winner counts as a loss.
+				// A human seat won; a computer side's win counts as a loss.
 				CurrentMiniGame.Score = 1;
 				this.audio.PlayOneShot(this.winSound);
 			} else {

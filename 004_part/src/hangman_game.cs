@@ -130,7 +130,6 @@ void  Update ()
     // fresh question.
     Compare();
     if (win){
-        this.score += 100;
         ResetGame();
         if (counter < counterTime){
             // Casting to int drops the fraction, so a frame's deltaTime (well below 1) adds
@@ -321,8 +320,9 @@ void  Disable ( string a  ){
 void  Compare (){
     // Solved when the revealed word, lowercased, equals the answer. The answer is not lowercased
     // here, so answers need to be stored in lowercase to match.
-    if (!win && dummy != System.String.Empty && dummy.ToLower() == answer){
+    if (!win && !System.String.IsNullOrEmpty(dummy) && dummy.ToLower() == answer){
         win = true;
+        this.score += 100;
         AddScore();
         PlaySFX(hitWord);
         PlayEFX(rightAnswerEfx);

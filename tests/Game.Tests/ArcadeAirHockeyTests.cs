@@ -40,6 +40,7 @@ public class ArcadeAirHockeyTests
 		player.AddComponent<movePlayer>();
 		ai.AddComponent<moveAI>();
 		Make<singlePlayerMenager>("Manager", m => { m.PlayerPrefab = player; m.AIPrefab = ai; });
+		GUIText playerLabel = new GameObject("PlayerText", typeof(GUIText), typeof(PlayerText)).guiText, aiLabel = new GameObject("AiText", typeof(GUIText), typeof(AiText)).guiText;
 		Host.Mouse(new Vector3(512f, 344f, 0f));
 		Host.Frames(2);
 		Vector3 paddle = GameObject.Find("Player(Clone)").transform.position;
@@ -54,6 +55,8 @@ public class ArcadeAirHockeyTests
 		Assert.Equal(9, CurrentMiniGame.PlayerPoints);
 		Assert.Equal(1, CurrentMiniGame.OpponentPoints);
 		Assert.Equal(180, CurrentMiniGame.Score);
+		Assert.Equal("Player  9", playerLabel.text);
+		Assert.Equal("Ai  1", aiLabel.text);
 		Assert.False(CurrentMiniGame.Finished);
 
 		Host.Message("Sphere", "OnTriggerEnter", playerGoal);

@@ -26,8 +26,8 @@ public class ArcadeSharedPiecesTests
 	{
 		PlayerText player = new GameObject("Player score", typeof(GUIText), typeof(PlayerText)).GetComponent<PlayerText>();
 		AiText ai = new GameObject("Ai score", typeof(GUIText), typeof(AiText)).GetComponent<AiText>();
-		player.point = 3;
-		ai.point = 7;
+		CurrentMiniGame.PlayerPoints = 3;
+		CurrentMiniGame.OpponentPoints = 7;
 		Font small = (Font)Host.Placeholder(typeof(Font), "Small");
 		GameObject label = new GameObject("Label", typeof(GUIText), typeof(scoreGUIFontChange));
 		label.GetComponent<scoreGUIFontChange>().smallFont = small;

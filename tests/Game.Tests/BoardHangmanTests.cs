@@ -88,15 +88,21 @@ public class BoardHangmanTests
 	}
 
 	[Fact]
-	public void AnUnknownCategoryOpensTheCategoryDialog()
+	public void AnUnknownCategoryOpensTheCategoryDialogCleanly_AndTheFirstSolvedWordIsTheBestScore()
 	{
+		ProfilePrefs.SetInt("Best Score", 50);
 		Scene("persons");
+		Host.Frames(2);
 		Assert.True(Shows("Countries"));
 		Assert.False(Shows("A"));
+		Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
 		Host.Click("Countries");
 		Host.Frames(2);
 		Assert.Equal("Land of the kangaroo?", question.text);
 		Assert.True(Shows("_________"));
+		Guess("austrli");
+		Host.Frame();
+		Assert.Equal(100, ProfilePrefs.GetInt("Best Score", 0));
 	}
 
 	[Fact]

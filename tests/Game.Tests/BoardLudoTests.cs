@@ -146,16 +146,21 @@ public class BoardLudoTests
 		Assert.Equal(GameObject.Find(board.p1base[mine.baseField]).transform.position, mine.transform.position);
 	}
 
-	[Fact]
-	public void FourTokensHomeWin()
+	// The human may sit on any seat: a win counts only when the winning side is a human seat.
+	[Theory]
+	[InlineData(2, true)]
+	[InlineData(1, false)]
+	public void FourTokensHomeWinForTheSideThatBroughtThem_WonOnlyForAHumanSeat(int side, bool won)
 	{
+		setup seats = new GameObject("setup", typeof(AudioSource)).AddComponent<setup>();
+		seats.p1set = 2; seats.p2set = 1;
 		Scene();
-		for (int f = 53; f <= 56; f++) game.f[f] = 1;
+		for (int f = 0; f < 4; f++) game.f[side == 1 ? 53 + f : 11 + f] = side;
 		Host.Frames(2);
-		Assert.Equal(1, game.winner);
-		Assert.True(CurrentMiniGame.Won);
+		Assert.Equal(side, game.winner);
+		Assert.Equal(won, CurrentMiniGame.Won);
 		Assert.True(CurrentMiniGame.Finished);
-		Assert.Equal(1, CurrentMiniGame.Score);
+		Assert.Equal(won ? 1 : 0, CurrentMiniGame.Score);
 	}
 
 	[Fact]
