@@ -201,6 +201,7 @@ public class CApplication : MonoBehaviour
 
 		cube = GameObject.Find("Cube").gameObject;
 		
+		SetPictures();
 		SetColors();
 		SetBrushColors();
 		

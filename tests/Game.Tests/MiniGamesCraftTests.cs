@@ -102,32 +102,72 @@ public class MiniGamesCraftTests
 		Assert.Contains(Host.Log, l => l.Contains("Wrong Texture Name"));
 	}
 
-	// ---- Jigsaw: the kit's hooks colour the piece picked, dropped and placed; the clock runs from the start of
-	// play and the finished puzzle's score is submitted to the level and the menu opens.
+	// The thumbnails "Picture-k" stand in a column at the left from the start; a click on one loads its picture at its ratio.
 	[Fact]
-	public void JigsawPiecesAreShadedAndTheFinishedPuzzleScoresByTimeAndOpensTheMenu()
+	public void ColoringListsThePicturesAndAThumbnailClickLoadsThatPicture()
+	{
+		CPKPicture picture = Button("Picture", 0f, 1f).AddComponent<CPKPicture>();
+		foreach (string layer in new[] { "Fill Layer 1", "Fill Layer 2", "Draw Layer", "Lines" }) new GameObject(layer).transform.parent = picture.transform;
+		foreach (string button in new[] { "Draw", "Fill", "Cube", "Brush-3" }) Button(button, 9f, 9f);
+		Texture2D ship = new Texture2D(16, 8, TextureFormat.ARGB32, false) { name = "Ship" };
+		CApplication app = Make<CApplication>("App", a => { a.picture = picture; a.colors = new Color[0]; a.textures = new[] { LinePicture("Castle", 16), ship }; });
+		app.gameObject.AddComponent<AudioSource>();
+		Host.Frame();
+		Assert.Same(ship, GameObject.Find("Picture-2/Picture").renderer.material.mainTexture);
+
+		ClickOn(new Vector3(-6.25f, 2.26f, -0.1f));
+		Host.Frames(2);
+		Assert.True(picture.loaded);
+		Assert.Equal(8, picture.texture.height);
+		Assert.Equal(new Vector3(9f, 4.5f, 1f), picture.transform.localScale);
+	}
+
+	// ---- Jigsaw: the kit cuts its picture into pieces below the board; the mouse carries a piece, the hooks shade the
+	// piece picked, dropped and placed, and the solved puzzle's score, by time, is submitted to the level and the menu opens.
+	[Fact]
+	public void AJigsawSolvedWithTheMouseShadesItsPiecesAndSavesItsScoreByTime()
 	{
 		GameObject panel = new GameObject("GameOverPanel");
 		new GameObject("Label").transform.parent = panel.transform;
 		JigsawPuzzle_GUI gui = Make<JigsawPuzzle_GUI>("GUI", g => g.GameOverGUI = new[] { panel });
-		GameObject piece = new GameObject("Piece", typeof(MeshRenderer));
-		DemoJigsawPuzzle_mac_ios puzzle = new GameObject("Puzzle").AddComponent<DemoJigsawPuzzle_mac_ios>();
+		Make<DemoJigsawPuzzle_mac_ios>("Puzzle", p => { p.image = LinePicture("Castle", 16); p.piecesX = 2; p.piecesY = 1; p.solvedReceiver = gui.gameObject; });
 		Host.Frame();
 		Assert.False(GameObject.Find("GameOverPanel/Label"));
+		GameObject left = GameObject.Find("Puzzle/Piece-0-0"), right = GameObject.Find("Puzzle/Piece-1-0");
+		Assert.Equal(new Color(0.8f, 0.8f, 0.8f), left.renderer.material.color);
 
-		puzzle.SendMessage("DeactivatePiece", piece);
-		Assert.Equal(new Color(0.8f, 0.8f, 0.8f), piece.renderer.material.color);
-		puzzle.SendMessage("PiecePlaced", piece);
-		Assert.Equal(Color.white, piece.renderer.material.color);
+		Host.Mouse(cam.WorldToScreenPoint(right.transform.position));
+		Host.MouseButton(0, true);
+		Host.Frame();
+		Assert.Equal(Color.white, right.renderer.material.color);
+		Host.Mouse(cam.WorldToScreenPoint(new Vector3(0.5f, 0.5f, 0f)));
+		Host.MouseButton(0, false);
+		Host.Frame();
+		Assert.Equal(new Color(0.8f, 0.8f, 0.8f), right.renderer.material.color);
+		Assert.True(new Vector3(0.5f, 0.5f, 0f) == right.transform.position);
 
-		Host.Frames(2999);
-		gui.SendMessage("FinishLevel");
+		Host.Frames(2900);
+		Drag(right, new Vector3(1.6f, 0.4f, 0f));
+		Assert.Equal(new Vector3(1.5f, 0.5f, 0f), right.transform.position);
+		Assert.Equal(Color.white, right.renderer.material.color);
+		Assert.Empty(Host.Loads);
+		Drag(left, new Vector3(0.5f, 0.6f, 0f));
 		Host.Frames(99);
 		Assert.Empty(Host.Loads);
 		Host.Frames(2);
 		Assert.Equal(88, ProfilePrefs.GetInt("JigsawPuzzle_LevelScore_0"));
 		Assert.Equal(1, ProfilePrefs.GetInt("JigsawPuzzle_LevelIndex_0_GameOver"));
 		Assert.Equal("JigsawPuzzle_Menu", Host.Loads[0]);
+	}
+
+	void Drag(GameObject piece, Vector3 to)
+	{
+		Host.Mouse(cam.WorldToScreenPoint(piece.transform.position));
+		Host.MouseButton(0, true);
+		Host.Frame();
+		Host.Mouse(cam.WorldToScreenPoint(to));
+		Host.MouseButton(0, false);
+		Host.Frame();
 	}
 
 	[Fact]
