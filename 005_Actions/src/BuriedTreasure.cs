@@ -27,7 +27,9 @@ public class BuriedTreasure : MonoBehaviour
     
     void Awake()
     {
-        RewardGeneratorsManager.Reset();
+        // The treasures of a map left behind are dropped; those of this map stay registered.
+        RewardGeneratorsManager.BuriedTreasures.RemoveAll(t => !t);
+        RewardGeneratorsManager.ActiveBuriedTreasures.RemoveAll(t => !t);
         RewardGeneratorsManager.BuriedTreasures.Add(this);
         RewardGeneratorsManager.ActiveBuriedTreasures.Add(this);
     }

@@ -201,6 +201,7 @@ public class MapGUI : MonoBehaviour {
 	}
 	
 	public void SetBuriedTreasureControls ( bool state ) {
+		SetState(BuriedTreasure_FindButton,state);
 	}
 	
 	public void FindBuriedTreasureBtnCmd() {

@@ -873,6 +873,11 @@ public class ProfilesUI : MonoBehaviour
         if(oldPwdInput == null || newPwdInput == null) {
             return;
         }
+
+        ShowProgressWindow(true, true);
+
+        StartCoroutine(SDNet.Instance.ChangePW(OnChangePwd, PRMGR.Instance.GetProfileLoginStatus(viewProfileIndex),
+                                               oldPwdInput.text, newPwdInput.text));
     }
 
     public void OnChangePwd(SDNet.ReturnCode code, string result, byte [] bytes)

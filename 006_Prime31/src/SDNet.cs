@@ -55,6 +55,14 @@ public class SDNet : MonoBehaviour {
         }, null);
     }
 
+    public IEnumerator ChangePW(ReplyCallback cb, string login, string oldPassword, string newPassword) {
+        return Request(ServerUrl + "accounts/changepw", cb, new Dictionary<string, string> {
+            { "login", login },
+            { "password", oldPassword },
+            { "newpassword", newPassword }
+        }, null);
+    }
+
     /// <summary>
     /// Starts the request itself. Either dictionary may be null; with fields or files it posts a
     /// form, otherwise it gets the url.

@@ -12,7 +12,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 
 /// <summary>
-/// Answers on 127.0.0.1 at a free port: version, accounts/register, accounts/recover, profiles,
+/// Answers on 127.0.0.1 at a free port: version, accounts/register, accounts/recover, accounts/changepw, profiles,
 /// profiles/leaders, profiles/UUID/{view,download,update,register,unregister,leaders}, gamelogs/.
 /// A refused request gets status 400 with the reason as text.
 /// </summary>
@@ -146,6 +146,14 @@ public static class GameServer
 		if (path == "accounts/recover")
 		{
 			return Accounts.ContainsKey(Field(fields, "email")) ? Text("OK") : Refuse("RecoverPasswordUnknown", ref status);
+		}
+		if (path == "accounts/changepw")
+		{
+			Account account;
+			if (!Accounts.TryGetValue(Field(fields, "login"), out account) || account.password != Field(fields, "password"))
+				return Refuse("ChangePasswordWrong", ref status);
+			account.password = Field(fields, "newpassword");
+			return Text("OK");
 		}
 		if (path == "profiles")
 		{

@@ -60,6 +60,7 @@ public class MapProgressTests
 			UILabel[] l = "Money XP Keys Flags FootPrints Tickets Treasure NoteBook".Split(' ').Select(n => Part<UILabel>(n, m.transform)).ToArray();
 			m.MoneyLabel = l[0]; m.XPLabel = l[1]; m.KeysLabel = l[2]; m.FlagsLabel = l[3]; m.FootPrintsLabel = l[4]; m.TicketsLabel = l[5]; m.TreasureLabel = l[6]; m.NoteBookLabel = l[7];
 			m.TreasureChest_OpenButton = new GameObject("OpenChestButton");
+			m.BuriedTreasure_FindButton = new GameObject("FindTreasureButton");
 			m.TeleportersButton = new GameObject("TeleportersButton");
 			m.Map1Teleporters = new GameObject("Map1Teleporters");
 			m.TeleportersWindow = new GameObject[0];
@@ -210,33 +211,38 @@ public class MapProgressTests
 		Assert.True(chest.Active);
 	}
 
+	// Every buried treasure of the map counts; a flag finds one of them, and once it is dug up the Find button hides.
 	[Fact]
-	public void AFlagFindsABuriedTreasureAndDiggingItUpPaysRewards()
+	public void AFlagFindsOneOfTheBuriedTreasuresAndDiggingItUpPaysRewards()
 	{
 		MapScene();
-		BuriedTreasure buried = Make<BuriedTreasure>("Buried", b =>
+		BuriedTreasure[] treasures = new[] { -20, 20 }.Select(x => Make<BuriedTreasure>("Buried" + x, b =>
 		{
-			b.FlagModel = new GameObject("Flag");
-			b.FoundTreasureModel = new GameObject("Found");
+			b.FlagModel = new GameObject("Flag" + x);
+			b.FoundTreasureModel = new GameObject("Found" + x);
 			b.FoundTreasureModel.AddComponent<Animation>();
-			b.DigUpPoint = new GameObject("DigUpPoint").transform;
-			b.DigUpPoint.position = new Vector3(-20, 0, 5);
-			b.CollectedItems = new GameObject("Items");
-		});
+			b.DigUpPoint = new GameObject("DigUpPoint" + x).transform;
+			b.DigUpPoint.position = new Vector3(x, 0, 5);
+			b.CollectedItems = new GameObject("Items" + x);
+		})).ToArray();
+		Assert.Equal(treasures, RewardGeneratorsManager.BuriedTreasures);
 		PlayerPrefsAll.SaveItemsInPrefs(PlayerPrefsAll.Flags, 1);
 		Host.Frames(60);
 
 		map.SendMessage("FindBuriedTreasureBtnCmd");
+		BuriedTreasure buried = RewardGeneratorsManager.CurrentBurriedTreasure;
 		Assert.Equal(0, PlayerPrefsAll.ReadItemsInPrefs(PlayerPrefsAll.Flags));
-		Assert.Equal(new Vector3(-20, 0, 5), player.transform.position);
+		Assert.Equal(buried.DigUpPoint.position, player.transform.position);
 		Assert.True(buried.FlagModel.activeSelf);
+		Assert.True(map.BuriedTreasure_FindButton.activeSelf);
 
-		Host.Message("Buried", "OnTriggerEnter", player.collider);
+		Host.Message(buried.name, "OnTriggerEnter", player.collider);
 		Host.Frames(110);
 		Assert.True(buried.FoundTreasureModel.activeSelf);
 		Assert.False(buried.FlagModel.activeSelf);
 		Assert.InRange(PlayerPrefsAll.ReadItemsInPrefs("PlayerMoney"), 5, 27);
-		Assert.Empty(RewardGeneratorsManager.ActiveBuriedTreasures);
+		Assert.False(map.BuriedTreasure_FindButton.activeSelf);
+		Assert.Equal(treasures.Where(t => t != buried), RewardGeneratorsManager.ActiveBuriedTreasures);
 		Host.Frames(600);
 		Assert.Contains(buried, RewardGeneratorsManager.ActiveBuriedTreasures);
 	}

@@ -133,6 +133,7 @@ public class MapServerTests
 			p.confirmWindowMessageLabel = Part<UILabelDynamic>("ConfirmText");
 			p.serverProfileScoreLabel = Part<UILabel>("ServerScore"); p.localProfileScoreLabel = Part<UILabel>("LocalScore");
 			p.emailInput = Input("Email"); p.forgetPwdStatusLabel = Part<UILabelDynamic>("ForgotStatus");
+			p.oldPwdInput = Input("OldPassword"); p.newPwdInput = Input("NewPwd"); p.changePwdStatusLabel = Part<UILabelDynamic>("ChangePwdStatus");
 		});
 		for (int i = 0; i < 3; i++)
 		{
@@ -223,6 +224,39 @@ public class MapServerTests
 
 		ui.ChangePwd();
 		Assert.True(Shown(ui.changePwdWindow));
+	}
+
+	// A logged-in profile changes its account's password: a wrong old one is refused, then the new one logs in and the old no longer.
+	[Fact]
+	public void AChangedPasswordLogsInAndTheOldOneNoLonger_AWrongOldOneIsRefused()
+	{
+		GameServer.Accounts["huda@park"] = new GameServer.Account { login = "huda@park", password = "sesame" };
+		ProfilesScreen();
+		ui.ViewProfileAt(0);
+		Until(() => Shown(ui.viewProfile));
+		ui.LoginProfile();
+		ui.loginWindowLoginInput.text = "huda@park";
+		ui.loginWindowPasswordInput.text = "sesame";
+		ui.DoLogin();
+		Until(() => PRMGR.Instance.IsProfileLogged(0) && Shown(ui.viewProfile));
+
+		ui.ChangePwd();
+		ui.oldPwdInput.text = "wrong";
+		ui.newPwdInput.text = "tahini";
+		ui.DoChangePwd();
+		Until(() => ui.changePwdStatusLabel.TextKey != "");
+		Assert.Equal("ChangePasswordWrong", ui.changePwdStatusLabel.TextKey);
+		Assert.True(Shown(ui.changePwdWindow));
+		ui.oldPwdInput.text = "sesame";
+		ui.DoChangePwd();
+		Until(() => Shown(ui.viewProfile));
+
+		ui.LoginProfile();
+		ui.DoLogin();
+		Until(() => ui.loginWindowStatusLabel.TextKey == "LoginFailed");
+		ui.loginWindowPasswordInput.text = "tahini";
+		ui.DoLogin();
+		Until(() => Shown(ui.viewProfile));
 	}
 
 	[Fact]
