@@ -69,6 +69,8 @@ static class Program
 			if (frame >= 1 && frame <= input.Count) input[frame - 1]();
 			Host.Frame();
 		}
+		lock (GameServer.Profiles)
+			foreach (string answer in GameServer.Answered) Console.WriteLine("--- server answered: " + answer);
 		Console.WriteLine("--- scene loads: " + (Host.Loads.Count == 0 ? "none" : string.Join(", ", Host.Loads)));
 		foreach (Animation a in UnityEngine.Object.FindObjectsOfType<Animation>())
 			if (a.isPlaying) Console.WriteLine("--- playing: " + a.name + " " + a.clip?.name);

@@ -35,6 +35,10 @@ public static class GameServer
 	public static readonly Dictionary<string, Profile> Profiles = new Dictionary<string, Profile>();
 	public static readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>();
 	public static readonly List<Dictionary<string, string>> GameLogs = new List<Dictionary<string, string>>();
+	/// <summary>
+	/// Each request answered, as "path -> status answer" (a binary answer as its length), for the start example to show.
+	/// </summary>
+	public static readonly List<string> Answered = new List<string>();
 
 	private static HttpListener listener;
 	private static string url;
@@ -73,6 +77,7 @@ public static class GameServer
 			Profiles.Clear();
 			Accounts.Clear();
 			GameLogs.Clear();
+			Answered.Clear();
 		}
 	}
 
@@ -102,6 +107,8 @@ public static class GameServer
 					if (listener != running)
 						return;
 					body = Answer(context.Request.Url.AbsolutePath.Trim('/').Split('/'), fields, files, ref status);
+					string text = Encoding.UTF8.GetString(body);
+					Answered.Add(context.Request.Url.AbsolutePath.Trim('/') + " -> " + status + " " + (text.Any(char.IsControl) ? body.Length + " bytes" : text));
 				}
 			}
 			catch (Exception e)

@@ -276,10 +276,11 @@ public class MapServerTests
 		Assert.Equal("999", ui.serverProfileScoreLabel.text);
 		Assert.Equal("120", ui.localProfileScoreLabel.text);
 		ui.Cancel();
+		Assert.True(Shown(ui.profileList));
 		// Read under the server's lock: it stores the score before the md5.
 		Until(() => { lock (GameServer.Profiles) return onServer.score == 120; });
 		Assert.NotEqual("changed elsewhere", onServer.md5);
-		Assert.True(Shown(ui.profileList));
+		Until(() => Shown(ui.viewProfile));
 	}
 
 	[Fact]

@@ -64,6 +64,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.Advance();
+			WWW.Settle();
 			Input.BeginFrame(pendingTyped);
 			typedNow = pendingTyped; pendingTyped = null;
 			clickNow = pendingClick; pendingClick = null; pointNow = pendingPoint; pendingPoint = null;

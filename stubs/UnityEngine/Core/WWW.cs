@@ -1,5 +1,6 @@
-// Stand-in for Unity's WWW and WWWForm: real HTTP through HttpClient to this machine only, finished in the background;
-// coroutines wait on isDone. A downloaded image is a blank placeholder texture.
+// Stand-in for Unity's WWW and WWWForm: real HTTP through HttpClient to this machine only, run in the background and
+// answered by the next frame (each frame first waits for the requests sent before it). A downloaded image is a blank
+// placeholder texture.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -11,6 +12,7 @@ namespace UnityEngine
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		static readonly List<Task> sent = new List<Task>();
 		readonly Task task;
 		public string url { get; private set; }
 		public byte[] bytes { get; private set; } = new byte[0];
@@ -26,6 +28,12 @@ namespace UnityEngine
 		{
 			this.url = url;
 			task = Fetch(content);
+			sent.Add(task);
+		}
+		internal static void Settle()
+		{
+			Task.WaitAll(sent.ToArray());
+			sent.Clear();
 		}
 		async Task Fetch(HttpContent content)
 		{
