@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // Scene changes: by build index (Startup, SceneManager), by button (LoadSceneBtnCmd, LoadScene, LoadLevelOnMouse,
 // GoToThemePark), by trigger (LoadSceneTeleporter), by the round-over screen (NextLevel), through the progress bar.
@@ -97,9 +98,17 @@ public class ShellNavigationTests
 		Host.Frame();
 		Assert.Equal("EmptyScene", Application.loadedLevelName);
 
+		// The loading spinner, kept across loads, spins while the empty scene's load is pending and hides after it.
+		Transform icon = new GameObject("LoadingIcon").transform;
+		Object.DontDestroyOnLoad(Make<LoadingGUI>("Loading", l => l.LoadingIcon = icon).gameObject);
+		Object.DontDestroyOnLoad(icon.gameObject);
 		new GameObject("EmptyScene").AddComponent<LoadSceneAfterEmptyScene>();
-		Host.Frames(2);
+		Host.Frame();
 		Assert.Equal(new[] { "EmptyScene", "Settings" }, Host.Loads);
+		Assert.True(icon.gameObject.activeSelf);
+		Assert.NotEqual(Quaternion.identity, icon.rotation);
+		Host.Frame();
+		Assert.False(icon.gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -138,10 +138,15 @@ public class ShellServicesTests : System.IDisposable
 	}
 
 	[Fact]
-	public void ReporterGUIDrawsTheReporterOfItsObject()
+	public void ReporterGUIShowsTheLogItsReporterCollected()
 	{
+		Debug.Log("before the reporter");
 		new GameObject("Reporter", typeof(Reporter), typeof(ReporterGUI));
-		Host.Frames(2);
+		Host.Frame();
+		Debug.LogWarning("low on coins");
+		Host.Frame();
+		Assert.True(Scene.Shows("Warning: low on coins"));
+		Assert.False(Scene.Shows("before the reporter"));
 		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error"));
 
 		new GameObject("Lonely", typeof(ReporterGUI));

@@ -202,7 +202,7 @@ public class TruckMenuTests
 	}
 
 	[Fact]
-	public void Options_ShowTheSavedMusicVolume_AndStepTheQuality()
+	public void Options_ShowTheSavedMusicVolume_AClickOnItsSliderSetsIt_AndTheArrowsStepQualityAndResolution()
 	{
 		Sam(1000);
 		ProfilePrefs.SetFloat("uni_musicvolume", 0.3f);
@@ -217,10 +217,18 @@ public class TruckMenuTests
 		Assert.Equal(1, MTGlobals.uni_qualitysetting);
 		Assert.Equal(QualityLevel.Fast, QualitySettings.currentLevel);
 		Assert.True(Shows("Fast"));
+		Assert.True(Shows("1024x768"));
+		Host.ClickAt(new Vector2(1024 / 3f + 171 + 100, 768 - 358 + 10));
+		Host.Frame();
+		Assert.Equal(2f / 3f, ProfilePrefs.GetFloat("uni_musicvolume"), 3);
+		Host.ClickAt(new Vector2(1024 / 3 + 301 + 10, 768 - 339 + 10));
+		Host.Frame();
+		Host.Frame();
+		Assert.True(Shows("1280x960"));
 		Key("escape");
 		Host.Frame();
 		Assert.True(Shows("Options"));
-		Assert.Equal(0.3f, ProfilePrefs.GetFloat("uni_musicvolume"));
+		Assert.Equal(2f / 3f, ProfilePrefs.GetFloat("uni_musicvolume"), 3);
 	}
 
 	[Fact]

@@ -16,7 +16,8 @@ namespace UnityEngine
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isWebPlayer { get { return false; } }
-		public static bool isLoadingLevel { get { return false; } }
+		// True from a load's request to the end of that frame, where it lands.
+		public static bool isLoadingLevel { get { return Host.Loading; } }
 		public static int targetFrameRate = -1;
 		public static int levelCount { get { return Host.Scenes.Length; } }
 		public static bool quit;

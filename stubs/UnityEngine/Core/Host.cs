@@ -36,6 +36,7 @@ namespace UnityEngine
 			pendingClick = clickNow = typedNow = pendingTyped = pendingLoad = null; pendingPoint = pointNow = null;
 			Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Application.Reset();
 			GUI.changed = false; GUI.skin = null; GUI.color = Color.white; GUI.matrix = Matrix4x4.identity;
+			UnityEngine.Screen.SetResolution(1024, 768, false);
 		}
 
 		// ---- input for the next frame
@@ -104,6 +105,7 @@ namespace UnityEngine
 			}
 		}
 		internal static void LoadLevel(string name) { pendingLoad = name; }
+		internal static bool Loading { get { return pendingLoad != null; } }
 
 		// ---- GUI
 		public static bool RecordControl(string kind, string text, Rect rect)
@@ -115,6 +117,7 @@ namespace UnityEngine
 			if (hit) { clickNow = null; pointNow = null; }
 			return hit;
 		}
+		internal static Vector2? ClickPoint { get { return pointNow; } }
 		public static string Screen() { return string.Join("\n", Controls.Select(c => c.ToString())); }
 		static bool ClickNgui(string label)
 		{

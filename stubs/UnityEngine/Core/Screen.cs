@@ -1,4 +1,4 @@
-// Stand-in for Unity's Screen, Handheld and SystemInfo: a fixed desktop-sized screen and a plain device.
+// Stand-in for Unity's Screen, Handheld and SystemInfo: a desktop-sized screen with four modes and a plain device.
 namespace UnityEngine
 {
 	public static class Screen
@@ -7,7 +7,11 @@ namespace UnityEngine
 		public static bool showCursor = true, lockCursor, fullScreen;
 		public static int sleepTimeout;
 		public static float dpi { get { return 96f; } }
-		public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
+		// The monitor's modes, the default screen among them.
+		public static Resolution[] resolutions
+		{
+			get { return new[] { new Resolution { width = 800, height = 600 }, new Resolution { width = 1024, height = 768 }, new Resolution { width = 1280, height = 960 }, new Resolution { width = 1920, height = 1080 } }; }
+		}
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 	}

@@ -51,10 +51,13 @@ namespace UnityEngine
 		public static string TextField(Rect r, string text, int maxLength) { return Typed("textfield", r, text, maxLength); }
 		public static string TextArea(Rect r, string text) { return Typed("textarea", r, text, -1); }
 
+		// A click on the slider sets the value at the clicked point.
 		public static float HorizontalSlider(Rect r, float value, float leftValue, float rightValue)
 		{
-			Record("slider", value.ToString(), r);
-			return value;
+			Vector2? at = Host.ClickPoint;
+			if (!Record("slider", value.ToString(), r) || at == null) return value;
+			changed = true;
+			return Mathf.Lerp(leftValue, rightValue, (at.Value.x - r.x) / r.width);
 		}
 
 		public static int SelectionGrid(Rect r, int selected, Texture[] images, int xCount)
