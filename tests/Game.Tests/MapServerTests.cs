@@ -226,9 +226,8 @@ public class MapServerTests
 		Assert.True(Shown(ui.changePwdWindow));
 	}
 
-	// A logged-in profile changes its account's password: a wrong old one is refused, then the new one logs in and the old no longer.
-	[Fact]
-	public void AChangedPasswordLogsInAndTheOldOneNoLonger_AWrongOldOneIsRefused()
+	// Huda's account (password "sesame") on the server; the first slot's login window sends her login with the password given.
+	void LogInToHudasAccount(string password)
 	{
 		GameServer.Accounts["huda@park"] = new GameServer.Account { login = "huda@park", password = "sesame" };
 		ProfilesScreen();
@@ -236,8 +235,15 @@ public class MapServerTests
 		Until(() => Shown(ui.viewProfile));
 		ui.LoginProfile();
 		ui.loginWindowLoginInput.text = "huda@park";
-		ui.loginWindowPasswordInput.text = "sesame";
+		ui.loginWindowPasswordInput.text = password;
 		ui.DoLogin();
+	}
+
+	// A logged-in profile changes its account's password: a wrong old one is refused, then the new one logs in and the old no longer.
+	[Fact]
+	public void AChangedPasswordLogsInAndTheOldOneNoLonger_AWrongOldOneIsRefused()
+	{
+		LogInToHudasAccount("sesame");
 		Until(() => PRMGR.Instance.IsProfileLogged(0) && Shown(ui.viewProfile));
 
 		ui.ChangePwd();
@@ -319,14 +325,7 @@ public class MapServerTests
 	[Fact]
 	public void LoggingOutAsksFirstAndThenUnlinksTheAccount()
 	{
-		GameServer.Accounts["huda@park"] = new GameServer.Account { login = "huda@park", password = "sesame" };
-		ProfilesScreen();
-		ui.ViewProfileAt(0);
-		Until(() => Shown(ui.viewProfile));
-		ui.LoginProfile();
-		ui.loginWindowLoginInput.text = "huda@park";
-		ui.loginWindowPasswordInput.text = "wrong";
-		ui.DoLogin();
+		LogInToHudasAccount("wrong");
 		Until(() => ui.loginWindowStatusLabel.TextKey == "LoginFailed");
 		ui.loginWindowPasswordInput.text = "sesame";
 		ui.DoLogin();
