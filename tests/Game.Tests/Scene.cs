@@ -17,6 +17,15 @@ static class Scene
 		return c;
 	}
 
+	// The truck game's fresh start: no profile prefs and every MTGlobals field at its type's default.
+	public static void ResetTruck()
+	{
+		Host.Reset();
+		ProfilePrefs.DeleteAll();
+		foreach (System.Reflection.FieldInfo f in typeof(MTGlobals).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+			f.SetValue(null, f.FieldType == typeof(string) ? "" : f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null);
+	}
+
 	// A prefab asset (not in the scene), under the given parent if any.
 	public static GameObject Asset(string name, GameObject parent = null)
 	{

@@ -11,10 +11,7 @@ public class TruckMenuTests
 
 	public TruckMenuTests()
 	{
-		Host.Reset();
-		ProfilePrefs.DeleteAll();
-		foreach (FieldInfo f in typeof(MTGlobals).GetFields(BindingFlags.Public | BindingFlags.Static))
-			f.SetValue(null, f.FieldType == typeof(string) ? "" : f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null);
+		Scene.ResetTruck();
 		MTGlobals.profilenumber = MTGlobals.Lockkey = MTGlobals.Terrain = 1;
 		MTGlobals.selectWheels = 1;
 	}

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,10 +10,7 @@ public class TruckRaceTests
 
 	public TruckRaceTests()
 	{
-		Host.Reset();
-		ProfilePrefs.DeleteAll();
-		foreach (FieldInfo f in typeof(MTGlobals).GetFields(BindingFlags.Public | BindingFlags.Static))
-			f.SetValue(null, f.FieldType == typeof(string) ? "" : f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null);
+		Scene.ResetTruck();
 		MTGlobals.profilenumber = MTGlobals.Lockkey = MTGlobals.Terrain = 1;
 		MTGlobals.uni_mastervolume = 1;
 		CurrentMiniGame.ScoreFactor = 1; CurrentMiniGame.Score = 0; CurrentMiniGame.Won = false; CurrentMiniGame.Finished = false;

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Scene;
@@ -10,10 +9,7 @@ public class TruckWorldTests
 
 	public TruckWorldTests()
 	{
-		Host.Reset();
-		ProfilePrefs.DeleteAll();
-		foreach (FieldInfo f in typeof(MTGlobals).GetFields(BindingFlags.Public | BindingFlags.Static))
-			f.SetValue(null, f.FieldType == typeof(string) ? "" : f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null);
+		Scene.ResetTruck();
 		MTGlobals.uni_mastervolume = MTGlobals.Lockkey = 1;
 		body = new GameObject("Body", typeof(BoxCollider), typeof(carbody)).collider;
 	}
