@@ -872,8 +872,13 @@ public class EndofControl : MonoBehaviour
 	    startcounter = false;
 		counter = false;
         ProfilePrefs.SetInt(ProfilePrefs.GetString("CurrentPlayerName")+"_"+MTGlobals.uni_NextLevel+ MTGlobals.profilenumber,1);           
-        // A won race's time goes into the level's TopFive table.
+        // A won race's time goes into the level's TopFive table; the slot it landed in shows that time and the player's name.
         playerscores();
+        if (playerrank > 0)
+        {
+            ProfilePrefs.SetString(Application.loadedLevelName+"_Player"+playerrank+"score",convert(playerscorerank));
+            ProfilePrefs.SetString(Application.loadedLevelName+"_Player"+playerrank+"name",ProfilePrefs.GetString("CurrentPlayerName"));
+        }
             if (dollerones)
             {
             dollerones = false;

@@ -6,9 +6,6 @@ using static Scene;
 // Monster truck: the splash and the main menu (profiles, car shop, paint, vinyls, options, level select, credits, quit).
 public class TruckMenuTests
 {
-	GameMainMenu menu;
-	Renderer car;
-
 	public TruckMenuTests()
 	{
 		Scene.ResetTruck();
@@ -18,11 +15,11 @@ public class TruckMenuTests
 
 	// The menu scene: the camera with the menu (every skin, texture and texture list linked, as the scene links
 	// them) and the car on show with its paint script.
-	void Menu()
+	internal static Renderer Menu()
 	{
 		GameObject camera = new GameObject("MenuCamera", typeof(Animation), typeof(AudioSource), typeof(GlowEffect));
 		camera.SetActive(false);
-		menu = camera.AddComponent<GameMainMenu>();
+		GameMainMenu menu = camera.AddComponent<GameMainMenu>();
 		foreach (FieldInfo f in typeof(GameMainMenu).GetFields(BindingFlags.Public | BindingFlags.Instance))
 			if (f.FieldType == typeof(Texture2D[]))
 			{
@@ -33,12 +30,13 @@ public class TruckMenuTests
 			else if (typeof(Object).IsAssignableFrom(f.FieldType) && f.GetValue(menu) == null)
 				f.SetValue(menu, Host.Placeholder(f.FieldType == typeof(Texture) ? typeof(Texture2D) : f.FieldType, f.Name));
 		camera.SetActive(true);
-		car = new GameObject("car", typeof(MeshRenderer)).renderer;
+		Renderer car = new GameObject("car", typeof(MeshRenderer)).renderer;
 		CustomeTexture paint = car.gameObject.AddComponent<CustomeTexture>();
 		paint.Customtexture = new Texture2D[141];
 		for (int i = 0; i < 141; i++) paint.Customtexture[i] = (Texture2D)Host.Placeholder(typeof(Texture2D), "decal" + i);
 		paint.Strips = paint.Customtexture;
 		Host.Frame();
+		return car;
 	}
 
 	// A player "Sam" in profile slot 1 with the money given, as profile creation leaves him.
@@ -53,7 +51,7 @@ public class TruckMenuTests
 	}
 
 	// A key pressed for one frame and let go for the next, as a player presses keys.
-	static void Key(string key, int times = 1)
+	internal static void Key(string key, int times = 1)
 	{
 		for (int i = 0; i < times; i++) { Host.Press(key); Host.Frames(2); }
 	}
@@ -134,7 +132,7 @@ public class TruckMenuTests
 	public void Paint_TheBodyPalettePaintsTheBodyOnly_AndTheGlassPaletteCancelsBackToItsColour()
 	{
 		Sam(1000);
-		Menu();
+		Renderer car = Menu();
 		Key("down", 2);
 		Key("return");
 		Key("right");

@@ -142,21 +142,33 @@ public class TruckRaceTests
 		Assert.Equal(0, car.motorInput);
 	}
 
-	// The level's TopFive keeps the best times first, each with its medal; the menu's table reads these keys.
+	// The level's TopFive keeps the best times first: the race's slot gets its time, name and medal, a slower entry moves
+	// down with its own, and the main menu's table shows them.
 	[Fact]
-	public void AWonRaceEntersItsTimeAndMedalInTheLevelsTopFive_BelowAFasterTime()
+	public void AWonRaceEntersTheLevelsTopFive_BelowAFasterTime_AndTheMenusTableShowsIt()
 	{
 		ProfilePrefs.SetInt("Level1_Player1", 1);
-		ProfilePrefs.SetInt("Level1_Player1rank", 1);
+		ProfilePrefs.SetInt("Level1_Player1rank", 2);
+		ProfilePrefs.SetString("Level1_Player1score", "00:01");
+		ProfilePrefs.SetString("Level1_Player1name", "Ann");
+		ProfilePrefs.SetInt("Level1_Player2", 500);
+		ProfilePrefs.SetInt("Level1_Player2rank", 3);
+		ProfilePrefs.SetString("Level1_Player2score", "05:00");
+		ProfilePrefs.SetString("Level1_Player2name", "Bob");
 		Level();
 		Go();
 		Host.Frames(50);
 		Host.Message("Finish", "OnTriggerEnter", body);
 
-		Assert.Equal(1, ProfilePrefs.GetInt("Level1_Player1"));
-		Assert.Equal(2, ProfilePrefs.GetInt("Level1_Player2"));
-		Assert.Equal(1, ProfilePrefs.GetInt("Level1_Player2rank"));
-		Assert.Equal(0, ProfilePrefs.GetInt("Level1_Player3"));
+		Application.LoadLevel("GameMainMenu");
+		Host.Frame();
+		TruckMenuTests.Menu();
+		TruckMenuTests.Key("return");
+		Host.ClickAt(new Vector2(300, 210));
+		Host.Frames(2);
+		string[] table = Host.Controls.GetRange(Host.Controls.FindIndex(c => c.text == "1."), 20).ConvertAll(c => c.text).ToArray();
+		Assert.Equal(new[] { "1.", "coins2", "00:01", "Ann", "2.", "coins1", "00:02", "Sam", "3.", "coins3", "05:00", "Bob",
+			"4.", "coins0", "", "", "5.", "coins0", "", "" }, table);
 	}
 
 	[Fact]
