@@ -201,7 +201,6 @@ public class MapGUI : MonoBehaviour {
 	}
 	
 	public void SetBuriedTreasureControls ( bool state ) {
-		SetState(BuriedTreasure_FindButton,state);
 	}
 	
 	public void FindBuriedTreasureBtnCmd() {

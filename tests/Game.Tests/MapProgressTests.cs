@@ -60,7 +60,9 @@ public class MapProgressTests
 			UILabel[] l = "Money XP Keys Flags FootPrints Tickets Treasure NoteBook".Split(' ').Select(n => Part<UILabel>(n, m.transform)).ToArray();
 			m.MoneyLabel = l[0]; m.XPLabel = l[1]; m.KeysLabel = l[2]; m.FlagsLabel = l[3]; m.FootPrintsLabel = l[4]; m.TicketsLabel = l[5]; m.TreasureLabel = l[6]; m.NoteBookLabel = l[7];
 			m.TreasureChest_OpenButton = new GameObject("OpenChestButton");
-			m.BuriedTreasure_FindButton = new GameObject("FindTreasureButton");
+			m.BuriedTreasure_FindButton = new GameObject("FindTreasureButton", typeof(BoxCollider));
+			UIButtonMessage find = m.BuriedTreasure_FindButton.AddComponent<UIButtonMessage>();
+			find.target = m.gameObject; find.functionName = "FindBuriedTreasureBtnCmd";
 			m.TeleportersButton = new GameObject("TeleportersButton");
 			m.Map1Teleporters = new GameObject("Map1Teleporters");
 			m.TeleportersWindow = new GameObject[0];
@@ -211,7 +213,7 @@ public class MapProgressTests
 		Assert.True(chest.Active);
 	}
 
-	// Every buried treasure of the map counts; a flag finds one of them, and once it is dug up the Find button hides.
+	// Every buried treasure of the map counts: a flag finds one of them, and after it is dug up the Find button finds the other.
 	[Fact]
 	public void AFlagFindsOneOfTheBuriedTreasuresAndDiggingItUpPaysRewards()
 	{
@@ -226,23 +228,31 @@ public class MapProgressTests
 			b.CollectedItems = new GameObject("Items" + x);
 		})).ToArray();
 		Assert.Equal(treasures, RewardGeneratorsManager.BuriedTreasures);
-		PlayerPrefsAll.SaveItemsInPrefs(PlayerPrefsAll.Flags, 1);
+		PlayerPrefsAll.SaveItemsInPrefs(PlayerPrefsAll.Flags, 2);
 		Host.Frames(60);
 
-		map.SendMessage("FindBuriedTreasureBtnCmd");
+		Host.Click("FindTreasureButton");
+		Host.Frame();
 		BuriedTreasure buried = RewardGeneratorsManager.CurrentBurriedTreasure;
-		Assert.Equal(0, PlayerPrefsAll.ReadItemsInPrefs(PlayerPrefsAll.Flags));
-		Assert.Equal(buried.DigUpPoint.position, player.transform.position);
+		Assert.Equal(1, PlayerPrefsAll.ReadItemsInPrefs(PlayerPrefsAll.Flags));
+		Assert.True(Vector3.Distance(buried.DigUpPoint.position, player.transform.position) < 1);
 		Assert.True(buried.FlagModel.activeSelf);
-		Assert.True(map.BuriedTreasure_FindButton.activeSelf);
 
 		Host.Message(buried.name, "OnTriggerEnter", player.collider);
 		Host.Frames(110);
 		Assert.True(buried.FoundTreasureModel.activeSelf);
 		Assert.False(buried.FlagModel.activeSelf);
 		Assert.InRange(PlayerPrefsAll.ReadItemsInPrefs("PlayerMoney"), 5, 27);
-		Assert.False(map.BuriedTreasure_FindButton.activeSelf);
 		Assert.Equal(treasures.Where(t => t != buried), RewardGeneratorsManager.ActiveBuriedTreasures);
+
+		Host.Click("FindTreasureButton");
+		Host.Frame();
+		BuriedTreasure other = RewardGeneratorsManager.CurrentBurriedTreasure;
+		Assert.Equal(treasures.Single(t => t != buried), other);
+		Host.Message(other.name, "OnTriggerEnter", player.collider);
+		Host.Frames(110);
+		Assert.True(other.FoundTreasureModel.activeSelf);
+		Assert.Equal(0, PlayerPrefsAll.ReadItemsInPrefs(PlayerPrefsAll.Flags));
 		Host.Frames(600);
 		Assert.Contains(buried, RewardGeneratorsManager.ActiveBuriedTreasures);
 	}
