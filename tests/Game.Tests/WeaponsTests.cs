@@ -87,12 +87,12 @@ namespace Game.Tests
 		}
 
 		// What the hook's ray would report for a ceiling 4 units above the player.
-		static void HitCeiling()
+		static void HitCeiling(int frames = 10)
 		{
 			Collider ceiling = new GameObject("Ceiling", typeof(BoxCollider)).collider;
 			RaycastHit hit = new RaycastHit { collider = ceiling, point = new Vector3(0f, 4f, 0f), normal = -Vector3.up };
 			Assert.Single(FlyingBullets()).InitializeProjectile(hit.point, hit);
-			Host.Frames(10);
+			Host.Frames(frames);
 		}
 
 		static bool Hangs(Rope rope, Rigidbody body)
@@ -503,20 +503,27 @@ namespace Game.Tests
 			return Object.FindObjectOfType<Rope>().Count() - links;
 		}
 
+		// A Jump made while holding down drops the rope and its length request with it.
 		[Fact]
-		public void ARopeShotAfterTheFirstWasDroppedChangesLengthAtTheSameRate()
+		public void ARopeShotAfterTheFirstWasDroppedKeepsItsLengthUntilAsked_AndChangesItAtTheSameRate()
 		{
 			Hook();
 			Fire(WeaponUsageArgs.FireingState.BeginFire);
 			Host.Frame();
 			HitCeiling();
 			int first = LengthenForAFifthOfASecond();
+			Host.Hold("down");
 			Host.Press("space");
-			Host.Frames(2);
+			Host.Frame();
+			Host.Release("down");
+			Host.Frame();
 
 			Fire(WeaponUsageArgs.FireingState.BeginFire);
 			Host.Frame();
-			HitCeiling();
+			HitCeiling(3); // the new rope hangs before the hook's first tick, 0.1 s after the shot
+			int links = Object.FindObjectOfType<Rope>().Count();
+			Host.Frames(10);
+			Assert.Equal(links, Object.FindObjectOfType<Rope>().Count());
 			Assert.Equal(first, LengthenForAFifthOfASecond());
 		}
 

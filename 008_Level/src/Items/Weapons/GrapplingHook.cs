@@ -24,12 +24,13 @@ namespace Level.Items.Weapons
 
         /// <summary>
         /// Clearing the flag lets the next UseItem fire a new hook instead of treating it as a
-        /// release; the length updates stop until then.
+        /// release; the length updates stop until then, and a length request not yet applied is dropped.
         /// </summary>
         private void DestroyRopes()
         {
             _ropeActive = false;
             CancelInvoke("UpdateRopeLength");
+            _wantedRopeUpdateStatus = RopeStatus.DoNothing;
             foreach (var rope in _activeRopes)
             {
                 rope.DestroyRope();
