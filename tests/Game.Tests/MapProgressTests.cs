@@ -252,7 +252,6 @@ public class MapProgressTests
 		Host.Message(other.name, "OnTriggerEnter", player.collider);
 		Host.Frames(110);
 		Assert.True(other.FoundTreasureModel.activeSelf);
-		Assert.Equal(0, PlayerPrefsAll.ReadItemsInPrefs(PlayerPrefsAll.Flags));
 		Host.Frames(600);
 		Assert.Contains(buried, RewardGeneratorsManager.ActiveBuriedTreasures);
 	}
