@@ -876,8 +876,8 @@ public class EndofControl : MonoBehaviour
         playerscores();
         if (playerrank > 0)
         {
-            ProfilePrefs.SetString(Application.loadedLevelName+"_Player"+playerrank+"score",convert(playerscorerank));
-            ProfilePrefs.SetString(Application.loadedLevelName+"_Player"+playerrank+"name",ProfilePrefs.GetString("CurrentPlayerName"));
+            ProfilePrefs.SetString(new[] {player1score,player2score,player3score,player4score,player5score}[playerrank-1],convert(playerscorerank));
+            ProfilePrefs.SetString(new[] {player1name,player2name,player3name,player4name,player5name}[playerrank-1],ProfilePrefs.GetString("CurrentPlayerName"));
         }
             if (dollerones)
             {
