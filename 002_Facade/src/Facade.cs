@@ -38,11 +38,10 @@ namespace Facade
         #region Private Constants ...
 
         /// <summary>
-        /// The builder is static and shared, so each BuildApplicationCore call adds registrations
-        /// to the same builder and builds it again; Autofac allows a ContainerBuilder to be built
-        /// only once, so a second call is expected to throw.
+        /// The builder is static and shared; Autofac allows a ContainerBuilder to be built only
+        /// once, so each BuildApplicationCore call replaces it with a fresh builder first.
         /// </summary>
-        private static readonly ContainerBuilder ComponentBuilder = new ContainerBuilder();
+        private static ContainerBuilder ComponentBuilder = new ContainerBuilder();
 
         #endregion
 
@@ -162,6 +161,7 @@ namespace Facade
         /// </summary>
         public static void BuildApplicationCore(ApplicationCoreConfig config)
         {
+            ComponentBuilder = new ContainerBuilder();
             _instance = new Facade(config);
         }
 

@@ -18,8 +18,7 @@ namespace UnityAdapter
 
         private void Awake()
         {
-            // The Facade's builder can be built only once per process, so a later level keeps the
-            // core that the first one built.
+            // A later level keeps the core that the first one built.
             if (Facade.Facade.Instance == null)
                 Facade.Facade.BuildApplicationCore(GetComponent<ApplicationCoreConfig>());
 
