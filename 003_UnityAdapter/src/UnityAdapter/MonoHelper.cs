@@ -25,7 +25,7 @@ namespace UnityAdapter
 
         public Transform InstantiateObject(Transform prefab, Vector3 position)
         {
-            return InstantiateObject(prefab, position, new Quaternion());
+            return InstantiateObject(prefab, position, Quaternion.identity);
         }
 
         public Transform InstantiateObject(Transform prefab, Vector3 position, Quaternion rotation)
