@@ -15,7 +15,7 @@ public class BirdEnemy : MonoBehaviour {
 
 	public void  Start () {
 		// The leading slash searches from the scene root, not from this bird.
-		target = transform.Find("/OldBoy/FredBody/EnemyTarget");
+		target = GameObject.Find("/OldBoy/FredBody/EnemyTarget").transform;
 	}
 	
 	
