@@ -52,7 +52,7 @@ public class Boat:MonoBehaviour
 	  public void Start()
 	{
 		if(rigidbody)
-				Destroy(rigidbody);
+				DestroyImmediate(rigidbody);
 		
 		// Found by name, so only an instance named "Boat Collider(Clone)" is picked up; if none
 		// exists this stays null.
