@@ -14,10 +14,11 @@ public class BoatStoper : MonoBehaviour
 	}
 	 public void Update () {
 
-		// Looked up again every frame so a newly spawned boat is found; GetComponent throws if no
-		// boat exists.
+		// Looked up again every frame so a newly spawned boat is found; the component is read only
+		// while a boat exists.
 		boat = GameObject.Find("Boat(Clone)");
-		boatscript = (Boat)boat.GetComponent(typeof(Boat));
+		if (boat != null)
+			boatscript = (Boat)boat.GetComponent(typeof(Boat));
 		
 		}
 	/// <summary>
