@@ -62,7 +62,7 @@ public class Button_Animation : MonoBehaviour {
 		{
 		ones=false;
 		temp = brigerot.GetComponentsInChildren(typeof(Animation));
-		Component[] tempanim = brigerot.GetComponentsInChildren(typeof(AnimationState));
+		Component[] tempanim = temp;
 		foreach(Animation anim in temp)
 		{
 		anim.Play();
