@@ -20,7 +20,7 @@ public class Camera_Cutscene_Animation : MonoBehaviour {
 	/// <summary>
 	/// The clip must be named after the scene plus "_CutScene", such as "Level5_CutScene".
 	/// </summary>
-	private string cutsceneanimtionname = Application.loadedLevelName + "_CutScene";
+	private string cutsceneanimtionname;
 	private float tim;
 	
 	public virtual void Update()
@@ -31,6 +31,7 @@ public class Camera_Cutscene_Animation : MonoBehaviour {
 		tim += 2 * Time.deltaTime;
 		if(ones==true)
 		{
+		cutsceneanimtionname = Application.loadedLevelName + "_CutScene";
 		animation[cutsceneanimtionname].speed = 0.5f;
 		animation.Play();
 		ones = false;
