@@ -127,15 +127,6 @@ if(ones==true)
 		transform.position = lastcheckpoint_collider;
 		}
 
-		// The manual reset requires the checkpoint z to exceed 150, so the camera z stays
-		// positive.
-		if(MTGlobals.uni_check_z > 150 && Input.GetKeyDown(KeyCode.Backspace))
-		{
-		lastcheckpoint_collider.x = MTGlobals.uni_check_x;
-		lastcheckpoint_collider.y = MTGlobals.uni_check_y; 
-		lastcheckpoint_collider.z = MTGlobals.uni_check_z - 150;     
-		transform.position = lastcheckpoint_collider;
-		}
 		
 		tr += 0.1f;
 		
@@ -207,6 +198,19 @@ if(ones==true)
 
 
 public virtual void LateUpdate () {
+	// Key presses are read once a frame here, as a physics step may miss them or see them twice.
+	if(MTGlobals.Lockkey != 0)
+		{
+		// The manual reset requires the checkpoint z to exceed 150, so the camera z stays
+		// positive.
+		if(MTGlobals.uni_check_z > 150 && Input.GetKeyDown(KeyCode.Backspace))
+		{
+		lastcheckpoint_collider.x = MTGlobals.uni_check_x;
+		lastcheckpoint_collider.y = MTGlobals.uni_check_y; 
+		lastcheckpoint_collider.z = MTGlobals.uni_check_z - 150;     
+		transform.position = lastcheckpoint_collider;
+		}
+		}
 		
 		double wantedRotationAngle;
 		

@@ -85,6 +85,29 @@ public class Car : MonoBehaviour
     }
 
     /// <summary>
+    /// Key presses are read once a frame here, as a physics step may miss them or see them twice.
+    /// </summary>
+    public virtual void Update ()
+    {
+        if (MTGlobals.Lockkey != 0) {
+            // Manual reset to the last checkpoint, allowed only while the player has control and
+            // no stuck reset is pending.
+            if (((Input.GetKeyDown ("backspace")) && (!carcontrol)) && MTGlobals.PlayerStuck == 0) {
+                transform.position = lastcheckpoint_collider;
+                rigidbody.Sleep ();
+                rigidbody.rotation = Quaternion.identity;
+                MTGlobals.uni_Powerexposion = 0;
+                motorSpeed = 0;
+                motorAccel = 2000;
+            }
+            // With no checkpoint reached, backspace reloads the whole level.
+            if ((Input.GetKeyDown ("backspace") && MTGlobals.checkpoint == 0) && (!carcontrol)) {
+                ProgressLoadingLevel.loadLevel (Application.loadedLevelName);
+            }
+        }
+    }
+
+    /// <summary>
     /// Caches the four wheel scripts, links them back to this car and marks driven wheels; the
     /// wheel paths must exist under this object.
     /// </summary>
@@ -147,16 +170,6 @@ public class Car : MonoBehaviour
         lastcheckpoint_collider.z = MTGlobals.uni_check_z;
         // Resets and boosts are only processed while the global key lock flag is non-zero.
         if (MTGlobals.Lockkey != 0) {
-            // Manual reset to the last checkpoint, allowed only while the player has control and
-            // no stuck reset is pending.
-            if (((Input.GetKeyDown ("backspace")) && (!carcontrol)) && MTGlobals.PlayerStuck == 0) {
-                transform.position = lastcheckpoint_collider;
-                rigidbody.Sleep ();
-                rigidbody.rotation = Quaternion.identity;
-                MTGlobals.uni_Powerexposion = 0;
-                motorSpeed = 0;
-                motorAccel = 2000;
-            }
             // Stuck reset: the timer grows 5 per second, so the camera flag is raised just before
             // the move at about 3 seconds.
             if (MTGlobals.PlayerStuck == 1) {
@@ -174,10 +187,6 @@ public class Car : MonoBehaviour
                     resetTimer = 0;
                 }
                 resetTimer += Time.deltaTime * 10 / 2;
-            }
-            // With no checkpoint reached, backspace reloads the whole level.
-            if ((Input.GetKeyDown ("backspace") && MTGlobals.checkpoint == 0) && (!carcontrol)) {
-                ProgressLoadingLevel.loadLevel (Application.loadedLevelName);
             }
             if (MTGlobals.reset == 1) {
                 if (resetTimer > 15) {
