@@ -80,6 +80,7 @@ public virtual void Awake () {
 		Sounds.Init();
 		Materials = _Materials;
 		Materials.Init();
+		Textures = _Textures;
 		Skin = _Skin;
 		EndShotDelay = _EndShotDelay;
 		PlayersName = _PlayersName;
