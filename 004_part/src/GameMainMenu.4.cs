@@ -212,6 +212,7 @@ public partial class GameMainMenu : MTBaseFeatures
 		{
 			if (!returnkey)
 			{
+				returnkey = true;
 				// The current "car" value is copied into the per-profile car key before any level
 				// load starts.
 				ProfilePrefs.SetInt(ProfilePrefs.GetString("CurrentPlayerName") + MTGlobals.profilenumber + "car",
