@@ -141,8 +141,7 @@ public partial class GameMainMenu  : MTBaseFeatures
 		{
 			if (!returnkey)
 			{
-				// Both branches store the same style and return. Only the car >= 2 branch also
-				// sets returnkey.
+				// Both branches store the same style, return and set returnkey.
 				if (ProfilePrefs.GetInt("car") >= 2)
 				{
 					MTGlobals.uni_customspeedometer = Mathf.Abs(speedometerselectionitemroll);
@@ -153,6 +152,7 @@ public partial class GameMainMenu  : MTBaseFeatures
 				{
 					MTGlobals.uni_customspeedometer = Mathf.Abs(speedometerselectionitemroll);
 					backtocustomizemenu();
+					returnkey = true;
 				}
 			}
 		}

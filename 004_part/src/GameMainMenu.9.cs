@@ -679,6 +679,7 @@ public partial class GameMainMenu : MTBaseFeatures
 				colortemp5 = MTGlobals.uni_carcolor_glass_green;
 				colortemp6 = MTGlobals.uni_carcolor_glass_blue;
 				backtocustomizemenu();
+				returnkey = true;
 			}
 		}
 		// Cancel is triggered by Escape or the unlabelled button at the bottom-right corner,

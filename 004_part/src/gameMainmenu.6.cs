@@ -628,7 +628,10 @@ public partial class GameMainMenu : MTBaseFeatures {
 		if(	Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter) || GUI.Button(new Rect(Screen.width-368,Screen.height-87,218,104),""))
 		{
 			if(!this.returnkey)
+			{
 				this.backtocustomizemenu();
+				this.returnkey = true;
+			}
 		}
 		
 		if(Input.GetKeyDown(KeyCode.Escape) || GUI.Button(new Rect(Screen.width-165,Screen.height-59,163,72),""))
