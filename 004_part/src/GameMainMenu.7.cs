@@ -413,7 +413,7 @@ public partial class GameMainMenu : MTBaseFeatures
                     }
                 }
             }
-            if (!Input.GetKeyDown("return")) returnkey = false;
+            if (!Input.GetKeyDown("return") && !Input.GetKeyDown(KeyCode.KeypadEnter)) returnkey = false;
 
 
             if (!Input.GetKeyDown(KeyCode.LeftArrow)) leftkey = false;
@@ -479,18 +479,19 @@ public partial class GameMainMenu : MTBaseFeatures
             }
 
             if (!Input.GetKeyDown("escape")) escapekey = false;
-            if (!Input.GetKeyDown("return")) returnkey = false;
+            if (!Input.GetKeyDown("return") && !Input.GetKeyDown(KeyCode.KeypadEnter)) returnkey = false;
         }
     }
 
 
     /// <summary>
-    /// Counts how many consecutive saved slots, ending at slot 10, match the entered name; any
+    /// Counts how many consecutive saved slots, ending at slot 9, match the entered name; any
     /// mismatch resets l to 0.
     /// </summary>
     public virtual void checkplayer()
     {
-        for (int i = 1; i <= 10; i++)
+        l = 0;
+        for (int i = 0; i <= 9; i++)
         {
             string PlayeName = ProfilePrefs.GetString("monster_profile" + i);
             if (PlayeName == playersprofilename) l++;

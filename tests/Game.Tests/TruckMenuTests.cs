@@ -105,6 +105,16 @@ public class TruckMenuTests
 	}
 
 	[Fact]
+	public void KeypadEnterOnAnEmptyProfileSlotOpensTheNameEntryWithoutSavingIt()
+	{
+		MTGlobals.profilemenu = 1;
+		Menu();
+		Key("enter");
+		Assert.Equal("", ProfilePrefs.GetString("monster_profile0"));
+		Assert.True(Host.Controls.Exists(c => c.kind == "textfield"));
+	}
+
+	[Fact]
 	public void CarShop_RefusesACarThePlayerCannotPay_AndSellsItWhenHeCan()
 	{
 		Sam(1000);
