@@ -56,7 +56,9 @@ public class Match3NewwinLost : MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator Destroying()
     {
-        foreach (Transform child in container.transform)
+        var children = new Transform[container.transform.childCount];
+        for (var i = 0; i < children.Length; i++) children[i] = container.transform.GetChild(i);
+        foreach (Transform child in children)
         {
             Destroy(child.gameObject);
             // All five colour keys take the ball's colour, so the spawned particle matches it. The
