@@ -35,7 +35,7 @@ public class Spark : MonoBehaviour
 
     public virtual void OnTriggerStay (Collider other)
     {
-        if (!(temp <= 1) && MTGlobals.uni_camera_Blur == 0) {
+        if ((!(bool)(exp) || !exp.emit) && !(temp <= 1) && MTGlobals.uni_camera_Blur == 0) {
             exp = ((ParticleEmitter)(UnityEngine.Object.Instantiate (smookk,transform.position,transform.rotation)));
         }
     }
