@@ -116,13 +116,13 @@ public class WaterSpume : MonoBehaviour
 			uvs[quadCount * 4 + 2] = new Vector2(1, 1);
 			uvs[quadCount * 4 + 3] = new Vector2(0, 1);
 
-			// Two triangles per quad: 0-1-2 and 2-0-3.
+			// Two triangles per quad: 0-1-2 and 2-3-0.
 			indices[quadCount * 6 + 0] = quadCount * 4 + 0;
 			indices[quadCount * 6 + 1] = quadCount * 4 + 1;
 			indices[quadCount * 6 + 2] = quadCount * 4 + 2;
 			indices[quadCount * 6 + 3] = quadCount * 4 + 2;
-			indices[quadCount * 6 + 4] = quadCount * 4 + 0;
-			indices[quadCount * 6 + 5] = quadCount * 4 + 3;
+			indices[quadCount * 6 + 4] = quadCount * 4 + 3;
+			indices[quadCount * 6 + 5] = quadCount * 4 + 0;
 
 			++quadCount;
 		}
