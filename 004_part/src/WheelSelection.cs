@@ -40,8 +40,7 @@ public class WheelSelection : MonoBehaviour
 	public virtual void Update()
 	{
 		// A state of 1 means the wheel may be spawned and 2 means it is already shown; spawning
-		// re-arms only some other wheels, so switching back to a wheel not re-armed here spawns
-		// nothing.
+		// re-arms every other wheel, so switching back to any wheel spawns it again.
 		if (MTGlobals.selectWheels == 1 && wheel1State == 1)
 		{
 			selectionwheel1 = (GameObject)Instantiate(Wheel1, transform.position, transform.rotation);
@@ -50,6 +49,7 @@ public class WheelSelection : MonoBehaviour
 			Destroy(selectionwheel4);
 			wheel1State = 2;
 			wheel2State = 1;
+			wheel3State = 1;
 			wheel4State = 1;
 			// Parenting makes the wheel follow this transform after it is created.
 			selectionwheel1.transform.parent = transform;
@@ -63,6 +63,7 @@ public class WheelSelection : MonoBehaviour
 			wheel2State = 2;
 			wheel1State = 1;
 			wheel3State = 1;
+			wheel4State = 1;
 			selectionwheel2.transform.parent = transform;
 		}
 		if (MTGlobals.selectWheels == 3 && wheel3State == 1)
@@ -72,6 +73,7 @@ public class WheelSelection : MonoBehaviour
 			Destroy(selectionwheel2);
 			Destroy(selectionwheel4);
 			wheel3State = 2;
+			wheel1State = 1;
 			wheel4State = 1;
 			wheel2State = 1;
 			selectionwheel3.transform.parent = transform;
@@ -83,6 +85,7 @@ public class WheelSelection : MonoBehaviour
 			Destroy(selectionwheel3);
 			Destroy(selectionwheel2);
 			wheel4State = 2;
+			wheel2State = 1;
 			wheel1State = 1;
 			wheel3State = 1;
 			selectionwheel4.transform.parent = transform;
