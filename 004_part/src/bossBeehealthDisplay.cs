@@ -27,6 +27,8 @@ public class bossBeehealthDisplay : MonoBehaviour {
 		barInset = healthbar.pixelInset;
 		barInset.x = myX;
 		healthbar.pixelInset = barInset;
+	}
+	private void Awake () {
 		// This hides the bar until a bossBee Start sets health to 40.
 		bossBee.health = 0;
 	}

@@ -149,6 +149,16 @@ public class ArcadeBumbleBeeTests
 	}
 
 	[Fact]
+	public void TheBossStartsWithFullHealthWhicheverOfItAndItsBarStartsFirst()
+	{
+		Make<bossBee>("Boss", b => { b.gameObject.AddComponent<MeshRenderer>(); b.beeTexturesPack = new[] { new Texture() }; b.fireball = Prefab("Fireball"); b.explosion = Prefab("Explosion"); });
+		Make<bossBeehealthDisplay>("Boss bar", d => { d.gameObject.AddComponent<GUITexture>(); d.healthbar = new GameObject("Bar", typeof(GUITexture)).guiTexture; });
+		Host.Frames(2);
+		Assert.Equal(40, bossBee.health);
+		Assert.NotNull(GameObject.Find("Boss"));
+	}
+
+	[Fact]
 	public void TheBossLosesHealthByShotKindFiresFireballsAndExplodesAtZero()
 	{
 		bossBeehealthDisplay display = Make<bossBeehealthDisplay>("Boss bar", d => { d.gameObject.AddComponent<GUITexture>(); d.healthbar = new GameObject("Bar", typeof(GUITexture)).guiTexture; });
