@@ -6,6 +6,7 @@ public class click : MonoBehaviour
 {
 
     public static bool turnOn = true;
+    private bool clicked = false;
 
 void  Start (){
 	turnOn = true;
@@ -16,7 +17,8 @@ void  Start (){
 /// destroyed.
 /// </summary>
 IEnumerator  OnMouseDown (){
-	if(turnOn){
+	if(turnOn && !clicked){
+		clicked = true;
 		CurrentMiniGame.Score += 100;
 		GetComponent<AudioSource>().Play();
 		yield return new WaitForSeconds(0.1f);
