@@ -56,6 +56,7 @@ public class game : MonoBehaviour
 	public static int cmove;
 	[HideInInspector]
 	public float counter;
+	private bool resultShown;
 	public UnityScript.Lang.Array p1pieces;
 	public UnityScript.Lang.Array p2pieces;
 	public UnityScript.Lang.Array p3pieces;
@@ -112,14 +113,14 @@ public class game : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Once a winner exists this runs every frame, so the win or lose sound and the result flags
-	/// are set again each frame.
+	/// Once a winner exists the win or lose sound is played and the result flags are set a single
+	/// time.
 	/// </summary>
 	public virtual void Update()
 	{
 		if (game.winner == 0) {
 			this.CheckForWinner();
-		} else {
+		} else if (!this.resultShown) {
 			bool won = false;
 			if (this.players[game.winner] == 1) {
 				won = true;
@@ -131,6 +132,7 @@ public class game : MonoBehaviour
 			}
 			CurrentMiniGame.Won = won;
 			CurrentMiniGame.Finished = true;
+			this.resultShown = true;
 		}
 	}
 	
