@@ -581,6 +581,7 @@ public partial class GameMainMenu : MTBaseFeatures {
 		{
 			this.numbermenuselectionitemroll--;
 			this.audio.Play();
+			leftkey = true;
 		
 			mainmenuarrow =(int) updownarrowdis;
 			
@@ -596,6 +597,7 @@ public partial class GameMainMenu : MTBaseFeatures {
 			{
 				this.audio.Play();
 			this.numbermenuselectionitemroll++;
+			rightkey = true;
 			
 			carnumbers++;
 			
