@@ -52,7 +52,7 @@ public class specialPower : MonoBehaviour
 				num++;
 			}
 		}
-		if (guiTexture.HitTest(Input.mousePosition) && !(guiTexture.color.a <= 0f) && (Application.isWebPlayer || Application.isEditor))
+		if (Input.GetMouseButtonDown(0) && guiTexture.HitTest(Input.mousePosition) && !(guiTexture.color.a <= 0f) && (Application.isWebPlayer || Application.isEditor))
 		{
 			killAll();
 		}
