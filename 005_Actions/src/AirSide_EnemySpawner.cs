@@ -17,7 +17,7 @@ public class AirSide_EnemySpawner : MonoBehaviour
 	{
 		int levelIndex = ProfilePrefs.GetInt(MiniGameScoreHandler.AirSideScroller + "_LevelIndex");
 		// Integer division first; fewer levels than enemy types gives 0 and nothing spawns.
-		enemyRange = (int)(AirSide_Manager.NumberOfLevels / Enemies.Length) * levelIndex;
+		enemyRange = Mathf.Min((int)(AirSide_Manager.NumberOfLevels / Enemies.Length) * levelIndex, Enemies.Length);
 		
 		TopPos = Top.position;
 		BottomPos = Bottom.position;
