@@ -78,7 +78,8 @@ public class AirSide_GUI : MonoBehaviour {
 	void FinishLevel() 
 	{
 		bool won = false;
-		if(AirSide_Manager.Score >= AirSide_Manager.WinScore) {
+		if(AirSide_Manager.Score >= AirSide_Manager.WinScore &&
+			AirSide_Manager.GameState != AirSide_Manager.AirSide_GameStates.Lose) {
 			won = true;	
 		}
 		CurrentMiniGame.Won = won;
