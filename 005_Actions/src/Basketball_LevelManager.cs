@@ -21,8 +21,9 @@ public class Basketball_LevelManager : MonoBehaviour {
 
 	void Awake () {
         // Stored level is 1-based; subtracting 1 makes it an array index, so a missing key gives
-        // -1 and indexes out of range.
+        // -1, which is raised to the first level.
         int currentLevel = ProfilePrefs.GetInt(MiniGameScoreHandler.Basketball + "_LevelOptsInt") - 1;
+        currentLevel = Mathf.Max(0, currentLevel);
 
         if (currentLevel < LevelGroups.Length)
         {

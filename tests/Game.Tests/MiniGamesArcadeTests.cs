@@ -359,6 +359,16 @@ public class MiniGamesArcadeTests
 		return players;
 	}
 
+	[Fact]
+	public void BasketballWithNoStoredLevelSetsUpTheFirstLevel()
+	{
+		new GameObject("Board").AddComponent<BackBoardAnim>();
+		Make<Basketball_LevelManager>("LevelManager", m => m.LevelGroups = new[] { new Basketball_LevelManager.LevelInfo { basketSize = 0.5f } });
+		Host.Frame();
+		Assert.Equal(0.5f, Object.FindObjectOfType<BackBoardAnim>().transform.localScale.x);
+		Assert.Equal(60f, Basketball_GameManager.TimeLeft, 1);
+	}
+
 	static void Shoot(PlayersAimThrow players)
 	{
 		Rigidbody ball = players.players[0].ball;
