@@ -302,6 +302,7 @@ public class CApplication : MonoBehaviour
 		}
 		
 		nextPicture =textures[index];
+		picture.transform.localScale = new Vector3(9f, 9f * ((float)nextPicture.height / (float)nextPicture.width), 1f);
 	}
 	
 	void CheckBrushes() {
