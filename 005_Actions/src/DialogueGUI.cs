@@ -52,6 +52,7 @@ public class DialogueGUI : MonoBehaviour {
 		}
 		// Invoke finds the method by name, so renaming Minimize breaks the timer. With the default
 		// of 15, the window hides 15 seconds after opening.
+		CancelInvoke("Minimize");
 		Invoke("Minimize", dialogueStayTime);
 	}
 	
@@ -116,7 +117,7 @@ public class DialogueGUI : MonoBehaviour {
 		bool dialogueFound = false;
 		// Draws again until it lands on a dialogue that has at least one piece, so dialogues
 		// without pieces are never shown.
-		while (!dialogueFound){
+		while (!dialogueFound && Dialogues.Exists(d => d.Pieces.Count > 0)){
 			dialogueIndex = Random.Range(0, Dialogues.Count);
 			if (Dialogues[dialogueIndex].Pieces.Count > 0){
 				dialogueFound = true;
@@ -149,7 +150,7 @@ public class DialogueGUI : MonoBehaviour {
 	{
 		int dialogueIndex = Random.Range(0, Dialogues.Count);
 		bool dialogueFound = false;
-		while (!dialogueFound){
+		while (!dialogueFound && Dialogues.Exists(d => d.Pieces.Count > 0)){
 			dialogueIndex = Random.Range(0, Dialogues.Count);
 			if (Dialogues[dialogueIndex].Pieces.Count > 0){
 				dialogueFound = true;

@@ -161,6 +161,17 @@ public class MapMenuTests
 		Host.Frame();
 	}
 
+	[Fact]
+	public void ADialogueListWithoutPiecesOpensAnEmptyWindow()
+	{
+		DialogueGUI gui = Dialogues();
+		DialogueManager.GameEntryDialogues = new System.Collections.Generic.List<DialogueList.Dialogue> { new DialogueList.Dialogue() };
+		System.Threading.Tasks.Task setup = System.Threading.Tasks.Task.Run(() => GUI_Manager.DialogueGUIGO.SendMessage("Setup", DialogueManager.DialogueCategories.GameEntry));
+		Assert.True(setup.Wait(5000), "the dialogue setup never returns");
+		Assert.True(gui.isShowing);
+		Assert.Equal("", Said(gui));
+	}
+
 	static string SaidNow() { return Said(GUI_Manager.DialogueGUIGO.GetComponent<DialogueGUI>()); }
 
 	[Fact]
