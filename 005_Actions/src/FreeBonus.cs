@@ -60,6 +60,7 @@ public class FreeBonus : MonoBehaviour {
 	
 	void OnCollect(){
 		
+		StopAllCoroutines();
 		RewardGeneratorsManager.CollectFreeBonus(Value);
 		ShowEffect(CollectEffect);
 		SetActiveState(false);
@@ -95,6 +96,7 @@ public class FreeBonus : MonoBehaviour {
 	IEnumerator WaitAndActivate(float time)
 	{
 		yield return new WaitForSeconds(time);
-		SetActiveState(true);
+		if(!Active)
+			SetActiveState(true);
 	}
 }
