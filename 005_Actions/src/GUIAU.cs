@@ -47,8 +47,8 @@ public class GUIAU {
 		if ( Input.compositionString.Length > 0 ) {
 			// With an IME composition in progress, the composition is spliced in between pos and
 			// selectPos of the converted string, replacing any selection.
-			textEditor.content.text = text.convStr.Substring( 0, textEditor.pos ) + Input.compositionString +
-				text.convStr.Substring( textEditor.selectPos );
+			textEditor.content.text = text.convStr.Substring( 0, Math.Min( pos, selectPos ) ) + Input.compositionString +
+				text.convStr.Substring( Math.Max( pos, selectPos ) );
 		} else {
 			textEditor.content.text = text.convStr;		
 		}
