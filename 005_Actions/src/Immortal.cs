@@ -12,7 +12,9 @@ public class Immortal : MonoBehaviour
 		if (Instance)
 			DestroyImmediate(gameObject);
 		else
+		{
 			DontDestroyOnLoad(gameObject);
-		Instance = this;
+			Instance = this;
+		}
 	}
 }
