@@ -49,7 +49,7 @@ public static class PlayerPrefsAll
 		public static string FootPrints = "footPrints";
 		public static string Tickets = "tickets";
 		
-		public static string LastMap ;
+		public static string LastMap = "LastMap";
 
 		//values of prices to offset from money
 		public static int KeyPrice = 100;
