@@ -44,7 +44,7 @@ public static class RewardGenerator
             // Each tool stops growing at 10 and otherwise rises by one with 80% chance.
             if (count < 10)
             {
-                if (new System.Random().NextDouble() > 0.2f)
+                if (UnityEngine.Random.value > 0.2f)
                 {
                     PlayerPrefsAll.SaveItemsInPrefs(tool, count + 1);
                 }

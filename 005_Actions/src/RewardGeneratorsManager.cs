@@ -189,7 +189,7 @@ public static class RewardGeneratorsManager {
 			// A tool is offered only while the player holds fewer than 10, and then with a 50%
 			// chance.
 			if(PlayerPrefsAll.ReadItemsInPrefs(type) < 10){
-				if(new System.Random().NextDouble() > 0.5){
+				if(UnityEngine.Random.value > 0.5f){
 					Message = Message + "\n" + type + ":" + 1;
 					
 					PlayerPrefsAll.CollectTool(type,1);
