@@ -179,7 +179,7 @@ public class BuriedTreasure : MonoBehaviour
                     GameObject NewChild = (GameObject)Instantiate(child.gameObject);
                     
                     NewChild.transform.parent = transform;
-                    NewChild.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    NewChild.transform.localRotation = Quaternion.identity;
                     
                     NewChild.transform.localPosition = 
                         new Vector3(

@@ -141,7 +141,7 @@ public class TreasureChest : MonoBehaviour {
 				{
 					GameObject obj = (GameObject)Instantiate(items1.gameObject);
 					obj.transform.parent = transform;
-					obj.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+					obj.transform.localRotation = Quaternion.identity;
 					obj.transform.localPosition = new Vector3(items1.gameObject.transform.localPosition.x, items1.gameObject.transform.localPosition.y, items1.gameObject.transform.localPosition.z);
 					obj.transform.localScale = new Vector3(items1.gameObject.transform.localScale.x, items1.gameObject.transform.localScale.y, items1.gameObject.transform.localScale.z);
 					
