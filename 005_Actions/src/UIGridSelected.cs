@@ -75,6 +75,8 @@ public class UIGridSelected :  MonoBehaviour {
 		bool _freez = freez;
         // Clearing oldSelected gets past the freeze check and makes the setter fire even for the
         // current item.
+        if (oldSelected != null && oldSelected != obj)
+            onUnSelect();
         oldSelected = null;
         freez = false;
         Selected = obj; 
