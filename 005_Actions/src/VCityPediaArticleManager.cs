@@ -55,8 +55,7 @@ public class VCityPediaArticleManager : MonoBehaviour
     List<VCityPedia.Article> taken = new List<VCityPedia.Article>();
     
     /// <summary>
-    /// current counts every taken article, not only those in this category, so it can exceed total
-    /// for one category.
+    /// current counts taken articles of this category, leaving out those still held by placed pickups.
     /// </summary>
     public void GetProgress (string category, out int total, out int current)
     {
@@ -66,7 +65,16 @@ public class VCityPediaArticleManager : MonoBehaviour
         var l = Data.articles.FindAll(Test);
         
         total = l.Count;
-        current = taken.Count;
+        current = 0;
+        foreach (var a in taken)
+        {
+            if (l.Contains(a)) current++;
+        }
+        foreach (var o in FindObjectsOfType(typeof(VCityPediaArticlePrefab)))
+        {
+            var a = ((VCityPediaArticlePrefab)o).Article;
+            if (a != null && l.Contains(a) && taken.Contains(a)) current--;
+        }
     }
 
     /// <summary>
