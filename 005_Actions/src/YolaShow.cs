@@ -56,6 +56,12 @@ public class YolaShow : MonoBehaviour {
 			// Clips start only through the CrossFade in Update.
 			animationComponent.playAutomatically = false;
 			
+			foreach(DanceLoop loop in Loops){
+				if (animationComponent.GetClip(loop.AnimLoop.name) == null){
+					animationComponent.AddClip(loop.AnimLoop, loop.AnimLoop.name);
+				}
+			}
+			
 			currentLoop		= -1;
 			StartNextLoop	= true;
 		}

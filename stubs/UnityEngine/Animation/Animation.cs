@@ -57,6 +57,9 @@ namespace UnityEngine
 			}
 		}
 
+		public AnimationClip GetClip(string name) { AnimationState s = states.Find(x => x.name == name); return s != null ? s.clip : null; }
+		public void AddClip(AnimationClip clip, string newName) { if (GetClip(newName) == null) states.Add(new AnimationState { clip = clip }); }
+
 		public bool isPlaying { get { return states.Exists(s => s.enabled); } }
 		public bool IsPlaying(string name) { return states.Exists(s => s.name == name && s.enabled); }
 
