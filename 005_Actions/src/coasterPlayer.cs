@@ -33,6 +33,7 @@ public class coasterPlayer : MonoBehaviour {
 	int Health;
 	
 	bool Won;
+	bool TimedOut;
 	
 	public Transform CamPosition;
 	Transform CamTransform;
@@ -126,7 +127,8 @@ public class coasterPlayer : MonoBehaviour {
 	
 	void UpdateTimer(){
 		timeLeft = Mathf.Max(timeLeft - Time.deltaTime, 0);
-		if(timeLeft == 0){
+		if(timeLeft == 0 && !TimedOut){
+			TimedOut = true;
 			Lose();
 		}
 	}
@@ -230,6 +232,7 @@ public class coasterPlayer : MonoBehaviour {
 		// The ride keeps moving for two seconds after a loss before it stops.
 		Invoke("Stop", 2);
 		CurrentMiniGame.Lives = 0;
+		Health = 0;
 		Won = false;
 		StartCoroutine(FinishLevel());
 	}
@@ -252,9 +255,9 @@ public class coasterPlayer : MonoBehaviour {
 		if(Won){
 			if(WinEffect!=null){
 				GameObject.Instantiate(WinEffect, transform.position, Quaternion.identity);
-			}else if(LoseEffect!=null){
-				GameObject.Instantiate(LoseEffect, transform.position, Quaternion.identity);
 			}
+		}else if(LoseEffect!=null){
+			GameObject.Instantiate(LoseEffect, transform.position, Quaternion.identity);
 		}
 		CurrentMiniGame.Won = Won;
 		// Finished is raised one second after the result is set.
