@@ -73,6 +73,9 @@ public class playerControl : MonoBehaviour {
 		if (x_input >= 0.95f || z_input >= 0.95f) {
 			accelerate = true;
 		}
+		else {
+			accelerate = false;
+		}
 	}
 
 	void bt_updateState () {
