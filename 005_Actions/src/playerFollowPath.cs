@@ -132,7 +132,7 @@ public class playerFollowPath : MonoBehaviour {
 			if (paths[i] == aPath){
 				break;
 			}
-			if (paths[i].transform == aPath.transform.parent){
+			if (paths[i] != null && paths[i].transform == aPath.transform.parent){
 				aPath = paths[i];
 			}
 		}
@@ -159,7 +159,7 @@ public class playerFollowPath : MonoBehaviour {
 		
 		
 		for (int i=0;i<paths.Length;i++){
-			if (paths[i] == crntPath || paths[i].transform == crntPath.transform.parent){
+			if (paths[i] == crntPath || (paths[i] != null && paths[i].transform == crntPath.transform.parent)){
 				return getNextPath(i);
 			}
 		}
@@ -199,7 +199,9 @@ public class playerFollowPath : MonoBehaviour {
 	public void setEnabled(bool val)
 	{
 		isEnabled = val;
-		activatePath(path, val);
+		if (path){
+			activatePath(path, val);
+		}
 	}
 	 
 	bool isPathFinished=false;

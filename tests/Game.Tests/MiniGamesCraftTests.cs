@@ -300,6 +300,15 @@ public class MiniGamesCraftTests
 	}
 
 	[Fact]
+	public void PathFollowingSkipsAnEmptySlotOfItsPaths()
+	{
+		GameObject first = WayPath("PathA");
+		Make<playerFollowPath>("Player", p => { p.paths = new[] { null, first }; p.path = first; });
+		Host.Frame();
+		Assert.True(first.activeSelf);
+	}
+
+	[Fact]
 	public void PathFollowingDriftLowersAccuracyAndStrayingTooFarRestartsThePath()
 	{
 		GameObject path = WayPath("PathA");
