@@ -117,7 +117,7 @@ public class wayPPMeshFlame : MonoBehaviour
 			
 			// Scores run from 0 (best) upward, so a score of 0.25 gives a scaleFactor of 0.75. A
 			// score above 1 flips the offsets.
-			float scoreFactor = checkScore ? 1-wpp.getLineScore(index-1) : 1;
+			float scoreFactor = (checkScore && wpp != null) ? 1-wpp.getLineScore(index-1) : 1;
 			
 			Vector3 diff = lastTransform.position - next.position;
 			Quaternion startRotation = Quaternion.LookRotation(diff);
