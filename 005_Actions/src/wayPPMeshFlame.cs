@@ -160,9 +160,9 @@ public class wayPPMeshFlame : MonoBehaviour
 			Vector3 p1 = p1Offset + p3Offset;
 			Vector3 p2 = p2Offset + p4Offset;
 
-			vertices[vertexIndex] = lastTransform.position + p1 + flameOffset;
-			vertices[vertexIndex + 1] = next.position + p2 + flameOffset;
-			vertices[vertexIndex + 2] = lastTransform.position + flameOffset;
+			vertices[vertexIndex] = transform.InverseTransformPoint(lastTransform.position + p1 + flameOffset);
+			vertices[vertexIndex + 1] = transform.InverseTransformPoint(next.position + p2 + flameOffset);
+			vertices[vertexIndex + 2] = transform.InverseTransformPoint(lastTransform.position + flameOffset);
 			
 			// The indices of the first two triangles are written in reverse to flip their winding,
 			// so these faces point the other way from the last two.
@@ -177,9 +177,9 @@ public class wayPPMeshFlame : MonoBehaviour
 
 			vertexIndex += 3;
 			
-			vertices[vertexIndex] = next.position + p2 + flameOffset;
-			vertices[vertexIndex + 1] = next.position + flameOffset;
-			vertices[vertexIndex + 2] = lastTransform.position + flameOffset;
+			vertices[vertexIndex] = transform.InverseTransformPoint(next.position + p2 + flameOffset);
+			vertices[vertexIndex + 1] = transform.InverseTransformPoint(next.position + flameOffset);
+			vertices[vertexIndex + 2] = transform.InverseTransformPoint(lastTransform.position + flameOffset);
 			
 			triangles[vertexIndex + 2] = vertexIndex;
 			triangles[vertexIndex + 1] = vertexIndex + 1;
@@ -196,9 +196,9 @@ public class wayPPMeshFlame : MonoBehaviour
 			p1 = p1Offset - p3Offset;
 			p2 = p2Offset - p4Offset;
 
-			vertices[vertexIndex] = lastTransform.position + p1 + flameOffset;
-			vertices[vertexIndex + 1] = next.position + p2 + flameOffset;
-			vertices[vertexIndex + 2] = lastTransform.position + flameOffset;
+			vertices[vertexIndex] = transform.InverseTransformPoint(lastTransform.position + p1 + flameOffset);
+			vertices[vertexIndex + 1] = transform.InverseTransformPoint(next.position + p2 + flameOffset);
+			vertices[vertexIndex + 2] = transform.InverseTransformPoint(lastTransform.position + flameOffset);
 			
 			triangles[vertexIndex] = vertexIndex;
 			triangles[vertexIndex + 1] = vertexIndex + 1;
@@ -212,9 +212,9 @@ public class wayPPMeshFlame : MonoBehaviour
 
 			vertexIndex += 3;
 			
-			vertices[vertexIndex] = next.position + p2 + flameOffset;
-			vertices[vertexIndex + 1] = next.position + flameOffset;
-			vertices[vertexIndex + 2] = lastTransform.position + flameOffset;
+			vertices[vertexIndex] = transform.InverseTransformPoint(next.position + p2 + flameOffset);
+			vertices[vertexIndex + 1] = transform.InverseTransformPoint(next.position + flameOffset);
+			vertices[vertexIndex + 2] = transform.InverseTransformPoint(lastTransform.position + flameOffset);
 			
 			triangles[vertexIndex] = vertexIndex;
 			triangles[vertexIndex + 1] = vertexIndex + 1;

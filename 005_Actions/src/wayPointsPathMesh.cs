@@ -114,9 +114,9 @@ public class wayPointsPathMesh : MonoBehaviour {
 			Vector3 p1 = quat * Vector3.forward * width;
 			Vector3 p2 = nextQuat * Vector3.forward * width;
 
-			vertices[vertexIndex] = lastTransform.position + p1;
-			vertices[vertexIndex + 1] = next.position + p2;
-			vertices[vertexIndex + 2] = lastTransform.position - p1 ;
+			vertices[vertexIndex] = transform.InverseTransformPoint(lastTransform.position + p1);
+			vertices[vertexIndex + 1] = transform.InverseTransformPoint(next.position + p2);
+			vertices[vertexIndex + 2] = transform.InverseTransformPoint(lastTransform.position - p1);
 			
 			triangles[vertexIndex] = vertexIndex;
 			triangles[vertexIndex + 1] = vertexIndex + 1;
@@ -129,9 +129,9 @@ public class wayPointsPathMesh : MonoBehaviour {
 
 			vertexIndex += 3;
 			
-			vertices[vertexIndex] = next.position + p2;
-			vertices[vertexIndex + 1] = next.position - p2;
-			vertices[vertexIndex + 2] = lastTransform.position - p1;
+			vertices[vertexIndex] = transform.InverseTransformPoint(next.position + p2);
+			vertices[vertexIndex + 1] = transform.InverseTransformPoint(next.position - p2);
+			vertices[vertexIndex + 2] = transform.InverseTransformPoint(lastTransform.position - p1);
 			
 			triangles[vertexIndex] = vertexIndex;
 			triangles[vertexIndex + 1] = vertexIndex + 1;
