@@ -717,8 +717,11 @@ public class PRMGR : MonoBehaviour {
                     succeed();
                 }
             }
-            else if (failed != null) {
-                failed();
+            else {
+                db = new SQLiteDatabase(filename);
+                if (failed != null) {
+                    failed();
+                }
             }
         }
 

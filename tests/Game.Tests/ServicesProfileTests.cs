@@ -273,13 +273,23 @@ public class ServicesProfileTests
 	}
 
 	[Fact]
-	public void SyncFailsForABadSlotAndWhenTheServerIsGone()
+	public void SyncFailsForABadSlotAFailedDownloadAndAGoneServer()
 	{
 		string result = null;
 		PRMGR.Instance.ProfilesSync(5, () => result = "succeed", () => result = "failed");
 		Assert.Equal("failed", result);
 
 		ProfilePrefs.GetInt("any");
+		string uuid = PRMGR.Instance.GetProfileUUID(0);
+		Assert.Equal("succeed", Sync(0));
+		// A change on the server whose download then fails: the slot stays open for its setters.
+		GameServer.Profiles[uuid].md5 = "changed-elsewhere";
+		GameServer.Profiles[uuid].data = null;
+		Assert.Equal("failed", Sync(0));
+		PRMGR.Instance.SetProfileScore(0, 5f);
+		Restart();
+		Assert.Equal(5f, PRMGR.Instance.GetProfileScore(0));
+
 		GameServer.Stop();
 		Assert.Equal("failed", Sync(0));
 	}
