@@ -146,6 +146,8 @@ public class ProfilePrefs
 	public static void DeleteKey (string key) {
 		Validate ();
 
+		dirty = true;
+
 		data.integers.Remove (key);
 		data.floats.Remove (key);
 		data.strings.Remove (key);
