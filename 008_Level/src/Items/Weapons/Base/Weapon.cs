@@ -180,7 +180,7 @@ namespace Level.Items.Weapons.Base
             }
             else if (Mode == WeaponFireingMode.Single && weaponUsageArgs.State != WeaponUsageArgs.FireingState.BeginFire)
             {
-                return;
+                CancelAutoFire();
             }
             else if (Mode == WeaponFireingMode.Continuous && weaponUsageArgs.State == WeaponUsageArgs.FireingState.BeginFire)
             {
@@ -301,8 +301,7 @@ namespace Level.Items.Weapons.Base
 
         protected void CancelAutoFire()
         {
-            if (Mode == WeaponFireingMode.Continuous)
-                CancelInvoke("FireProjectile");
+            CancelInvoke("FireProjectile");
         }
 
         protected void FireingEffect(Vector3 position, Quaternion rotation)
