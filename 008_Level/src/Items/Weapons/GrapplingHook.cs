@@ -44,6 +44,10 @@ namespace Level.Items.Weapons
         private void ProjectileOnImpact(object sender, Projectile.OnImpactEventArgs args)
         {
             (sender as Projectile).Impact -= ProjectileOnImpact;
+            if (!_ropeActive)
+            {
+                return;
+            }
 
             var newRope = PrefabCache.PrefabCache.Instance.Instantiate (CfgRopePrefab) as Rope;
             var pos = args.HitPosition;
