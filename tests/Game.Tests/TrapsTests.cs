@@ -238,6 +238,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ABodyWithTwoCollidersKeepsTheZonesGravityUntilBothLeave()
+		{
+			GravityAnomaly zone = Anomaly();
+			Collider lid = crate.gameObject.AddComponent<SphereCollider>();
+			Enter(zone, crate);
+			Enter(zone, lid);
+			Host.Message("Anomaly", "OnTriggerExit", crate);
+			Host.Frame();
+			Assert.False(crate.rigidbody.useGravity);
+			Host.Message("Anomaly", "OnTriggerExit", lid);
+			Host.Frame();
+			Assert.True(crate.rigidbody.useGravity);
+		}
+
+		[Fact]
 		public void ABodyDestroyedInsideAGravityAnomalyIsDroppedWithItsEffect()
 		{
 			GravityAnomaly zone = Anomaly();

@@ -18,6 +18,7 @@ namespace Level.LevelGeometry
                 ParticleSystem = particleSystem;
                 PreviousDrag = previousDrag;
                 UsedGravityBefore = usedGravity;
+                ColliderCount = 1;
             }
 
             /// <summary>
@@ -34,6 +35,11 @@ namespace Level.LevelGeometry
             /// Stores previous used gravity flag for later use
             /// </summary>
             public bool UsedGravityBefore { get; private set; }
+
+            /// <summary>
+            /// Number of the rb's colliders currently inside the zone
+            /// </summary>
+            public int ColliderCount { get; set; }
         }
 
         /// <summary>
@@ -74,6 +80,11 @@ namespace Level.LevelGeometry
         {
             // The original drag and gravity flag are captured before they are overridden. Each
             // rigidbody is stored as one key.
+            if (_rigidbodiesInsideTheZone.ContainsKey(rb))
+            {
+                _rigidbodiesInsideTheZone[rb].ColliderCount++;
+                return;
+            }
             _rigidbodiesInsideTheZone.Add(rb, new RigidbodyInsideZoneInformation(PrefabCache.PrefabCache.Instance.Instantiate(CfgInsideZoneEffect, rb.transform.position) as ReusableParticleSystem, rb.drag, rb.useGravity));
 
             // World gravity is switched off; FixedUpdate applies the zone's own vector instead.
@@ -92,6 +103,8 @@ namespace Level.LevelGeometry
                 // Only tracked bodies have their drag and gravity restored.
                 if (_rigidbodiesInsideTheZone.ContainsKey(rb))
                 {
+                    if (--_rigidbodiesInsideTheZone[rb].ColliderCount > 0)
+                        return;
                     rb.useGravity = _rigidbodiesInsideTheZone[rb].UsedGravityBefore;
                     rb.drag = _rigidbodiesInsideTheZone[rb].PreviousDrag;
 
@@ -130,6 +143,7 @@ namespace Level.LevelGeometry
             {
                 foreach (Rigidbody rigidbody in removedRigidBodies)
                 {
+                    _rigidbodiesInsideTheZone[rigidbody].ColliderCount = 1;
                     RemoveRigidbodyFromZone(rigidbody);
                 }
             }
