@@ -76,7 +76,8 @@ namespace Level.Physics
 			int numLinks = (int)(Vector3.Distance(StartingPoint, EndPoint) / CfgRopeLinkPrefab.CfgLinkLength);
 			if(_firstLink)
 			{
-				DestroyRope();
+				_firstLink.DestroyLink();
+				_firstLink = null;
 			}
 
 			transform.position = StartingPoint;
