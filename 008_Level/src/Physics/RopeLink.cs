@@ -81,6 +81,7 @@ namespace Level.Physics
         {
             DetachConnectedRigidbody();
             NextLink = null;
+            LinkDestroyed = null;
             hingeJoint.connectedBody = null;
             base.DeactivatePrefab();
             gameObject.SetActiveRecursively(false);
