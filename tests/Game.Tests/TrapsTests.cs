@@ -313,6 +313,7 @@ namespace Game.Tests
 			platform.gameObject.AddComponent<Rigidbody>().useGravity = false;
 			platform.AffectedLayers = 1 << 8;
 			Host.Frame();
+			Assert.True(platform.collider.isTrigger);
 
 			Enter(platform, player);
 			Host.Frame();
@@ -349,6 +350,7 @@ namespace Game.Tests
 			stomper.CfgStompEffectPosition = new GameObject("Foot").transform;
 			stomper.CfgStompEffectPosition.position = new Vector3(0f, 1f, 0f);
 			Host.Frame();
+			Assert.True(stomper.collider.isTrigger);
 
 			Enter(stomper, player);
 			Host.Frames(26);

@@ -8,8 +8,9 @@ namespace Level.Traps
     {
         private ConfigurableJoint _configurableJoint;
 
-        private void Start()
+        protected override void Start()
         {
+            base.Start();
             _configurableJoint = gameObject.GetComponent<ConfigurableJoint>();
         }
 

@@ -30,7 +30,7 @@ namespace Level.Traps.Base
 			}
 		}
 
-		void Start()
+		protected virtual void Start()
 		{
 			// This forces trigger mode so that OnTriggerEnter is called.
 			collider.isTrigger = true;
