@@ -40,8 +40,9 @@ namespace Level.Traps
             iTween.MoveTo(gameObject, _ht_iTweenStomperReset);
         }
 
-        private void Start()
+        protected override void Start()
         {
+            base.Start();
             // Start converts the local offsets to world positions once, before the stomper moves.
             // iTween derives each move's duration from distance divided by speed.
             _ht_iTweenStomperStart = iTween.Hash(
