@@ -62,7 +62,6 @@ public class Button_Animation : MonoBehaviour {
 		{
 		ones=false;
 		temp = brigerot.GetComponentsInChildren(typeof(Animation));
-		Component[] tempanim = temp;
 		foreach(Animation anim in temp)
 		{
 		anim.Play();
