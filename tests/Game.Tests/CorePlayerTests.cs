@@ -141,6 +141,9 @@ namespace Game.Tests
 			level.StopMoving();
 			Host.Frame();
 			Assert.Equal(1.96f, body.velocity.x, 3);
+			level.StartMoveRight(0.5f);
+			Host.Frame();
+			Assert.Equal(2.06f, body.velocity.x, 3);
 		}
 
 		[Fact]
@@ -171,6 +174,20 @@ namespace Game.Tests
 			level.Jump(new JumpArgs(JumpArgs.JumpControlStatus.Begin));
 			Host.Frame();
 			Assert.Equal(0f, body.velocity.y);
+		}
+
+		[Fact]
+		public void InTheAirBesideAWallTheJumpPushesAwayFromItForTheWholeJump()
+		{
+			new GameObject("Wall", typeof(BoxCollider)).transform.position = new Vector3(-0.95f, 0f, 0f);
+			Level.Level level = LevelWithHero(typeof(PlayerCharacter));
+			Character hero = level.PlayerCharacterInstance;
+			hero.AdjecantObjectDetectionLayerMask = 1;
+			level.Jump(new JumpArgs(JumpArgs.JumpControlStatus.Begin));
+			Host.Frame();
+			Assert.Equal(new Vector3(10f, 10f, 0f), hero.rigidbody.velocity);
+			Host.Frame();
+			Assert.Equal(new Vector3(10f, 10f, 0f), hero.rigidbody.velocity);
 		}
 
 		[Fact]

@@ -378,14 +378,13 @@ namespace Level.Characters.Base
         // Returns -1 for left, 1 for right and 0 for no wanted movement.
         protected int GetCurrentWantedMovementDirectionX()
         {
-            // Only unit-length input counts as a direction. A speed passed to StartMoveLeft or
-            // StartMoveRight other than about 1 reads as 0 here, while forces still use the scaled
-            // x.
-            if (Math.Abs(CurrentWantedMovementDirection.x - 1f) < 0.01f)
+            // Any speed passed to StartMoveLeft or StartMoveRight counts by its sign, while forces
+            // still use the scaled x.
+            if (CurrentWantedMovementDirection.x > 0f)
             {
                 return 1;
             }
-            if (Math.Abs(CurrentWantedMovementDirection.x - -1f) < 0.01f)
+            if (CurrentWantedMovementDirection.x < 0f)
             {
                 return -1;
             }
@@ -424,13 +423,14 @@ namespace Level.Characters.Base
             int currentMovementDirectionX = GetMovementDirectionX();
             int wantedMovementDirectionX = GetCurrentWantedMovementDirectionX();
             bool touchingObject = true;
+            RaycastHit hitInfo;
 
             Vector3 currentDir = new Vector3(currentMovementDirectionX, 0, 0);
             Vector3 wantDir = new Vector3(wantedMovementDirectionX, 0, 0);
 
             // A direction of 0 gives a zero cast direction when not moving or with no input.
-            if (!UnityEngine.Physics.CapsuleCast(transform.TransformPoint(Vector3.zero), transform.TransformPoint(new Vector3(0f, ThisCollider.bounds.size.y, 0f)), ThisCollider.bounds.extents.x - 0.1f, currentDir, out AdjacentObjectHitInfo, 1f, AdjecantObjectDetectionLayerMask)
-                && !UnityEngine.Physics.CapsuleCast(transform.TransformPoint(Vector3.zero), transform.TransformPoint(new Vector3(0f, ThisCollider.bounds.size.y, 0f)), ThisCollider.bounds.extents.x - 0.1f, wantDir, out AdjacentObjectHitInfo, 1f, AdjecantObjectDetectionLayerMask))
+            if (!UnityEngine.Physics.CapsuleCast(transform.TransformPoint(Vector3.zero), transform.TransformPoint(new Vector3(0f, ThisCollider.bounds.size.y, 0f)), ThisCollider.bounds.extents.x - 0.1f, currentDir, out hitInfo, 1f, AdjecantObjectDetectionLayerMask)
+                && !UnityEngine.Physics.CapsuleCast(transform.TransformPoint(Vector3.zero), transform.TransformPoint(new Vector3(0f, ThisCollider.bounds.size.y, 0f)), ThisCollider.bounds.extents.x - 0.1f, wantDir, out hitInfo, 1f, AdjecantObjectDetectionLayerMask))
             {
                 touchingObject = false;
             }
