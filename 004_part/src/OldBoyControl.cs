@@ -312,10 +312,10 @@ public class OldBoyControl : MonoBehaviour
 			animation.CrossFade ("down");
 			animation["down"].speed = speed*0.6f;
 		}
-	//------------------ orange---------------------		
+	//------------------ yellow---------------------		
 		if (BallHealth == 5) 
 		{
-			Destroy (GameObject.Find ("BallonsOrange(Clone)"));
+			Destroy (GameObject.Find ("BallonsYellow(Clone)"));
 			rigidbody.velocity = new Vector3(SpeedBalloon,-15,0);
 			
 			++BallHealth;
@@ -334,10 +334,10 @@ public class OldBoyControl : MonoBehaviour
 			animation.CrossFade ("down");
 			animation["down"].speed = speed*1.0f;
 		}
-	//--------------------royal_blue--------------		
+	//--------------------orange--------------		
 		if (BallHealth == 3) 
 		{
-			Destroy (GameObject.Find ("BallonsRoyal(Clone)"));
+			Destroy (GameObject.Find ("BallonsOrange(Clone)"));
 			rigidbody.velocity = new Vector3(SpeedBalloon,-10,0);
 			
 			++BallHealth;
@@ -345,10 +345,10 @@ public class OldBoyControl : MonoBehaviour
 			animation.CrossFade ("down");
 			animation["down"].speed = speed*1.2f;
 		}
-	//--------------------violet--------------		
+	//--------------------royal_blue--------------		
 		if (BallHealth == 2) 
 		{
-			Destroy (GameObject.Find ("BallonsViolet(Clone)"));
+			Destroy (GameObject.Find ("BallonsRoyal(Clone)"));
 			rigidbody.velocity = new Vector3(SpeedBalloon,-10,0);
 			
 			++ BallHealth;
@@ -356,10 +356,10 @@ public class OldBoyControl : MonoBehaviour
 			animation.CrossFade ("down");
 			animation["down"].speed = speed*1.4f;
 		}
-	//-----------------------white----------------------		
+	//-----------------------violet----------------------		
 		if (BallHealth == 1) 
 		{
-			Destroy (GameObject.Find ("BallonsWhite(Clone)"));
+			Destroy (GameObject.Find ("BallonsViolet(Clone)"));
 			rigidbody.velocity = new Vector3(SpeedBalloon,-5,0);
 			
 			++ BallHealth;
@@ -367,10 +367,10 @@ public class OldBoyControl : MonoBehaviour
 			animation.CrossFade ("down");
 			animation["down"].speed = speed*1.6f;
 		}
-	//-----------------------yellow----------------------		
+	//-----------------------white----------------------		
 		if (BallHealth == 0) 
 		{
-			Destroy (GameObject.Find ("BallonsYellow(Clone)"));
+			Destroy (GameObject.Find ("BallonsWhite(Clone)"));
 			rigidbody.velocity = new Vector3(SpeedBalloon,-5,0);
 			
 			++BallHealth;

@@ -5,7 +5,7 @@ using static Scene;
 
 public class ArcadeOldBoyDreamTests
 {
-	static readonly string[] Colours = { "Black", "Blue", "Green", "Grey", "Orange", "Red", "Royal", "Violet", "White", "Yellow" };
+	static readonly string[] Colours = { "Black", "Blue", "Green", "Grey", "Yellow", "Red", "Orange", "Royal", "Violet", "White" };
 
 	public ArcadeOldBoyDreamTests()
 	{
@@ -14,7 +14,7 @@ public class ArcadeOldBoyDreamTests
 		CurrentMiniGame.Reset(MiniGameScoreHandler.OldBoyDream, 0);
 	}
 
-	// The boy with everything the scene puts on him; his balloon prefabs in alphabetical order.
+	// The boy with everything the scene puts on him; his balloon prefabs in the order the script adds their colours.
 	static OldBoyControl Boy(int health = 3)
 	{
 		OldBoyControl boy = Make<OldBoyControl>("OldBoy", c =>
@@ -73,6 +73,25 @@ public class ArcadeOldBoyDreamTests
 		Host.Frames(20);
 		Assert.NotNull(GameObject.Find("Welcome(Clone)"));
 		Assert.True(CurrentMiniGame.Won);
+	}
+
+	[Fact]
+	public void EachPopTakesTheBalloonAddedLast()
+	{
+		OldBoyControl boy = Boy();
+		Host.Message("OldBoy", "flyUpPressed");
+		Host.Frames(260);
+		Host.Message("OldBoy", "flyUpReleased");
+		Assert.Equal(0, boy.BallHealth);
+		for (int i = 9; i > 0; i--)
+		{
+			Host.Frames(30);
+			Host.Message("OldBoy", "flyDownPressed");
+			Host.Frame();
+			Host.Message("OldBoy", "flyDownReleased");
+			Assert.Null(GameObject.Find("Ballons" + Colours[i] + "(Clone)"));
+			Assert.NotNull(GameObject.Find("Ballons" + Colours[i - 1] + "(Clone)"));
+		}
 	}
 
 	[Fact]
