@@ -14,6 +14,7 @@ high
 }
 public Values Value;
 int  val;
+int  random;
 	
 	
 int 	min;
@@ -30,11 +31,8 @@ int 	max;
 		
 	void Start () {
 		bt_setCoinValue();
-		int random =0;
-		// This replaces the tier value picked just above, so every coin ends up worth 150–199 and
-		// also spins at that many degrees per second.
+		// The coin spins at 150–199 degrees per second; its worth is the tier value picked just above.
 		random = Random.Range(150,200);
-		val = random;
 		player = GameObject.FindGameObjectWithTag("Player").transform;
 		
 		// setting the blob shadow under the treasure
@@ -69,7 +67,7 @@ int 	max;
 		return;
 		}
 		
-	transform.Rotate(Vector3.up, Time.deltaTime * val);
+	transform.Rotate(Vector3.up, Time.deltaTime * random);
 	
 	Vector3 offset = transform.position - player.position;
 		

@@ -134,13 +134,13 @@ public class MapProgressTests
 	{
 		MapScene();
 		UILabel score = Make<PlayerScoreLabel>("ScoreLabel", s => s.ScoreLabel = Part<UILabel>("Label", s.transform)).ScoreLabel;
-		Make<money>("Coin", c => c.blob = new GameObject("Blob").transform);
+		Make<money>("Coin", c => { c.blob = new GameObject("Blob").transform; c.Value = money.Values.high; });
 		Host.Frame();
 		Host.Message("Coin", "OnTriggerEnter", player.collider);
 		Host.Frame();
 
 		Assert.Null(GameObject.Find("Coin"));
-		Assert.InRange(ProfilePrefs.GetInt("Player_Score"), 150, 199);
+		Assert.InRange(ProfilePrefs.GetInt("Player_Score"), 500, 998);
 		Assert.Equal(ProfilePrefs.GetInt("Player_Score").ToString(), score.text);
 	}
 
