@@ -132,9 +132,8 @@ void  Update ()
     if (win){
         ResetGame();
         if (counter < counterTime){
-            // Casting to int drops the fraction, so a frame's deltaTime (well below 1) adds
-            // nothing and counter stays where it is.
-            counter = (int)(counter + Time.deltaTime);
+            // Each solved word counts one towards counterTime.
+            counter = counter + 1;
             Debug.Log("here");
         }
         else{

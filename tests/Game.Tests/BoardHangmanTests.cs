@@ -67,6 +67,20 @@ public class BoardHangmanTests
 	}
 
 	[Fact]
+	public void WithACounterTimeTheGameGoesOnForThatManyMoreWords()
+	{
+		Scene(null);
+		game.counterTime = 1;
+		Guess("paris");
+		Host.Frame();
+		Assert.False(Hangman.isFinished);
+		Assert.True(Shows("_____"));
+		Guess("paris");
+		Host.Frame();
+		Assert.True(Hangman.isFinished);
+	}
+
+	[Fact]
 	public void WrongLettersCountOnceEach_AndTheFourthLosesTheGame()
 	{
 		Scene("que");
