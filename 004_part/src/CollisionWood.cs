@@ -23,21 +23,21 @@ public virtual IEnumerator OnCollisionEnter (Collision theCollision)
 	if (rigidbody.velocity.magnitude > 14) // Max impact...
 	{      
 		Debug.Log(rigidbody.velocity.magnitude);
-		Destroy(gameObject);
 		// The score flag is held for about one frame and then reset to 0, so readers must poll it
 		// every frame or miss it.
 		ProfilePrefs.SetInt("GUI score", 3);
     	yield return new WaitForSeconds(0.001f);
 		ProfilePrefs.SetInt("GUI score", 0);
+		Destroy(gameObject);
 	}
 
 	else if (rigidbody.velocity.magnitude > 10 && theCollision.gameObject.name == "Ammo(Clone)") // Medium, making sure collision is with ammo...
 	{
 		Debug.Log(rigidbody.velocity.magnitude);
-		Destroy(gameObject);
 		ProfilePrefs.SetInt("GUI score", 2);
     	yield return new WaitForSeconds(0.001f);
 		ProfilePrefs.SetInt("GUI score", 0);	
+		Destroy(gameObject);
 	}
 
 

@@ -31,12 +31,10 @@ public class collisionGlass : MonoBehaviour
 		Destroy(gameObject);
 	}else if ( ( !(rigidbody.velocity.magnitude <= 8) ) && (theCollision.gameObject.name == "Ammo(Clone)") ){
 		Debug.Log(rigidbody.velocity.magnitude);
-		// Destroyed before the coroutine waits, so the reset to 0 depends on the coroutine still
-		// running after the destroy.
-		Destroy(gameObject);
 		ProfilePrefs.SetInt("GUI score", 2);
 		yield return new WaitForSeconds(0.001f);
 		ProfilePrefs.SetInt("GUI score", 0);
+		Destroy(gameObject);
 		
 		
 	} else if(!(rigidbody.velocity.magnitude <= 4.5f)){

@@ -28,10 +28,10 @@ public class collisionStone : MonoBehaviour
 		Destroy(gameObject);
 	}else if ( ( !(rigidbody.velocity.magnitude <= 12) ) && (theCollision.gameObject.name == "Ammo(Clone)") ){
 		Debug.Log(rigidbody.velocity.magnitude);
-		Destroy(gameObject);
 		ProfilePrefs.SetInt("GUI score", 2);
 		yield return new WaitForSeconds(0.001f);
 		ProfilePrefs.SetInt("GUI score", 0);
+		Destroy(gameObject);
 		
 		
 	} else if(!(rigidbody.velocity.magnitude <= 5)){

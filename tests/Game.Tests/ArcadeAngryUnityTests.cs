@@ -99,6 +99,20 @@ public class ArcadeAngryUnityTests
 		Assert.Null(GameObject.Find("By ammo"));
 		Assert.Null(GameObject.Find("Fast"));
 		Assert.Equal(0, CurrentMiniGame.Score);
+
+		// A block smashed in a physics step still clears its flash: by ammo for each material, and wood at its top tier.
+		foreach ((Type kind, float speed, string by, int flash) in new[] { (typeof(collisionGlass), 12.5f, "Ammo(Clone)", 2),
+			(typeof(collisionWood), 12.5f, "Ammo(Clone)", 2), (typeof(collisionStone), 12.5f, "Ammo(Clone)", 2), (typeof(collisionWood), 14.5f, "Bird(Clone)", 3) })
+		{
+			GameObject block = Block(kind, "Smashed");
+			block.rigidbody.velocity = new Vector3(speed, 0f, 0f);
+			Make<PhysicsStep>("Physics", p => { p.block = block; p.collision = new Collision { collider = new GameObject(by, typeof(SphereCollider)).collider }; });
+			Host.Frame();
+			Assert.Equal(flash, ProfilePrefs.GetInt("GUI score"));
+			Host.Frame();
+			Assert.Equal(0, ProfilePrefs.GetInt("GUI score"));
+			Assert.Null(GameObject.Find("Smashed"));
+		}
 	}
 
 	[Fact]
@@ -137,4 +151,12 @@ public class ArcadeAngryUnityTests
 		Assert.Null(wood.rigidbody);
 		Assert.Null(pig.collider);
 	}
+}
+
+// The engine's physics step: the collision reaches the block inside a frame, so what the block destroys goes at that frame's end.
+class PhysicsStep : MonoBehaviour
+{
+	public GameObject block;
+	public Collision collision;
+	void FixedUpdate() { block.SendMessage("OnCollisionEnter", collision); Destroy(this); }
 }
