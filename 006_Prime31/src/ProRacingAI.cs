@@ -533,7 +533,7 @@ public class ProRacingAI
             float driftSin = Mathf.Sin(Mathf.Deg2Rad * MathHelper.GetAngle(currentDirection, velocity, normal));
             if (Mathf.Abs(driftSin) > driftThresholdSin)
             {
-                float driftRatio = driftBraking * driftSin;
+                float driftRatio = driftBraking * Mathf.Abs(driftSin);
                 // Throttle is capped and the brake raised in proportion to the drift, and the car
                 // counter-steers into the slide.
                 input.throttle = Mathf.Min(input.throttle, 0.5f * Mathf.Abs(1 - driftRatio));

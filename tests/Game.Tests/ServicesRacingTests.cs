@@ -50,6 +50,18 @@ public class ServicesRacingTests
 	}
 
 	[Fact]
+	public void ASlideCapsTheThrottleAndRaisesTheBrakeAlikeEitherWay()
+	{
+		foreach (float side in new[] { 1f, -1f })
+		{
+			body.velocity = new Vector3(5f * Mathf.Cos(30f * Mathf.Deg2Rad), 0f, side * 5f * Mathf.Sin(30f * Mathf.Deg2Rad));
+			ai.GetInput(input);
+			Assert.Equal(0.25f, input.throttle, 3);
+			Assert.Equal(0.25f, input.brake, 3);
+		}
+	}
+
+	[Fact]
 	public void ASlowCarFacingAwayFromTheLineTurnsBackRound()
 	{
 		// The line lies ahead: drive on and turn right.
