@@ -32,10 +32,10 @@ public class EngineSound : MonoBehaviour
         if (car.motorInput != 0) {
             audio.volume = 1;
         }
-        // Volume is held near master minus 0.5; dropping below master minus 0.4 snaps it to master
+        // Volume is held at most at master; dropping below master minus 0.4 snaps it to master
         // minus 0.3.
-        if (audio.volume > (MTGlobals.uni_mastervolume - 0.5f)) {
-            audio.volume = MTGlobals.uni_mastervolume - 0.5f;
+        if (audio.volume > MTGlobals.uni_mastervolume) {
+            audio.volume = MTGlobals.uni_mastervolume;
         }
         if (audio.volume < (MTGlobals.uni_mastervolume - 0.4f)) {
             audio.volume = MTGlobals.uni_mastervolume - 0.3f;

@@ -118,6 +118,20 @@ public class TruckRaceTests
 	}
 
 	[Fact]
+	public void TheEngineSoundsAtMasterVolumeWhileDriving_AndQuietensWhenTheMotorStops()
+	{
+		Level();
+		EngineSound engine = Scene.Make<EngineSound>("Engine", e => { e.gameObject.AddComponent<AudioSource>(); e.car = car; });
+		Go();
+		Host.Hold("up");
+		Host.Frames(5);
+		Assert.Equal(1f, engine.audio.volume);
+		Host.Release("up");
+		Host.Frames(20);
+		Assert.InRange(engine.audio.volume, 0.59f, 0.7f);
+	}
+
+	[Fact]
 	public void AFastFinishUnlocksTheNextLevel_AndPaysTheMedalAndThePickedCoins()
 	{
 		Level();
