@@ -39,6 +39,15 @@ public class ArcadeAngryUnityTests
 		block.SendMessage("OnCollisionEnter", new Collision { collider = new GameObject(by, typeof(SphereCollider)).collider, impactForceSum = new Vector3(force, 0f, 0f) });
 	}
 
+	// The engine's physics step: the hit reaches the block inside a frame, so what the block destroys goes at that frame's end.
+	class PhysicsStep : MonoBehaviour
+	{
+		public GameObject block;
+		public float speed;
+		public string by;
+		void FixedUpdate() { Hit(block, speed, by); Destroy(this); }
+	}
+
 	[Fact]
 	public void ADraggedShotFliesAndItsImpactsBreakBlocksAndEnemiesForScore()
 	{
@@ -104,9 +113,7 @@ public class ArcadeAngryUnityTests
 		foreach ((Type kind, float speed, string by, int flash) in new[] { (typeof(collisionGlass), 12.5f, "Ammo(Clone)", 2),
 			(typeof(collisionWood), 12.5f, "Ammo(Clone)", 2), (typeof(collisionStone), 12.5f, "Ammo(Clone)", 2), (typeof(collisionWood), 14.5f, "Bird(Clone)", 3) })
 		{
-			GameObject block = Block(kind, "Smashed");
-			block.rigidbody.velocity = new Vector3(speed, 0f, 0f);
-			Make<PhysicsStep>("Physics", p => { p.block = block; p.collision = new Collision { collider = new GameObject(by, typeof(SphereCollider)).collider }; });
+			Make<PhysicsStep>("Physics", p => { p.block = Block(kind, "Smashed"); p.speed = speed; p.by = by; });
 			Host.Frame();
 			Assert.Equal(flash, ProfilePrefs.GetInt("GUI score"));
 			Host.Frame();
@@ -151,12 +158,4 @@ public class ArcadeAngryUnityTests
 		Assert.Null(wood.rigidbody);
 		Assert.Null(pig.collider);
 	}
-}
-
-// The engine's physics step: the collision reaches the block inside a frame, so what the block destroys goes at that frame's end.
-class PhysicsStep : MonoBehaviour
-{
-	public GameObject block;
-	public Collision collision;
-	void FixedUpdate() { block.SendMessage("OnCollisionEnter", collision); Destroy(this); }
 }
